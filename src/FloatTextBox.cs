@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FloatTextBox : MonoBehaviour
+{
+    public Text content;
+    public GameObject obj;
+
+    /// <summary>
+    /// Builds a new floating text under the UI root each call; the instances are independent and
+    /// each one destroys itself.
+    /// </summary>
+    public static void SetData(string text,int fontSize, Color textColor)
+    {
+        string path = "Common/UI_FloatTextBox";
+        GameObject obj = AssetManager.Instance.GetUIPrefab(path);
+        GameObject uiListBox = GameObject.Instantiate(obj) as GameObject;
+        // Position and scale are reset after parenting because SetParent keeps world values by
+        // default.
+        uiListBox.transform.SetParent(UGuiManager.Instance.rootNode.transform);
+        uiListBox.transform.localPosition = Vector3.zero;
+        uiListBox.transform.localScale = Vector3.one;
+        uiListBox.transform.SetAsLastSibling();
+
+        FloatTextBox boxUI = uiListBox.GetComponent<FloatTextBox>();
+        boxUI.content.fontSize = fontSize;
+        boxUI.content.color = textColor;
+        boxUI.content.text = text;
+
+        boxUI.SetAnimation();
+    }
+
+    public void SetAnimation()
+    {
+        // Rises to local y 200 over 1.85 seconds; the completion message is sent to obj, so
+        // completeBack must be reachable on that object.
+        iTween.MoveTo(obj, iTween.Hash("y",200 , "islocal", true, "time", 1.85, "oncomplete", "completeBack", "oncompletetarget", this.obj));
+    }
+
+    void completeBack()
+    {
+        Destroy(obj);
+    }
+
+	
+}

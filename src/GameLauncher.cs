@@ -1,0 +1,12 @@
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+
+public class GameLauncher : MonoBehaviour
+{
+    void Awake()
+    {
+        Loom.Initialize();
+        // Keeps the device screen from sleeping while the game runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;      
+    }
+}

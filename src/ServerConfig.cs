@@ -1,0 +1,23 @@
+using UnityEngine;
+// 服务器地址配置
+public class ServerConfig
+{
+	static ServerConfig _instance;
+    public string NoticeUrl;
+	public string LoginServerIP;
+	public int LoginServerPort;
+    public string IMServerIP;
+    public int IMServerPort;
+	public string PatchUrl;
+	public string InstallUrl;
+
+	public static ServerConfig Instance
+	{
+		get { if (_instance == null) Reset(); return _instance; }
+	}
+
+	public static void Reset()
+	{
+		_instance = FileUtil.ReadJsonFromFile<ServerConfig>("Config/cfg_storeServer.json");
+	}
+}

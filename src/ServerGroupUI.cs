@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class ServerGroupUI : MonoBehaviour
+{
+    public RectTransform rectGroup;
+
+    /// <summary>
+    /// Each button overwrites the login address and reconnects; nothing here saves the choice.
+    /// </summary>
+    public void serverBtn1Click ()
+    {
+        SampleDebuger.Log("serverBtn1Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.209";   
+        ReContentServer ();
+    }
+
+    public void serverBtn2Click ()
+    {
+        SampleDebuger.Log("serverBtn2Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.208";
+        ReContentServer();
+    }
+
+    public void serverBtn3Click ()
+    {
+        SampleDebuger.Log("serverBtn3Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.211";
+        ReContentServer();
+    }
+
+    public void serverBtn4Click()
+    {
+        SampleDebuger.Log("serverBtn4Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.18.219";
+        ReContentServer();
+    }
+
+    public void serverBtn5Click ()
+    {
+        SampleDebuger.Log("serverBtn5Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.220";
+        ReContentServer();
+    }
+
+    public void serverBtn6Click ()
+    {
+        SampleDebuger.Log("serverBtn6Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.224";
+        ReContentServer();
+    }
+
+    public void serverBtn7Click ()
+    {
+        SampleDebuger.Log("serverBtn7Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.247";
+        ReContentServer();
+    }
+
+    public void serverBtn8Click()
+    {
+        SampleDebuger.Log("serverBtn8Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.181.145";
+        ReContentServer();
+    }
+
+    public void serverBtn9Click()
+    {
+        SampleDebuger.Log("serverBtn9Click");
+        ServerConfig.Instance.LoginServerIP = "192.168.186.143";           //201服务器
+        ReContentServer();
+    }
+
+    public void ReContentServer ()
+    {
+        // Hiding the panel first removes the buttons, so a second tap can't start another login.
+        gameObject.SetActive(false);
+        LoginManager.Instance.StartLogin();
+    }
+ }
