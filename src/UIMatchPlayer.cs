@@ -38,7 +38,7 @@ public class UIMatchPlayer : UEventEmitter
             bg.SetActive(true);
         }
         ScreenMask.Instance.Show();
-        targetTxt.text = (GameMgr.Instance.currentMode == GameType.melee) ? LanguageMgr.Instance.GetText("UIMatchPlayer_MeleeModeText") : LanguageMgr.Instance.GetText("UIMatchPlayer_VersusModeText");
+        targetTxt.text = (GameMgr.Instance.currentMode == BattleType.MeleeMode) ? LanguageMgr.Instance.GetText("UIMatchPlayer_MeleeModeText") : LanguageMgr.Instance.GetText("UIMatchPlayer_VersusModeText");
     }
 
     void HideBG()
