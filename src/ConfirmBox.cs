@@ -46,7 +46,7 @@ public class ConfirmBox : MonoBehaviour {
         Open();
     }
 
-    public void SetData(ConfirmBoxData data,System.Action confirm,System.Action cancel)
+    public void SetData(ConfirmBoxData data,System.Action confirm,System.Action cancel = null)
     {
         _luacall = null;
         _content = data.content;

@@ -6,6 +6,7 @@ public class GameLauncher : MonoBehaviour
     void Awake()
     {
         Loom.Initialize();
+        LuaManager.Initialize();
         // Keeps the device screen from sleeping while the game runs.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;      
     }

@@ -613,6 +613,12 @@ namespace Protocol {
 		HandleSimpleSceneType_ReEnter = 5,
 		[global::System.Xml.Serialization.XmlEnum("6")]
 		HandleSimpleSceneType_WildEnter = 6,
+		[global::System.Xml.Serialization.XmlEnum("7")]
+		LOGIN_HANDLE_SIMPLE_SCENE_TYPE_BATTLER_MATCH = 7,
+		[global::System.Xml.Serialization.XmlEnum("8")]
+		LOGIN_HANDLE_SIMPLE_SCENE_TYPE_HIJACK_MATCH = 8,
+		[global::System.Xml.Serialization.XmlEnum("9")]
+		LOGIN_HANDLE_SIMPLE_SCENE_TYPE_LEASE_RESET = 9,
 	}
 	
 	#endregion

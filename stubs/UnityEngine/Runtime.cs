@@ -130,11 +130,13 @@ namespace UnityEngine
             inFrame = true;
             try
             {
+                Input.BeginFrame();
                 Time.Advance();
                 foreach (MonoBehaviour mb in behaviours.ToArray())
                     if (!mb.started && mb.awakened && Live(mb)) { mb.started = true; Call(mb, "Start"); }
                 foreach (MonoBehaviour mb in behaviours.ToArray())
                     if (mb.started && Live(mb)) Call(mb, "Update");
+                Collider2D.CheckOverlaps();
                 foreach (var d in delayed.Where(d => d.Key <= Time.time).ToArray()) { delayed.Remove(d); d.Value(); }
                 foreach (MonoBehaviour mb in behaviours.ToArray())
                 {

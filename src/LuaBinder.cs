@@ -1,0 +1,18 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers the C# classes Lua reaches, each as a global table named after the class.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        BarcodeCamWrap.Register(L);
+        SampleDebugerWrap.Register(L);
+        ScreenMaskWrap.Register(L);
+        ShareUtilWrap.Register(L);
+        SoundModelWrap.Register(L);
+        SysUtilWrap.Register(L);
+        VoiceChatWrap.Register(L);
+    }
+}

@@ -1,0 +1,43 @@
+// Stand-in for PlayMaker: the action bases (FsmStateAction, ComponentAction<T>); no state graph runs them here, a caller sets Fsm/Owner and calls Reset/OnEnter/OnUpdate itself.
+using System;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker
+{
+    public abstract class FsmStateAction
+    {
+        public Fsm Fsm { get; set; }
+        public GameObject Owner { get; set; }
+        public bool Finished { get; private set; }
+
+        public virtual void Reset() { }
+        public virtual void OnEnter() { }
+        public virtual void OnUpdate() { }
+        public void Finish() { Finished = true; }
+
+        protected static UnityEngine.Object[] FindObjectsOfType(Type type) { return UnityEngine.Object.FindObjectsOfType(type); }
+    }
+}
+
+namespace HutongGames.PlayMaker.Actions
+{
+    public abstract class ComponentAction<T> : FsmStateAction where T : Component
+    {
+        GameObject cachedGameObject;
+        protected T cachedComponent;
+
+        protected bool UpdateCache(GameObject go)
+        {
+            if (go == null) return false;
+            if (cachedComponent == null || cachedGameObject != go)
+            {
+                cachedGameObject = go;
+                cachedComponent = go.GetComponent<T>();
+                if (cachedComponent == null) Debug.LogWarning("Missing component: " + typeof(T).FullName + " on: " + go.name);
+            }
+            return cachedComponent != null;
+        }
+
+        protected Rigidbody rigidbody { get { return cachedComponent as Rigidbody; } }
+    }
+}
