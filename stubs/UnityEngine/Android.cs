@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine: the Android Java bridge, as on a platform that isn't Android
-// (constructing works, calls do nothing and return the default).
+// Part of the stand-in for the Unity engine: the Android Java bridge as on a non-Android platform (constructing works, calls return the default).
 using System;
 using System.Reflection;
 

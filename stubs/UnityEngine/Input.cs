@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine: Input (mouse, keys, touches, location) as the host sets it, with
-// per-frame "went down / went up" as in the engine.
+// Part of the stand-in for the Unity engine: Input (mouse, keys, touches, location) as the host sets it, with per-frame "went down / went up".
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine: 2D and 3D colliders, raycasts against them, and 2D trigger messages
-// (OnTriggerEnter2D/OnTriggerExit2D, checked once a frame); no dynamics.
+// Part of the stand-in for the Unity engine: 2D and 3D colliders, raycasts against them, and 2D trigger messages checked once a frame (no dynamics).
 using System;
 using System.Collections.Generic;
 using System.Linq;

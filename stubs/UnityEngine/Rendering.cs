@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine: Camera (screen/world mapping over Screen 1136x640), renderers, materials,
-// textures, sprites, fonts, TextMesh and Animator, as plain data (nothing is drawn).
+// Part of the stand-in for the Unity engine: Camera (screen/world mapping over Screen 1136x640), renderers, materials, textures, sprites, fonts, TextMesh and Animator, as plain data.
 using System;
 using System.Collections.Generic;
 using System.IO;

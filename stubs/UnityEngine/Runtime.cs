@@ -184,6 +184,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in roots.ToArray()) g.DestroyNow();
             roots.Clear();
+            Input.ResetAll();
             behaviours.Clear();
             pendingDestroy.Clear();
             delayed.Clear();

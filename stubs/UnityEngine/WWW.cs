@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine: WWW, fetched on a background task from file:// or the loopback host
-// only; a coroutine that yields it waits until it is done.
+// Part of the stand-in for the Unity engine: WWW over file:// and the loopback host only, fetched on a background task; yieldable.
 using System;
 using System.Collections;
 using System.IO;
