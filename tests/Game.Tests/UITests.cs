@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class UITests
+{
+    static void Start()
+    {
+        Player.Start("login");
+        Player.Step();
+    }
+
+    [Fact]
+    public void SettingsPanelSavesChangesAndTellsListeners()
+    {
+        Start();
+        ClientConfig.IsSoundOn = true;
+        ClientConfig.ScreenInertia = 0.5f;
+        ClientConfig.Save();
+        int changed = 0;
+        EventCallBack onChanged = args => changed++;
+        EventDispatcher.Instance.On("GameSettingChanged", onChanged);
+        try
+        {
+            Hand.Click(Hand.Find("LoginUI/Settings"));
+            GameObject panel = Hand.Find("UI_GameSetting(Clone)");
+            Assert.Same(UGuiManager.Instance.rootNode.transform, panel.transform.parent);
+            Assert.Equal("50", panel.transform.Find("Inertia/Value").GetComponent<Text>().text);
+
+            panel.transform.Find("Inertia").GetComponent<Slider>().value = 0.8f;
+            Hand.Click(panel.transform.Find("Sound").gameObject);
+            Assert.Equal("80", panel.transform.Find("Inertia/Value").GetComponent<Text>().text);
+            Assert.Equal(0, changed);
+            Hand.Click(panel.transform.Find("Close").gameObject);
+
+            Assert.False(panel.activeSelf);
+            Assert.Equal(1, changed);
+            Assert.Equal(0.8f, Harness.NextStart("ClientConfig", "ScreenInertia"));
+            Assert.Equal(false, Harness.NextStart("ClientConfig", "IsSoundOn"));
+
+            // Opened again and closed with no change: nothing is saved and nobody is told.
+            ClientConfig.IsMusicOn = !ClientConfig.IsMusicOn;
+            Hand.Click(Hand.Find("LoginUI/Settings"));
+            Hand.Click(panel.transform.Find("Close").gameObject);
+            Assert.Equal(1, changed);
+            Assert.Equal(!ClientConfig.IsMusicOn, Harness.NextStart("ClientConfig", "IsMusicOn"));
+        }
+        finally { EventDispatcher.Instance.Off("GameSettingChanged", onChanged); }
+    }
+
+    [Fact]
+    public void TwoButtonDialogRunsTheActionOfEachButton()
+    {
+        Start();
+        var ran = new List<string>();
+        var data = new ConfirmBoxData { content = "Leave?" };
+        UGuiManager.Instance.ShowDialogTwo(data, () => ran.Add("ensure"), () => ran.Add("cancel"));
+        GameObject dialog = UGuiManager.Instance._dialogTwo.gameObject;
+        Assert.True(dialog.activeSelf);
+        Assert.Equal("Leave?", dialog.transform.Find("Content").GetComponent<Text>().text);
+        Assert.Equal("Cancel", dialog.transform.Find("Cancel/Text").GetComponent<Text>().text);
+        Hand.Click(dialog.transform.Find("Ensure").gameObject);
+        Assert.False(dialog.activeSelf);
+
+        UGuiManager.Instance.ShowDialogTwo(data, () => ran.Add("ensure"), () => ran.Add("cancel"));
+        Hand.Click(dialog.transform.Find("Cancel").gameObject);
+        Assert.Equal(new[] { "ensure", "cancel" }, ran);
+        Assert.False(dialog.activeSelf);
+    }
+
+    [Fact]
+    public void ScreenMaskTimeoutRunsItsCallbackUnlessHiddenFirst()
+    {
+        Start();
+        int timeouts = 0;
+        ScreenMask.Instance.Show(2, () => timeouts++);
+        Assert.True(ScreenMask.Instance.gameObject.activeSelf);
+        Player.Step(70);
+        Assert.Equal(1, timeouts);
+        Assert.False(ScreenMask.Instance.gameObject.activeSelf);
+
+        ScreenMask.Instance.Show(2, () => timeouts++);
+        Player.Step(30);
+        ScreenMask.Instance.Hide();
+        Player.Step(40);
+        Assert.Equal(1, timeouts);
+        Assert.False(ScreenMask.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void FloatingTextRisesUnderTheRootAndGoes()
+    {
+        Start();
+        FloatTextMgr.Instance.NewText("Shared.", 20, Color.green);
+        Transform root = UGuiManager.Instance.rootNode.transform;
+        Transform box = root.GetChild(root.childCount - 1);
+        Assert.Equal("Shared.", box.GetComponentInChildren<Text>().text);
+        Player.Step(30);
+        Assert.InRange(box.localPosition.y, 1f, 199f);
+        Player.Step(30);
+        Assert.True(box == null);
+    }
+}
