@@ -34,6 +34,7 @@ public class LoginManager : UIBase
     {
         On("GiantSdk_Login_Success", LoginMobileSuccess);
         On("GameCenter_Login_Success", LoginGameCenterSuccess);
+        On("PC_Login_Success", LoginPCSuccess);
         On("ResetLoginManager", StartLogin);
     }
 
@@ -41,6 +42,7 @@ public class LoginManager : UIBase
     {
         Off("GiantSdk_Login_Success", LoginMobileSuccess);
         Off("GameCenter_Login_Success", LoginGameCenterSuccess);
+        Off("PC_Login_Success", LoginPCSuccess);
         Off("ResetLoginManager", StartLogin);
     }
 
@@ -160,6 +162,14 @@ public class LoginManager : UIBase
     {
         _userName = args[0] as string;
         _passWord = args[1] as string;
+        SetLoginInfo(_userName, _passWord);
+    }
+
+    /// <summary>
+    /// The desktop has no SDK account: the guest login goes on with this manager's own name and password.
+    /// </summary>
+    public void LoginPCSuccess(params object[] args)
+    {
         SetLoginInfo(_userName, _passWord);
     }
     #endregion

@@ -52,7 +52,13 @@ public class ValteTecManager
                 _instance = new ValteTecManager();
                 GameObject go = new GameObject();
                 go.name = "ValteTecManager";
-                _instance._gaSdk = go.AddComponent<ValteTec_Android>();
+                if (Application.platform == RuntimePlatform.Android)
+                    _instance._gaSdk = go.AddComponent<ValteTec_Android>();
+                else if (Application.platform == RuntimePlatform.IPhonePlayer)
+                    _instance._gaSdk = go.AddComponent<ValteTec_GC>();
+                else
+                    _instance._gaSdk = go.AddComponent<ValteTec_Windows>();
+                _instance.Init();
             }
             return _instance;
         }

@@ -30,7 +30,8 @@ public class CoreTests
     public void EventsCrossBetweenDispatcherAndEmitters()
     {
         Player.Start("login");
-        var counter = new GameObject("Heartbeat").AddComponent<HeartbeatCounter>();
+        Player.Step();
+        Assert.NotNull(Object.FindObjectOfType<HeartbeatCounter>());
         int disconnects = 0, selfRemoving = 0;
         EventCallBack onDisconnect = args => disconnects++;
         EventCallBack once = null;
@@ -58,7 +59,6 @@ public class CoreTests
         finally
         {
             EventDispatcher.Instance.Off("Network_Disconnected", onDisconnect);
-            Object.DestroyImmediate(counter.gameObject);
         }
     }
 

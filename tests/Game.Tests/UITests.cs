@@ -23,7 +23,7 @@ public class UITests
         EventDispatcher.Instance.On("GameSettingChanged", onChanged);
         try
         {
-            Hand.Click(Hand.Find("LoginUI/Settings"));
+            Hand.Click(Hand.Find("Settings"));
             GameObject panel = Hand.Find("UI_GameSetting(Clone)");
             Assert.Same(UGuiManager.Instance.rootNode.transform, panel.transform.parent);
             Assert.Equal("50", panel.transform.Find("Inertia/Value").GetComponent<Text>().text);
@@ -41,7 +41,7 @@ public class UITests
 
             // Opened again and closed with no change: nothing is saved and nobody is told.
             ClientConfig.IsMusicOn = !ClientConfig.IsMusicOn;
-            Hand.Click(Hand.Find("LoginUI/Settings"));
+            Hand.Click(Hand.Find("Settings"));
             Hand.Click(panel.transform.Find("Close").gameObject);
             Assert.Equal(1, changed);
             Assert.Equal(!ClientConfig.IsMusicOn, Harness.NextStart("ClientConfig", "IsMusicOn"));

@@ -1,4 +1,5 @@
-// Stand-in for PlayMaker: the action bases (FsmStateAction, ComponentAction<T>); no state graph runs them here, a caller sets Fsm/Owner and calls Reset/OnEnter/OnUpdate itself.
+// Stand-in for PlayMaker: the action bases (FsmStateAction, ComponentAction<T>) that PlayMakerFSM's states run, and
+// the SendMessage action, which calls a method by name.
 using System;
 using UnityEngine;
 
@@ -8,7 +9,7 @@ namespace HutongGames.PlayMaker
     {
         public Fsm Fsm { get; set; }
         public GameObject Owner { get; set; }
-        public bool Finished { get; private set; }
+        public bool Finished { get; internal set; }
 
         public virtual void Reset() { }
         public virtual void OnEnter() { }
@@ -39,5 +40,20 @@ namespace HutongGames.PlayMaker.Actions
         }
 
         protected Rigidbody rigidbody { get { return cachedComponent as Rigidbody; } }
+    }
+
+    public class SendMessage : FsmStateAction
+    {
+        public FsmOwnerDefault gameObject = new FsmOwnerDefault();
+        public string functionName;
+        public string parameter;
+
+        public override void OnEnter()
+        {
+            GameObject go = gameObject.OwnerOption == OwnerDefaultOption.UseOwner ? Owner : gameObject.GameObject.Value;
+            if (parameter == null) go.SendMessage(functionName);
+            else go.SendMessage(functionName, parameter);
+            Finish();
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace HutongGames.PlayMaker
     public class FsmGameObject
     {
         public GameObject Value { get; set; }
+        public static implicit operator FsmGameObject(GameObject value) { return new FsmGameObject { Value = value }; }
     }
 
     public class FsmVar

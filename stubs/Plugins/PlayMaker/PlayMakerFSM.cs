@@ -1,4 +1,6 @@
-// Stand-in for PlayMaker: PlayMakerFSM, whose SendEvent follows a view-set table of transitions (event -> target.SendMessage(method, arg)) instead of a state graph.
+// Stand-in for PlayMaker: PlayMakerFSM runs the state graph its view sets: entering a state runs its actions'
+// OnEnter, then OnUpdate each frame until they Finish, and FINISHED is sent when all have; SendEvent follows the
+// active state's transition for the event, else a global one.
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
@@ -10,26 +12,77 @@ public class PlayMakerFSM : MonoBehaviour
     public class Transition
     {
         public string eventName;
-        public GameObject target;
-        public string method;
-        public string arg;
+        public string toState;
     }
 
-    public List<Transition> transitions = new List<Transition>();
+    [Serializable]
+    public class State
+    {
+        public string name;
+        public List<FsmStateAction> actions = new List<FsmStateAction>();
+        public List<Transition> transitions = new List<Transition>();
+    }
+
+    public List<State> states = new List<State>();
+    public List<Transition> globalTransitions = new List<Transition>();
+    State active;
+    bool finishedSent;
     Fsm fsm;
 
     public Fsm Fsm { get { return fsm ?? (fsm = new Fsm(this)); } }
+    public string ActiveStateName { get { return active != null ? active.name : null; } }
+
+    void Start()
+    {
+        if (active == null && states.Count > 0) Enter(states[0]);
+    }
+
+    void Update()
+    {
+        State state = active;
+        if (state == null) return;
+        foreach (FsmStateAction action in state.actions.ToArray())
+        {
+            if (action.Finished) continue;
+            action.OnUpdate();
+            if (active != state) return;
+        }
+        SendFinished(state);
+    }
 
     public void SendEvent(string eventName)
     {
-        bool known = false;
-        foreach (Transition t in transitions.ToArray())
+        Start();
+        Transition t = active != null ? active.transitions.Find(x => x.eventName == eventName) : null;
+        if (t == null) t = globalTransitions.Find(x => x.eventName == eventName);
+        if (t == null) { Debug.Log("PlayMakerFSM " + name + ": no transition for event " + eventName + " (ignored)"); return; }
+        State next = states.Find(s => s.name == t.toState);
+        if (next == null) { Debug.LogError("PlayMakerFSM " + name + ": no state " + t.toState); return; }
+        Enter(next);
+    }
+
+    void Enter(State state)
+    {
+        active = state;
+        finishedSent = false;
+        foreach (FsmStateAction action in state.actions)
         {
-            if (t == null || t.eventName != eventName) continue;
-            known = true;
-            if (t.target == null) Debug.LogWarning("PlayMakerFSM " + name + ": event " + eventName + " has no target for " + t.method);
-            else t.target.SendMessage(t.method, t.arg);
+            action.Fsm = Fsm;
+            action.Owner = gameObject;
+            action.Finished = false;
         }
-        if (!known) Debug.Log("PlayMakerFSM " + name + ": no transition for event " + eventName + " (ignored)");
+        foreach (FsmStateAction action in state.actions.ToArray())
+        {
+            action.OnEnter();
+            if (active != state) return;
+        }
+        SendFinished(state);
+    }
+
+    void SendFinished(State state)
+    {
+        if (finishedSent || state.actions.Exists(a => !a.Finished)) return;
+        finishedSent = true;
+        if (state.transitions.Exists(x => x.eventName == "FINISHED")) SendEvent("FINISHED");
     }
 }
