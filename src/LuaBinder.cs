@@ -14,5 +14,12 @@ public static class LuaBinder
         SoundModelWrap.Register(L);
         SysUtilWrap.Register(L);
         VoiceChatWrap.Register(L);
+        NetClientWrap.Register(L);
+        ReceiveMessageWrap.Register(L);
+        BinaryReaderWrap.Register(L);
+        LENetworkMgrWrap.Register(L);
+        LEUlongWrap.Register(L);
+        LEBinaryWriteWrap.Register(L);
+        PlayerModelWrap.Register(L);
     }
 }
