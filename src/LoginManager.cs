@@ -28,7 +28,8 @@ public class LoginManager : UIBase
 
 	void Start()
 	{
-		StartLogin ();
+		// The notice is fetched first; the login starts once it is in, or has failed.
+		NoticeLoader.Instance.Load(() => StartLogin());
 	}
     private void OnEnable()
     {

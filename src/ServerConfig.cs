@@ -10,6 +10,8 @@ public class ServerConfig
     public int IMServerPort;
 	public string PatchUrl;
 	public string InstallUrl;
+	// The login address of each row of Config.ServerList, from the settings.
+	public string[] ServerList;
 
 	public static ServerConfig Instance
 	{
@@ -19,5 +21,7 @@ public class ServerConfig
 	public static void Reset()
 	{
 		_instance = FileUtil.ReadJsonFromFile<ServerConfig>("Config/cfg_storeServer.json");
+		for (int i = 0; _instance.ServerList != null && i < _instance.ServerList.Length; i++)
+			Config.ServerList[i, 0] = _instance.ServerList[i];
 	}
 }

@@ -7,68 +7,69 @@ public class ServerGroupUI : MonoBehaviour
     public RectTransform rectGroup;
 
     /// <summary>
-    /// Each button overwrites the login address and reconnects; nothing here saves the choice.
+    /// Each button overwrites the login address with its row of the server list and reconnects; nothing here
+    /// saves the choice.
     /// </summary>
     public void serverBtn1Click ()
     {
         SampleDebuger.Log("serverBtn1Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.209";   
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[0, 0];   
         ReContentServer ();
     }
 
     public void serverBtn2Click ()
     {
         SampleDebuger.Log("serverBtn2Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.208";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[1, 0];
         ReContentServer();
     }
 
     public void serverBtn3Click ()
     {
         SampleDebuger.Log("serverBtn3Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.211";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[2, 0];
         ReContentServer();
     }
 
     public void serverBtn4Click()
     {
         SampleDebuger.Log("serverBtn4Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.18.219";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[3, 0];
         ReContentServer();
     }
 
     public void serverBtn5Click ()
     {
         SampleDebuger.Log("serverBtn5Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.220";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[4, 0];
         ReContentServer();
     }
 
     public void serverBtn6Click ()
     {
         SampleDebuger.Log("serverBtn6Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.224";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[5, 0];
         ReContentServer();
     }
 
     public void serverBtn7Click ()
     {
         SampleDebuger.Log("serverBtn7Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.247";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[6, 0];
         ReContentServer();
     }
 
     public void serverBtn8Click()
     {
         SampleDebuger.Log("serverBtn8Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.181.145";
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[7, 0];
         ReContentServer();
     }
 
     public void serverBtn9Click()
     {
         SampleDebuger.Log("serverBtn9Click");
-        ServerConfig.Instance.LoginServerIP = "192.168.186.143";           //201服务器
+        ServerConfig.Instance.LoginServerIP = Config.ServerList[8, 0];           //201服务器
         ReContentServer();
     }
 

@@ -60,3 +60,44 @@ static class Hand
         return go;
     }
 }
+
+/// The stand-in server on free loopback ports, with the client's settings pointed at it.
+sealed class TestServer : IDisposable
+{
+    public readonly GameServer.Server Server;
+
+    public TestServer(int loginPort = 0)
+    {
+        Server = new GameServer.Server("127.0.0.1", loginPort, 0, 0, 0);
+        Server.Settings.CountdownSeconds = 1;
+        Server.Start();
+        ServerConfig.Instance.LoginServerIP = "127.0.0.1";
+        ServerConfig.Instance.LoginServerPort = Server.LoginPort;
+        ServerConfig.Instance.IMServerPort = Server.ImPort;
+        ServerConfig.Instance.NoticeUrl = "http://127.0.0.1:" + Server.HttpPort + "/notice";
+        for (int i = 0; i < Config.ServerList.GetLength(0); i++) Config.ServerList[i, 0] = "127.0.0.1";
+    }
+
+    public static int FreePort()
+    {
+        var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// Starts the program at level login and steps until the login FSM shows the main menu.
+    public static void LogIn()
+    {
+        Net.NetClient.Instance.Disconnect();
+        Player.Start("login");
+        Xunit.Assert.True(Player.StepUntil(() => GameObject.Find("UI_MainMenu(Clone)") != null), "no main menu");
+    }
+
+    public void Dispose()
+    {
+        Net.NetClient.Instance.Disconnect();
+        Server.Dispose();
+    }
+}

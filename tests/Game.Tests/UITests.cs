@@ -5,16 +5,17 @@ using Xunit;
 
 public class UITests
 {
-    static void Start()
+    // The launcher alone: no login runs beside the test and uses the shared dialogs or the mask.
+    static void Start(string level = "launcher")
     {
-        Player.Start("login");
+        Player.Start(level);
         Player.Step();
     }
 
     [Fact]
     public void SettingsPanelSavesChangesAndTellsListeners()
     {
-        Start();
+        Start("login");
         ClientConfig.IsSoundOn = true;
         ClientConfig.ScreenInertia = 0.5f;
         ClientConfig.Save();
