@@ -221,7 +221,7 @@ public int TotalScore_Team1
 	}
 	
 	/// <summary>
-	/// New cells are attached to their owner before UpdateInfo, and owner 0 means no owner. A
+	/// New cells take their data first, so their owner counts them by type; owner 0 means no owner. A
 	/// non-zero cell type builds a view. Type 0 is shown as an attack on the invader cell's view.
 	/// </summary>
 	public void UpdateSphere(List<stCellEntity> sList)
@@ -242,6 +242,7 @@ public int TotalScore_Team1
 				//新建细胞,  领地， 传送， 出生事件， 进入战斗
 				SphereModel newSphere = new SphereModel();
 				newSphere.id = info.uiEntityId;
+				newSphere.UpdateInfo(info);
 				if (info.uiOwnerId != 0) {
 					if (info.uiOwnerId == PlayerModel.Player.PlayerID) {
 						PlayerModel.Player.AddSphere(newSphere);
@@ -252,7 +253,6 @@ public int TotalScore_Team1
 						}
 					}
 				}
-				newSphere.UpdateInfo(info);
 				AddSphere(newSphere);
 	
 				//如果是生产出来的触发事件

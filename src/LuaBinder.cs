@@ -21,5 +21,6 @@ public static class LuaBinder
         LEUlongWrap.Register(L);
         LEBinaryWriteWrap.Register(L);
         PlayerModelWrap.Register(L);
+        LoginDataWrap.Register(L);
     }
 }

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class UIGameResult : MonoBehaviour {
     private bool IsSelf;
+    public GameObject itemTemplate;
 
     void OnEnable()
     {
@@ -11,6 +12,9 @@ public class UIGameResult : MonoBehaviour {
         EventDispatcher.Instance.Emit("Stop_UIMainRank_Coroutine");
         EventDispatcher.Instance.Emit("Battle_Over");
         IsSelf = PlayerModel.Player.IsSelf;
+        // One row per rank entry, cloned from the inactive template (the rows of an earlier match go).
+        foreach (Transform row in itemTemplate.transform.parent) if (row.gameObject != itemTemplate) Destroy(row.gameObject);
+        for (int i = 0; i < PlayerModel.Player.GetRankList().Count; i++) ResultItem.Create(itemTemplate, i);
     }
 
 }

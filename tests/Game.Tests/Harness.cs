@@ -93,6 +93,7 @@ sealed class TestServer : IDisposable
         Net.NetClient.Instance.Disconnect();
         Player.Start("login");
         Xunit.Assert.True(Player.StepUntil(() => GameObject.Find("UI_MainMenu(Clone)") != null), "no main menu");
+        Player.Step();
     }
 
     public void Dispose()

@@ -3,8 +3,11 @@ require "LEventDispatcher"
 require "DataUtil"
 require "DataUtilGalaxy"
 require "PlayerManager"
+require "PlayerRelationMgr"
 require "RandomNameMgr"
 require "ToolTipsMgr"
+require "MissileCountMgr"
+require "UIExpressionList"
 
 function GameStart()
     PlayerManager.Init()

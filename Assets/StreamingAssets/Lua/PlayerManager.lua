@@ -9,8 +9,10 @@ local MSG_SEND_ATTR_INFO = 1035
 local info = {
     playerId = "0", name = "", lv = 0, exp = 0, todayExp = 0, todayMaxExp = 0, gold = 0, diamond = 0,
     cupNum = 0, weekCupNum = 0, weaponId = 0, clothesId = 0, headId = 0, roomId = "0", guideCount = 0,
-    roomTime = 0, speed = 1,
+    roomTime = 0, speed = 2026,
 }
+-- speed until a 1035 says otherwise: missiles fly 0.004935488 x speed world units a second (CellRootView), so 2026
+-- matches the room server's movers (10 world units a second).
 PlayerManager.info = info
 
 -- EnumUpdateAvatarType → the field a 1016 changes.

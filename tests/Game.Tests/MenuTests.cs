@@ -1,0 +1,96 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests
+{
+    static GameObject Menu() { return Hand.Find("UI_MainMenu(Clone)"); }
+
+    static string LastFloatingText()
+    {
+        Transform root = UGuiManager.Instance.rootNode.transform;
+        FloatTextBox box = root.GetComponentsInChildren<FloatTextBox>().LastOrDefault();
+        return box != null ? box.content.text : null;
+    }
+
+    static void EnterName(string name)
+    {
+        InputField input = Menu().transform.Find("Name").GetComponent<InputField>();
+        input.text = name;
+        input.onEndEdit.Invoke(name);
+    }
+
+    [Fact]
+    public void NamesAreCheckedAndAFreeOneIsKept()
+    {
+        using (var test = new TestServer())
+        {
+            test.Server.CreateAccount("other", "pw").Nickname = "Taken";
+            test.Server.CreateAccount("abc", "111").Nickname = "Ann";
+            TestServer.LogIn();
+            Assert.Equal("Ann", PlayerModel.Player.Name);
+
+            EnterName("");
+            Assert.Equal(LanguageMgr.Instance.GetText("UIMainMenu_NameNull"), LastFloatingText());
+            EnterName("abcdefghijklmno");
+            Assert.Equal(LanguageMgr.Instance.GetText("UIMainMenu_NameLength"), LastFloatingText());
+            EnterName("Taken");
+            Assert.True(Player.StepUntil(() => LastFloatingText() == LanguageMgr.Instance.GetText("UIMainMenu_NameOccupied")));
+
+            EnterName("Nova");
+            Assert.True(Player.StepUntil(() => test.Server.GetAccount("abc").Nickname == "Nova"));
+            Player.Step(5);
+            Assert.Equal("Nova", PlayerPrefs.GetString("nickName"));
+            Assert.Equal("Nova", PlayerModel.Player.Name);
+        }
+    }
+
+    [Fact]
+    public void MeleeStartsAMatchForAPlayerPastTheGuide()
+    {
+        using (var test = new TestServer())
+        {
+            test.Server.CreateAccount("abc", "111").GuideCount = 1;
+            TestServer.LogIn();
+            Assert.Equal(1u, PlayerModel.Player.GuideID);
+            EnterName(PlayerModel.Player.Name == "" ? "Nova" : PlayerModel.Player.Name);
+            Hand.Click(Menu().transform.Find("Melee").gameObject);
+
+            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "main"));
+            Assert.True(Player.StepUntil(() => test.Server.CurrentRoom != null && test.Server.CurrentRoom.Seats.Any(s => s.Entered)));
+            GameObject match = null;
+            Assert.True(Player.StepUntil(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
+                && match.transform.Find("Time").GetComponent<Text>().text != ""));
+
+            // The room connection lost in level main goes back to login.
+            test.Server.Stop();
+            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "login"));
+        }
+    }
+
+    [Fact]
+    public void ANewPlayersMeleeGoesToTheGuide()
+    {
+        using (var test = new TestServer())
+        {
+            TestServer.LogIn();
+            Assert.Equal(0u, PlayerModel.Player.GuideID);
+            Hand.Click(Menu().transform.Find("Melee").gameObject);
+            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "guide"));
+        }
+    }
+
+    [Fact]
+    public void ProfileChangesFromTheServerReachThePlayer()
+    {
+        using (var test = new TestServer())
+        {
+            TestServer.LogIn();
+            GameServer.Account account = test.Server.GetAccount("abc");
+            test.Server.PushAvatarUpdate(account, Protocol.EnumUpdateAvatarType.UpdateAvatarType_Level, 7);
+            test.Server.PushAvatarUpdate(account, Protocol.EnumUpdateAvatarType.UpdateAvatarType_GuideCount, 2);
+            Assert.True(Player.StepUntil(() => PlayerModel.Player.LV == 7 && PlayerModel.Player.GuideID == 2));
+        }
+    }
+}
