@@ -15,6 +15,7 @@ static class Harness
     internal static void UseOwnDataFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("GAME_DATA", dir);
     }
