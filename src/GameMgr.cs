@@ -160,6 +160,7 @@ public class GameMgr
 
 		AssetBundleLoader.Instance.LoadLevelAsset("login", delegate() 
 		{
+			EventDispatcher.Instance.Emit("ResetLoginManager");
 		});
 	}
 	public void Clear() {

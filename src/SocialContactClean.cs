@@ -142,6 +142,7 @@ internal class VoiceRecordListsener: IRecorderListener
 	public override void onRecError(string error)
 	{
         GCloudLog.Log(error);
+        EventDispatcher.Instance.Emit("Record_Fail", new object[0]);
     }
 	
 	public override void onRecTimeRemain(float time)

@@ -123,12 +123,11 @@ public class SoundMsg
         if (curSoundType == 0)
         {
             var msg5 = new C2GRequestChat();
-            // Voice chat on channel 3 with an empty text body. voicetime is filled from
-            // soundVolume.
+            // Voice chat on channel 3 with an empty text body.
             msg5.channel = 3;
             msg5.chattype = 1;
             msg5.voiceid = Sound.soundID;
-            msg5.voicetime = Sound.soundVolume;
+            msg5.voicetime = Sound.soundTime;
             msg5.content = string.Empty;
             SendMsgToServer(msg5);
         }

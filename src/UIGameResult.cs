@@ -17,4 +17,12 @@ public class UIGameResult : MonoBehaviour {
         for (int i = 0; i < PlayerModel.Player.GetRankList().Count; i++) ResultItem.Create(itemTemplate, i);
     }
 
+    /// <summary>
+    /// The rank screen's way back: level login, and the login again up to the main menu.
+    /// </summary>
+    public void BackToMenu()
+    {
+        GameMgr.Instance.BattleOverToLoginScene();
+    }
+
 }

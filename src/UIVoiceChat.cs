@@ -67,8 +67,6 @@ public class UIVoiceChat : UIBase {
 
         // Blocks further recording until an upload or playback finishes or fails.
         SoundMsg.CanRecord = false;
-        SoundMsg.IsLoading = true;
-
 
         // Recording is capped at five seconds counted down by delayStop.
         _Num = 5;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,6 +18,9 @@ public class galaxyDataMgr : MonoBehaviour
     public Galaxy Galaxy;
     public Transform circle;
     public Camera galaxyCamera;
+    public UICurrentGalaxy currentGalaxy;
+    // The stars and constellations, off in the view until Lua has started.
+    public GameObject map;
     // The constellations in the order they are lit.
     public xingzuoClickEvent[] xingzuos;
     public int firstStarId;
@@ -45,6 +49,17 @@ public class galaxyDataMgr : MonoBehaviour
         NextStarID = firstStarId;
         Lean.LeanTouch.OnFingerDown += UI3DButton.OnFingerDown;
         Lean.LeanTouch.OnFingerUp += UI3DButton.OnFingerUp;
+    }
+
+    // Lua starts in the level's first frame (GameLauncher's Awake makes LuaManager) and the stars read their rows
+    // from it: the map comes on a frame later. Its constellations add the stars in their Start; once the stars
+    // have started, the map is drawn for the player's level (a level-up redraws it after that).
+    IEnumerator Start()
+    {
+        yield return null;
+        map.SetActive(true);
+        for (int i = 0; i < 3; i++) yield return null;
+        EventDispatcher.Instance.Emit("ResetGalaxy");
     }
 
     void OnDestroy()
@@ -77,12 +92,11 @@ public class galaxyDataMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Points the next-galaxy panel at the star or constellation that lights next.
+    /// Puts the current-galaxy label (the player's head icon) on the star or constellation lit last.
     /// </summary>
     public void ShowTip(bool isConstellation, Transform target)
     {
-        Galaxy.uiNextGalaxy.gameObject.SetActive(true);
-        Galaxy.uiNextGalaxy.ChangePos(target, isConstellation);
+        currentGalaxy.ChangePose(target, isConstellation);
     }
 
     /// <summary>

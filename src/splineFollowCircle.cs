@@ -26,7 +26,7 @@ public class splineFollowCircle : MonoBehaviour {
             // Ring radius is the star's current distance from the centre, so the star travels
             // along the drawn circle.
             line.MakeCircle(circleCenter.position, Vector3.up, Vector3.Distance(transform.position, circleCenter.position));
-            line.vectorObject.transform.parent = transform.parent;
+            line.vectorObject.transform.parent = circleCenter;
             line.vectorObject.transform.localScale = Vector3.one;
             line.Draw3D();
             line.vectorObject.gameObject.layer = LayerMask.NameToLayer("galaxy");

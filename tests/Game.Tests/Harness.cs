@@ -54,6 +54,19 @@ static class Hand
             UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
     }
 
+    /// Steps frames at real-time pace (the stand-in server runs on the clock) until the condition holds.
+    public static bool Live(Func<bool> condition, float seconds = 10f)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            if (condition()) return true;
+            Player.Step();
+            System.Threading.Thread.Sleep(30);
+        }
+        return condition();
+    }
+
     public static GameObject Find(string path)
     {
         GameObject go = GameObject.Find(path);

@@ -10,4 +10,23 @@ function DataUtil.GetGalaxyLayerByLv(lv)
     return layer
 end
 
+-- The star lit after this one; -1 for none.
+function DataUtil.GetNextGalaxyID(id)
+    return GalaxyData[id].next
+end
+
+function DataUtil.GetGalaxyData(id)
+    return GalaxyData[id]
+end
+
+-- The atlas path and sprite name of an item's icon (a head icon, say).
+function DataUtil.GetIcon(id)
+    return "Icon/Item", string.format("%d", id)
+end
+
+-- The experience a player has gathered on reaching level lv: 100 a level.
+function DataUtil.GetExp(lv)
+    return (lv - 1) * 100
+end
+
 return DataUtil

@@ -2,12 +2,15 @@
 require "LEventDispatcher"
 require "DataUtil"
 require "DataUtilGalaxy"
+require "UISkinLock"
 require "PlayerManager"
 require "PlayerRelationMgr"
 require "RandomNameMgr"
 require "ToolTipsMgr"
 require "MissileCountMgr"
 require "UIExpressionList"
+require "UISharePanel"
+require "UIChatPanel"
 
 function GameStart()
     PlayerManager.Init()

@@ -1,4 +1,4 @@
-// Stand-in for the GCloud voice SDK: GCloudAndroid, the engine core: listeners, the callback queue pumped by Update(), and the voice-file cloud as a local folder.
+// Stand-in for the GCloud voice SDK: GCloudAndroid, the engine core: listeners, the callback queue pumped by Update(), and the voice-file cloud as a local folder (the stand-in game server keeps no files): a url is the stored file's file:// URI.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the GCloud voice SDK: GVoice, the engine the game creates; Initialize picks its local folder under Application.temporaryCachePath.
+// Stand-in for the GCloud voice SDK: GVoice, the engine the game creates; Initialize picks its local folder under the data folder (Application.persistentDataPath).
 using System.IO;
 using UnityEngine;
 
@@ -8,7 +8,7 @@ namespace GCloudSDK
     {
         public void Initialize(int gameId, int zoneId, long userId, string gameName, string serverId)
         {
-            root = Path.Combine(Application.temporaryCachePath, "GCloudVoice", gameName + "_" + serverId);
+            root = Path.Combine(Application.persistentDataPath, "GCloudVoice", gameName + "_" + serverId);
             Directory.CreateDirectory(root);
             GCloudLog.d("GVoice initialized: game " + gameId + " zone " + zoneId + " user " + userId + " at " + root);
         }

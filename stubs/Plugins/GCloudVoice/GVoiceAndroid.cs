@@ -33,7 +33,8 @@ namespace GCloudSDK
 
         public void StopRecord()
         {
-            if (!recording) { Post(() => recorder?.onRecError("not recording")); return; }
+            // As the SDK's error code (no callback): nothing is being recorded.
+            if (!recording) { GCloudLog.d("StopRecord: not recording"); return; }
             FinishRecord(Mathf.Min(Time.time - recordStart, maxRecordTime));
         }
 

@@ -1,7 +1,9 @@
-// Stand-in for ShareSDK (cn.sharesdk.unity3d): no share platform exists here, so ShowPlatformList answers Fail through shareHandler on the component's next Update.
+// Stand-in for ShareSDK (cn.sharesdk.unity3d): no share platform app here; ShowPlatformList shares to a local share log (shares.log in the data folder)
+// and answers through shareHandler on the component's next Update: Success with the shared fields, or Fail when the log can't be written.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace cn.sharesdk.unity3d
@@ -14,7 +16,7 @@ namespace cn.sharesdk.unity3d
 
     public class ShareContent
     {
-        readonly Hashtable fields = new Hashtable();
+        internal readonly Hashtable fields = new Hashtable();
         public void SetText(string text) { fields["text"] = text; }
         public void SetImageUrl(string url) { fields["imageUrl"] = url; }
         public void SetTitle(string title) { fields["title"] = title; }
@@ -44,9 +46,11 @@ namespace cn.sharesdk.unity3d
         {
             int reqID = ++lastReqID;
             PlatformType type = platforms != null && platforms.Length > 0 ? platforms[0] : PlatformType.Unknown;
-            Debug.Log("ShareSDK: no share platform on this device for " + content);
-            var result = new Hashtable { { "msg", "no share platform is available on this device" } };
-            pending.Add(() => shareHandler?.Invoke(reqID, ResponseState.Fail, type, result));
+            var result = (Hashtable)content.fields.Clone();
+            var state = ResponseState.Success;
+            try { File.AppendAllText(Path.Combine(Application.persistentDataPath, "shares.log"), content + "\n"); }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { state = ResponseState.Fail; result = new Hashtable { { "msg", e.Message } }; }
+            pending.Add(() => shareHandler?.Invoke(reqID, state, type, result));
             return reqID;
         }
 

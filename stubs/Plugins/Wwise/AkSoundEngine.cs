@@ -9,6 +9,8 @@ public enum AkActionOnEventType { AkActionOnEventType_Stop = 0 }
 
 public enum AkCurveInterpolation { AkCurveInterpolation_Linear = 4 }
 
+public enum AKRESULT { AK_Success = 1, AK_Fail = 2, AK_IDNotFound = 15 }
+
 public static class AkCallbackManager
 {
     public delegate void EventCallback(object in_cookie, AkCallbackType in_type, object in_info);
@@ -66,6 +68,11 @@ public static class AkSoundEngine
 
     public static void AddBasePath(string in_pszBasePath) { basePaths.Add(in_pszBasePath); }
     public static void SetRTPCValue(string in_pszRtpcName, float in_value) { rtpcs[in_pszRtpcName] = in_value; }
+    // The global value of an RTPC (game object and playing id not kept here).
+    public static AKRESULT GetRTPCValue(string in_pszRtpcName, GameObject in_gameObjectID, uint in_playingID, out float out_rValue, ref int io_rValueType)
+    {
+        return rtpcs.TryGetValue(in_pszRtpcName, out out_rValue) ? AKRESULT.AK_Success : AKRESULT.AK_IDNotFound;
+    }
     public static void Suspend() { suspended = true; }
     public static void WakeupFromSuspend() { suspended = false; }
     public static void MuteBackgroundMusic(bool in_bMute) { backgroundMusicMuted = in_bMute; }
