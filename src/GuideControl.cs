@@ -45,7 +45,9 @@ public class GuideControl
     public void InitGuideLevel()
     {
         // Builds the tutorial board locally: an enemy with player id 1 on faction 2, and the local
-        // player on faction 1.
+        // player on faction 1. The guide's steps start again from 0, unpaused.
+        GameMgr.Instance.GuideID = 0;
+        EntityManager.Instance.Pause = false;
         List<stBaseAvatarInfo> playerInfo = new List<stBaseAvatarInfo>();
         stBaseAvatarInfo enemy = new stBaseAvatarInfo();
         enemy.uiPlayerId = 1;

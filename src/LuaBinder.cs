@@ -22,5 +22,8 @@ public static class LuaBinder
         LEBinaryWriteWrap.Register(L);
         PlayerModelWrap.Register(L);
         LoginDataWrap.Register(L);
+        GameObjectWrap.Register(L);
+        UGuiManagerWrap.Register(L);
+        TimerItemWrap.Register(L);
     }
 }

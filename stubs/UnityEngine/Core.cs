@@ -141,8 +141,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get { return 1136; } }
-        public static int height { get { return 640; } }
+        public static int width { get; private set; } = 1136;
+        public static int height { get; private set; } = 640;
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
         public static float dpi { get { return 160f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;

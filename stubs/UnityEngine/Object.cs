@@ -157,6 +157,9 @@ namespace UnityEngine
                 f.SetValue(dst, CopyValue(f.GetValue(src), map));
         }
 
+        /// A [Serializable] class, or a class derived from one (a PlayMaker action), is copied by value.
+        static bool Serializable(Type t) { return t != null && t != typeof(object) && (t.IsDefined(typeof(SerializableAttribute), false) || Serializable(t.BaseType)); }
+
         static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
@@ -174,7 +177,7 @@ namespace UnityEngine
                 return copy;
             }
             if (v.GetType().IsValueType) return v;
-            if (v.GetType().IsDefined(typeof(SerializableAttribute), false) && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+            if (Serializable(v.GetType()) && v.GetType().GetConstructor(Type.EmptyTypes) != null)
             {
                 object copy = Activator.CreateInstance(v.GetType());
                 CopyFields(v, copy, map);

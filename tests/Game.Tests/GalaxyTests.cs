@@ -81,7 +81,7 @@ public class GalaxyTests
         {
             LogIn(test, 6);
             test.Server.PushAvatarUpdate(test.Server.GetAccount("abc"), Protocol.EnumUpdateAvatarType.UpdateAvatarType_Level, 7);
-            Assert.True(Player.StepUntil(() => PlayerModel.Player.LV == 7));
+            Assert.True(Hand.Live(() => PlayerModel.Player.LV == 7));
             Player.Step();
             AssertMap(7, 30010);
         }

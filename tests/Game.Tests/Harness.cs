@@ -105,8 +105,15 @@ sealed class TestServer : IDisposable
     public static void LogIn()
     {
         Net.NetClient.Instance.Disconnect();
+        // What a new process would start with: no entities, a new profile, no tutorial step.
+        EntityManager.Instance.ClearAllData();
+        PlayerModel.Player = null;
+        GameMgr.Instance.GuideID = 0;
+        GameMgr.Instance.curGameMode = GameType.New;
+        GameMgr.Instance.IsBattleOver = false;
+        EntityManager.Instance.Pause = false;
         Player.Start("login");
-        Xunit.Assert.True(Player.StepUntil(() => GameObject.Find("UI_MainMenu(Clone)") != null), "no main menu");
+        Xunit.Assert.True(Hand.Live(() => GameObject.Find("UI_MainMenu(Clone)") != null), "no main menu");
         Player.Step();
     }
 

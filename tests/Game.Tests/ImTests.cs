@@ -10,7 +10,7 @@ public class ImTests
         {
             TestServer.LogIn();
             LuaTable relation = LuaManager.Instance.GetTable("PlayerRelationMgr");
-            Assert.True(UnityEngine.Player.StepUntil(() => relation["result"] != null));
+            Assert.True(Hand.Live(() => relation["result"] != null));
             Assert.Equal(1001L, relation["result"]);
             Assert.True(test.Server.GetAccount("abc").ImEntered);
         }

@@ -32,8 +32,8 @@ public class LoginTests
             string stale = LoginData.Instance.GetSign();
             test.Server.MakeSignStale("abc");
             EventDispatcher.Instance.Emit("ResetLoginManager");
-            Assert.True(Player.StepUntil(() => LoginData.Instance.GetSign() == ""));
-            Assert.True(Player.StepUntil(() => LoginData.Instance.GetSign() != "" && test.Server.GetAccount("abc").Entered));
+            Assert.True(Hand.Live(() => LoginData.Instance.GetSign() == ""));
+            Assert.True(Hand.Live(() => LoginData.Instance.GetSign() != "" && test.Server.GetAccount("abc").Entered));
             Assert.NotEqual(stale, LoginData.Instance.GetSign());
             Assert.Equal(test.Server.GetAccount("abc").Sign, LoginData.Instance.GetSign());
         }
@@ -48,13 +48,13 @@ public class LoginTests
         Net.NetClient.Instance.Disconnect();
         Player.Start("login");
         GameObject dialog = null;
-        Assert.True(Player.StepUntil(() => (dialog = UGuiManager.Instance._dialogOne.gameObject).activeSelf));
+        Assert.True(Hand.Live(() => (dialog = UGuiManager.Instance._dialogOne.gameObject).activeSelf));
         Assert.Equal(LanguageMgr.Instance.GetText("LoginManager_ConnectFailed"), dialog.transform.Find("Content").GetComponent<Text>().text);
 
         using (var test = new TestServer(port))
         {
             Hand.Click(dialog.transform.Find("Ensure").gameObject);
-            Assert.True(Player.StepUntil(() => GameObject.Find("UI_MainMenu(Clone)") != null));
+            Assert.True(Hand.Live(() => GameObject.Find("UI_MainMenu(Clone)") != null));
             Assert.True(test.Server.GetAccount("abc").Entered);
         }
     }

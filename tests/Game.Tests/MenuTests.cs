@@ -36,10 +36,10 @@ public class MenuTests
             EnterName("abcdefghijklmno");
             Assert.Equal(LanguageMgr.Instance.GetText("UIMainMenu_NameLength"), LastFloatingText());
             EnterName("Taken");
-            Assert.True(Player.StepUntil(() => LastFloatingText() == LanguageMgr.Instance.GetText("UIMainMenu_NameOccupied")));
+            Assert.True(Hand.Live(() => LastFloatingText() == LanguageMgr.Instance.GetText("UIMainMenu_NameOccupied")));
 
             EnterName("Nova");
-            Assert.True(Player.StepUntil(() => test.Server.GetAccount("abc").Nickname == "Nova"));
+            Assert.True(Hand.Live(() => test.Server.GetAccount("abc").Nickname == "Nova"));
             Player.Step(5);
             Assert.Equal("Nova", PlayerPrefs.GetString("nickName"));
             Assert.Equal("Nova", PlayerModel.Player.Name);
@@ -57,15 +57,15 @@ public class MenuTests
             EnterName(PlayerModel.Player.Name == "" ? "Nova" : PlayerModel.Player.Name);
             Hand.Click(Menu().transform.Find("Melee").gameObject);
 
-            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "main"));
-            Assert.True(Player.StepUntil(() => test.Server.CurrentRoom != null && test.Server.CurrentRoom.Seats.Any(s => s.Entered)));
+            Assert.True(Hand.Live(() => Application.loadedLevelName == "main"));
+            Assert.True(Hand.Live(() => test.Server.CurrentRoom != null && test.Server.CurrentRoom.Seats.Any(s => s.Entered)));
             GameObject match = null;
-            Assert.True(Player.StepUntil(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
+            Assert.True(Hand.Live(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
                 && match.transform.Find("Time").GetComponent<Text>().text != ""));
 
             // The room connection lost in level main goes back to login.
             test.Server.Stop();
-            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "login"));
+            Assert.True(Hand.Live(() => Application.loadedLevelName == "login"));
         }
     }
 
@@ -77,7 +77,7 @@ public class MenuTests
             TestServer.LogIn();
             Assert.Equal(0u, PlayerModel.Player.GuideID);
             Hand.Click(Menu().transform.Find("Melee").gameObject);
-            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "guide"));
+            Assert.True(Hand.Live(() => Application.loadedLevelName == "guide"));
         }
     }
 
@@ -90,7 +90,7 @@ public class MenuTests
             GameServer.Account account = test.Server.GetAccount("abc");
             test.Server.PushAvatarUpdate(account, Protocol.EnumUpdateAvatarType.UpdateAvatarType_Level, 7);
             test.Server.PushAvatarUpdate(account, Protocol.EnumUpdateAvatarType.UpdateAvatarType_GuideCount, 2);
-            Assert.True(Player.StepUntil(() => PlayerModel.Player.LV == 7 && PlayerModel.Player.GuideID == 2));
+            Assert.True(Hand.Live(() => PlayerModel.Player.LV == 7 && PlayerModel.Player.GuideID == 2));
         }
     }
 }

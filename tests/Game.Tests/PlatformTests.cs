@@ -26,9 +26,10 @@ public class PlatformTests
             test.Server.CreateAccount("abc", "111").GuideCount = 1;
             TestServer.LogIn();
             Hand.Click(Hand.Find("UI_MainMenu(Clone)").transform.Find("Melee").gameObject);
-            Assert.True(Player.StepUntil(() => test.Server.CurrentRoom != null && test.Server.CurrentRoom.Seats.Any(s => s.Entered)));
-            SoundMsg.Instance.SetSoundType(0);   // as the battle HUD does while it is open
-            GameObject panel = UGuiManager.Instance.Open("Battle/UI_VoiceChat");
+            GameObject hud = null;
+            Assert.True(Hand.Live(() => (hud = GameObject.Find("UI_BattleMain(Clone)")) != null));
+            Hand.Click(hud.transform.Find("Voice").gameObject);
+            GameObject panel = Hand.Find("UI_VoiceChat(Clone)");
             Player.Step();
 
             // Held for two seconds: released before the countdown ends, the recording stops and goes up.
@@ -36,7 +37,7 @@ public class PlatformTests
             Player.Step(60);
             Assert.True(panel.transform.Find("Recording").gameObject.activeSelf);
             Press(panel.transform.Find("Talk").gameObject, false);
-            Assert.True(Player.StepUntil(() => test.Server.LastChat != null));
+            Assert.True(Hand.Live(() => test.Server.LastChat != null));
             GameServer.ChatLine line = test.Server.LastChat;
             Assert.Equal(3, line.Channel);
             Assert.Equal(1, line.ChatType);
@@ -45,10 +46,10 @@ public class PlatformTests
 
             // The relay (3065) comes back: the sender's name shows and the downloaded file plays to its end.
             GameObject playing = panel.transform.Find("Playing").gameObject;
-            Assert.True(Player.StepUntil(() => playing.activeSelf));
+            Assert.True(Hand.Live(() => playing.activeSelf));
             Assert.Equal(line.Name, panel.transform.Find("Playing/Name").GetComponent<Text>().text);
             Assert.True(VoiceChat.voice.IsGCloudFileExist(line.VoiceId));
-            Assert.True(Player.StepUntil(() => !playing.activeSelf));
+            Assert.True(Hand.Live(() => !playing.activeSelf));
             Assert.True(SoundMsg.CanRecord);
             Assert.False(SoundMsg.IsLoading);
         }
@@ -142,7 +143,7 @@ public class PlatformTests
             TestServer.LogIn();
             uint diamonds = test.Server.GetAccount("abc").Diamond;
             ValteTecManager.Instance.Pay("diamond_60");
-            Assert.True(Player.StepUntil(() => test.Server.GetAccount("abc").RefusedReceipts == 1));
+            Assert.True(Hand.Live(() => test.Server.GetAccount("abc").RefusedReceipts == 1));
             Assert.Equal("diamond_60", test.Server.LastReceipt);
             Assert.Equal(diamonds, test.Server.GetAccount("abc").Diamond);
         }

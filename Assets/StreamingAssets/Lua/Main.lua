@@ -11,6 +11,7 @@ require "MissileCountMgr"
 require "UIExpressionList"
 require "UISharePanel"
 require "UIChatPanel"
+require "RankingUpMgr"
 
 function GameStart()
     PlayerManager.Init()

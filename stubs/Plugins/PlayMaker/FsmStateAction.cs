@@ -5,6 +5,7 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
+    [Serializable]
     public abstract class FsmStateAction
     {
         public Fsm Fsm { get; set; }
