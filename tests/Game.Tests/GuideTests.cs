@@ -68,15 +68,15 @@ public class GuideTests
 
             // Guide over: 1038 counts it on the server, 1016 brings the count back, 1039 the rank screen.
             GameObject rank = null;
-            Assert.True(Player.StepUntil(() => PlayerModel.Player.GuideID == 1 && (rank = GameObject.Find("UI_Rank_up(Clone)")) != null));
+            Assert.True(Hand.Live(() => PlayerModel.Player.GuideID == 1 && (rank = GameObject.Find("UI_Rank_up(Clone)")) != null));
             Assert.Equal(1u, test.Server.GetAccount("abc").GuideCount);
 
             // Back to the menu, and melee now goes to a match.
             Hand.Click(rank.transform.Find("Result/Back").gameObject);
-            Assert.True(Player.StepUntil(() => GameObject.Find("UI_MainMenu(Clone)") != null));
+            Assert.True(Hand.Live(() => GameObject.Find("UI_MainMenu(Clone)") != null));
             Player.Step();
             Melee();
-            Assert.True(Player.StepUntil(() => Application.loadedLevelName == "main"));
+            Assert.True(Hand.Live(() => Application.loadedLevelName == "main"));
         }
     }
 }

@@ -38,7 +38,7 @@ public class NetClientTests
         ConnectResult result = ConnectResult.None;
         NetClient.Instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, r => result = r);
         TcpClient peer = listener.AcceptTcpClient();
-        Assert.True(Player.StepUntil(() => result != ConnectResult.None));
+        Assert.True(Hand.Live(() => result != ConnectResult.None));
         Assert.Equal(ConnectResult.Success, result);
         return peer.GetStream();
     }
@@ -87,7 +87,7 @@ public class NetClientTests
             beat.CopyTo(both, push.Length);
             peer.Write(both, 0, both.Length);
 
-            Assert.True(Player.StepUntil(() => account != 0 && pushed != null && beats == 1));
+            Assert.True(Hand.Live(() => account != 0 && pushed != null && beats == 1));
             Assert.Equal(42UL, account);
             Assert.Equal(mainThread, ranOn);
             Assert.Equal(((uint)MsgEnum.LOGIN_NOTIFY_CLIENT_AVATAR_INFO).ToString(), pushed);
@@ -121,7 +121,7 @@ public class NetClientTests
             byte[] ack = Frame(MsgEnum.GAME_ACK_CLIENT_HEART_BEAT, w => w.Write((ushort)0));
             peer.Write(ack, 0, ack.Length);
             peer.Write(ack, 0, ack.Length);
-            Assert.True(Player.StepUntil(() => answered == 2));
+            Assert.True(Hand.Live(() => answered == 2));
 
             NetClient.Instance.Disconnect();
             Player.Step(10);
@@ -130,7 +130,7 @@ public class NetClientTests
 
             peer = Connect(listener);
             peer.Socket.Close();
-            Assert.True(Player.StepUntil(() => disconnects == 1));
+            Assert.True(Hand.Live(() => disconnects == 1));
         }
         finally
         {

@@ -104,12 +104,12 @@ public class ViewComponentTests
                 InputField name = menu.transform.Find("Name").GetComponent<InputField>();
                 if (PlayerModel.Player.Name == "") { name.text = "Nova"; name.onEndEdit.Invoke("Nova"); }
                 Hand.Click(menu.transform.Find("Melee").gameObject);
-                Assert.True(Player.StepUntil(() => Application.loadedLevelName == "main" && Camera.main.orthographicSize != 7.5f));
+                Assert.True(Hand.Live(() => Application.loadedLevelName == "main" && Camera.main.orthographicSize != 7.5f));
                 Assert.Equal(7.5f * 1136f / 960f, Camera.main.orthographicSize, 3);
 
                 // The matching screen lights as many of its bar's lights as the player count it shows.
                 GameObject match = null;
-                Assert.True(Player.StepUntil(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
+                Assert.True(Hand.Live(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
                     && match.transform.Find("Time").GetComponent<Text>().text != ""));
                 int lit = match.GetComponentsInChildren<Toggle>(true).Count(t => t.isOn);
                 Assert.Equal(match.transform.Find("Info").GetComponent<Text>().text, lit.ToString());
