@@ -281,9 +281,9 @@ namespace GameServer
                     var a = _accounts.FirstOrDefault(x => x.Id == q.uiAccountId);
                     ushort result = a == null ? NoAccount
                         : (a.Sign.Length > 0 && a.Sign == q.szSign && a.Time == q.uiTime) ? LoginOk : SignStale;
+                    if (result == LoginOk) { p.Account = a; a.Entered = true; a.Longitude = q.fLongitude; a.Latitude = q.fLatitude; }
                     p.Send(MsgEnum.LOGIN_ACK_CLIENT_ENTER_RESULT, new L2CAckEnterResult { uiResult = result });
                     if (result != LoginOk) return;
-                    p.Account = a; a.Entered = true; a.Longitude = q.fLongitude; a.Latitude = q.fLatitude;
                     SendAvatar(p);
                     return;
                 }

@@ -29,11 +29,13 @@ public class LuaNetTests
         using (var test = new TestServer())
         {
             TestServer.LogIn();
+            GameServer.Account account = test.Server.GetAccount(PlayerModel.Player.PlayerID);
+            // The IM entry stores its coordinates too: it goes first.
+            Assert.True(Hand.Live(() => account.ImEntered));
             LuaTable script = Script();
             LuaManager.Instance.CallFunction("LuaNetTests.Enter", 113.25f, 23.5f);
             Assert.True(Hand.Live(() => script["result"] != null));
             Assert.Equal(1001L, script["result"]);
-            GameServer.Account account = test.Server.GetAccount(PlayerModel.Player.PlayerID);
             Assert.Equal(113.25f, account.Longitude);
             Assert.Equal(23.5f, account.Latitude);
         }
