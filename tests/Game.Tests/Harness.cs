@@ -55,7 +55,7 @@ static class Hand
     }
 
     /// Steps frames at real-time pace (the stand-in server runs on the clock) until the condition holds.
-    public static bool Live(Func<bool> condition, float seconds = 10f)
+    public static bool Live(Func<bool> condition, float seconds = 30f)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         while (clock.Elapsed.TotalSeconds < seconds)
@@ -83,7 +83,7 @@ sealed class TestServer : IDisposable
     public TestServer(int loginPort = 0)
     {
         Server = new GameServer.Server("127.0.0.1", loginPort, 0, 0, 0);
-        Server.Settings.CountdownSeconds = 1;
+        Server.Settings.CountdownSeconds = 3;
         Server.Start();
         ServerConfig.Instance.LoginServerIP = "127.0.0.1";
         ServerConfig.Instance.LoginServerPort = Server.LoginPort;

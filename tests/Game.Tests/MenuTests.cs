@@ -52,6 +52,7 @@ public class MenuTests
         using (var test = new TestServer())
         {
             test.Server.CreateAccount("abc", "111").GuideCount = 1;
+            test.Server.Settings.CountdownSeconds = 10;   // the matching screen stays up while the test looks at it
             TestServer.LogIn();
             Assert.Equal(1u, PlayerModel.Player.GuideID);
             EnterName(PlayerModel.Player.Name == "" ? "Nova" : PlayerModel.Player.Name);

@@ -95,6 +95,7 @@ public class ViewComponentTests
             using (var test = new TestServer())
             {
                 test.Server.CreateAccount("abc", "111").GuideCount = 1;
+                test.Server.Settings.CountdownSeconds = 10;   // the matching screen stays up while the test looks at it
                 TestServer.LogIn();
                 Transform map = GameObject.Find("Galaxy").transform.Find("Map");
                 Assert.Equal(1, map.Find("SolarSystem/10020/Texture").GetComponent<MeshRenderer>().sortingOrder);
