@@ -15,12 +15,8 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get { return fixedStep; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get { return _frames * fixedStep; } }
         public static float realtimeSinceStartup { get { return _frames * fixedStep; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        internal static float levelLoadTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get { return _frames; } }
 
         internal static void Advance()
         {
@@ -28,7 +24,7 @@ namespace UnityEngine
             deltaTime = fixedStep * timeScale;
             time += deltaTime;
         }
-        internal static void Reset() { _frames = 0; time = 0; deltaTime = 0; timeScale = 1f; levelLoadTime = 0; }
+        internal static void Reset() { _frames = 0; time = 0; deltaTime = 0; timeScale = 1f; }
     }
 
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
@@ -55,14 +51,10 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
-        public static bool isDebugBuild { get { return true; } }
     }
 
     public enum RuntimePlatform
@@ -80,8 +72,6 @@ namespace UnityEngine
         Hungarian = 18
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
     public static class Application
     {
         internal static bool quitting;
@@ -89,8 +79,6 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isEditor { get { return false; } }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string persistentDataPath
@@ -104,13 +92,9 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static string loadedLevelName { get { return levelName; } }
-        public static string version { get { return "1.0"; } }
-        public static string productName { get { return "Game"; } }
         public static int targetFrameRate { get; set; } = 30;
         public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static SystemLanguage systemLanguage
         {
             get
@@ -144,7 +128,6 @@ namespace UnityEngine
         public static int width { get; private set; } = 1136;
         public static int height { get; private set; } = 640;
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
-        public static float dpi { get { return 160f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
     }

@@ -89,7 +89,6 @@ sealed class TestServer : IDisposable
         ServerConfig.Instance.LoginServerPort = Server.LoginPort;
         ServerConfig.Instance.IMServerPort = Server.ImPort;
         ServerConfig.Instance.NoticeUrl = "http://127.0.0.1:" + Server.HttpPort + "/notice";
-        for (int i = 0; i < Config.ServerList.GetLength(0); i++) Config.ServerList[i, 0] = "127.0.0.1";
     }
 
     public static int FreePort()
