@@ -51,10 +51,21 @@ public class BattleTests
             Assert.True(Hand.Live(() => target.OwnerId == PlayerModel.Player.PlayerID));
             Assert.Equal(room.GetCell(target.id).Power, target.CurPower);
 
-            // An emote goes through the server and comes back as the banner.
-            Hand.Click(hud.transform.Find("Expression/Emotes/Emote2").gameObject);
+            // The Expression button opens the list; an emote goes through the server, comes back as the banner and
+            // closes the list; during the cooldown the button opens nothing and nothing more is sent.
+            GameObject emotes = hud.transform.Find("Expression/Emotes").gameObject;
+            Assert.False(emotes.activeSelf);
+            Hand.Click(hud.transform.Find("Expression/Button").gameObject);
+            Assert.True(emotes.activeSelf);
+            Hand.Click(emotes.transform.Find("Emote2").gameObject);
+            Assert.False(emotes.activeSelf);
             Assert.True(Hand.Live(() => GameObject.Find("UI_Expression(Clone)") != null));
             Assert.Equal("2", test.Server.LastChat.Content);
+            int sent = test.Server.ChatLines.Count;
+            Hand.Click(hud.transform.Find("Expression/Button").gameObject);
+            Hand.Click(emotes.transform.Find("Emote3").gameObject);
+            Assert.False(Hand.Live(() => test.Server.ChatLines.Count > sent, 2f));
+            Assert.False(emotes.activeSelf);
 
             // The end: the rank screen in the server's order, then back to the menu.
             room.EndNow();

@@ -1,8 +1,9 @@
--- The emote list of the battle HUD (its button calls SetUIActive): opens or closes the list.
-gUIExpressionList = { active = false }
+-- The emote list of the battle HUD (Expression/Emotes): its button (UIBattleMain.OnExpression) opens or closes it.
+gUIExpressionList = {}
 
 function gUIExpressionList.SetUIActive()
-    gUIExpressionList.active = not gUIExpressionList.active
+    local list = SysUtil.FindChild(GameObject.Find("Expression"), "Emotes")
+    list:SetActive(not list.activeSelf)
 end
 
 return gUIExpressionList
