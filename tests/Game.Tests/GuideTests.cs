@@ -39,6 +39,9 @@ public class GuideTests
             var names = new[] { "GuideUI_Close", "GuideUIOpen_1", "GuideUIOpen_2" };
             EventCallBack[] listeners = names.Select(n => (EventCallBack)(args => heard.Add(n))).ToArray();
             for (int i = 0; i < names.Length; i++) EventDispatcher.Instance.On(names[i], listeners[i]);
+            var exceptions = new List<string>();
+            System.Action<LogType, string> log = (type, text) => { if (type == LogType.Exception) exceptions.Add(text); };
+            Debug.logged += log;
             TestServer.LogIn();
             Melee();
 
@@ -65,6 +68,8 @@ public class GuideTests
             Assert.True(Player.StepUntil(() => cells[2].OwnerId == me));
             Assert.Equal(new[] { "GuideUI_Close", "GuideUIOpen_1", "GuideUI_Close", "GuideUIOpen_2" }, heard);
             for (int i = 0; i < names.Length; i++) EventDispatcher.Instance.Off(names[i], listeners[i]);
+            Debug.logged -= log;
+            Assert.Empty(exceptions);
 
             // Guide over: 1038 counts it on the server, 1016 brings the count back, 1039 the rank screen.
             GameObject rank = null;

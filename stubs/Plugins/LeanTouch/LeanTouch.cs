@@ -75,9 +75,9 @@ namespace Lean
             {
                 f = new LeanFinger(index, position);
                 Fingers.Add(f);
-                Raise(down, f);
+                down?.Invoke(f);
             }
-            else if (f.Move(position) && !released) Raise(drag, f);
+            else if (f.Move(position) && !released) drag?.Invoke(f);
             if (released) Release(f);
         }
 
@@ -85,19 +85,8 @@ namespace Lean
         {
             Fingers.Remove(f);
             f.Set = false;
-            Raise(up, f);
-            if (f.Age <= TapThreshold && (f.ScreenPosition - f.StartScreenPosition).sqrMagnitude <= SwipeThreshold * SwipeThreshold) Raise(tap, f);
-        }
-
-        // Each handler on its own, so one handler's exception is logged and does not keep the event from the others.
-        static void Raise(Action<LeanFinger> handlers, LeanFinger finger)
-        {
-            if (handlers == null) return;
-            foreach (Action<LeanFinger> h in handlers.GetInvocationList())
-            {
-                try { h(finger); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
+            up?.Invoke(f);
+            if (f.Age <= TapThreshold && (f.ScreenPosition - f.StartScreenPosition).sqrMagnitude <= SwipeThreshold * SwipeThreshold) tap?.Invoke(f);
         }
     }
 
