@@ -258,6 +258,8 @@ public class CellRootView : MonoBehaviour
                 var _skinObj = Instantiate(prefab) as GameObject;
                 _skinObj.transform.SetParent(skinHandler.transform, false);
                 skinComp = _skinObj.GetComponent<CellSkinView>();
+                RotaMissileView rotaView = _skinObj.GetComponent<RotaMissileView>();
+                if (rotaView != null) rotaView.cellRootScript = this;
                 curSkinPath = path;
                 cb();
             });

@@ -78,4 +78,40 @@ public class BattleTests
             Assert.True(Hand.Live(() => Application.loadedLevelName == "login" && GameObject.Find("UI_MainMenu(Clone)") != null));
         }
     }
+
+    [Fact]
+    public void ALevelThreeCellHasARingOfOrbitingTrailsAndALevelOneCellNone()
+    {
+        using (var test = new TestServer())
+        {
+            test.Server.Settings.BotFirstDelay = 1000;
+            test.Server.CreateAccount("abc", "111").GuideCount = 1;
+            TestServer.LogIn();
+            Hand.Click(Hand.Find("UI_MainMenu(Clone)").transform.Find("Melee").gameObject);
+            Assert.True(Hand.Live(() => GameObject.Find("UI_BattleMain(Clone)") != null));
+
+            // A neutral level 3 cell of power 30: half of it, 15, is split into 8 trails, each with its missile.
+            SphereModel lv3 = EntityManager.Instance.GetSpheres().Values.First(s => s.playType == 3);
+            Assert.Equal(30u, lv3.CurPower);
+            SplineFollow2D[] trails = null;
+            Assert.True(Hand.Live(() => (trails = lv3.sphereScript.GetComponentsInChildren<SplineFollow2D>()).Length == 8
+                && trails.All(t => t.missileTs != null)));
+            Assert.All(trails, t => Assert.NotNull(t.missileTs.Find("cell").GetComponent<SpriteRenderer>()));
+
+            // The missiles fly along their splines around the cell, frame after frame.
+            Vector3 centre = lv3.sphereScript.transform.position;
+            Vector3[] before = trails.Select(t => t.missileTs.position).ToArray();
+            Player.Step(5);
+            for (int i = 0; i < trails.Length; i++)
+            {
+                Vector3 now = trails[i].missileTs.position;
+                Assert.NotEqual(before[i], now);
+                float away = Vector3.Distance(new Vector3(now.x, now.y, 0), new Vector3(centre.x, centre.y, 0));
+                Assert.InRange(away, 0.5f, 1.8f);
+            }
+
+            SphereModel lv1 = EntityManager.Instance.GetSpheres().Values.First(s => s.playType == 1);
+            Assert.Empty(lv1.sphereScript.GetComponentsInChildren<SplineFollow2D>());
+        }
+    }
 }
