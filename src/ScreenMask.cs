@@ -34,6 +34,7 @@ public class ScreenMask : MonoBehaviour
     /// <param name="cb">CallBack</param>
     public void Show(int time, Action cb = null)
     {
+        CancelInvoke("TimeUp");
         if (time > 0)
         {
             // time <= 0 schedules no timeout, leaving the mask up until Hide is called.

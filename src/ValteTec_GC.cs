@@ -96,6 +96,7 @@ public class ValteTec_GC : ValteTec_IOS
         {
             OnLoginResult(_playerId);
         }
+        GameCenterManager.OnAuthFinished -= OnAuthFinished;
         GameCenterManager.OnAuthFinished += OnAuthFinished;
         GameCenterManager.Init();
     }

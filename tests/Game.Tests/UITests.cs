@@ -87,6 +87,16 @@ public class UITests
         Player.Step(40);
         Assert.Equal(1, timeouts);
         Assert.False(ScreenMask.Instance.gameObject.activeSelf);
+
+        // A later timed Show drops the earlier one's timeout: only its own fires, 2 s after it.
+        ScreenMask.Instance.Show(2, () => timeouts += 10);
+        Player.Step(30);
+        ScreenMask.Instance.Show(2, () => timeouts += 100);
+        Player.Step(40);
+        Assert.Equal(1, timeouts);
+        Assert.True(ScreenMask.Instance.gameObject.activeSelf);
+        Player.Step(30);
+        Assert.Equal(101, timeouts);
     }
 
     [Fact]
