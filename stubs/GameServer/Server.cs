@@ -403,6 +403,14 @@ namespace GameServer
                 p.Send(MsgEnum.LOGIN_ACK_CLIENT_HANDLE_ROOM_RESULT, ack);
                 return;
             }
+            if (held != null && seat != null && held.HandleType == type)
+            {
+                // Asked again while waiting in a room of this kind (a name set and a start in one go ask twice): the same room.
+                ack.uiMapId = held.MapId;
+                p.Send(MsgEnum.LOGIN_ACK_CLIENT_HANDLE_ROOM_RESULT, ack);
+                SendEnterRoom(p, held, seat, type);
+                return;
+            }
             if (held != null) held.Release(a);
             a.RoomId = 0;
             Room room = Settings.SharedRooms ? _rooms.FirstOrDefault(x => x.HandleType == type && x.CanJoin) : null;

@@ -40,9 +40,8 @@ public class MenuTests
 
             EnterName("Nova");
             Assert.True(Hand.Live(() => test.Server.GetAccount("abc").Nickname == "Nova"));
-            Player.Step(5);
-            Assert.Equal("Nova", PlayerPrefs.GetString("nickName"));
-            Assert.Equal("Nova", PlayerModel.Player.Name);
+            Assert.True(Hand.Live(() => PlayerPrefs.GetString("nickName") == "Nova"));
+            Assert.True(Hand.Live(() => PlayerModel.Player.Name == "Nova"));
         }
     }
 
