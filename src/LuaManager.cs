@@ -110,9 +110,14 @@ public class LuaManager : UEventEmitter
         LuaFunction func = lua.GetFunction(funcName, true);
         if (func != null)
         {
-            object[] objs = func.Call(args);
-            func.Dispose();
-            return objs;
+            try
+            {
+                return func.Call(args);
+            }
+            finally
+            {
+                func.Dispose();
+            }
         }
         return null;
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using HutongGames.PlayMaker;
 using UnityEngine;
 
@@ -32,20 +33,19 @@ public class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
     }
 
     /// <summary>
-    /// Makes a new named GameObject that survives scene loads, then calls the
+    /// Makes a new named GameObject; its Awake keeps it across scene loads and calls the
     /// CreateNewInstanceSuccessful hook.
     /// </summary>
     public static void Create()
     {
         string typeName = typeof(T).ToString() + "(Singleton)"; 
         _instance = new GameObject(typeName).AddComponent<T>();
-        DontDestroyOnLoad(_instance);
-        _instance.CreateNewInstanceSuccessful();
     }
 
     void Awake()
     {
-        _instance = FindObjectOfType(typeof(T)) as T;
+        // Another instance found stays the instance; the search alone would always find this one.
+        _instance = FindObjectsOfType(typeof(T)).FirstOrDefault(o => o != this) as T;
         if (_instance == null)
         {
             gameObject.name = typeof(T).ToString() + "(Singleton)";

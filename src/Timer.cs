@@ -126,9 +126,9 @@ public class Timer
     /// <param name="args">回调函数的参数列表</param>
     public void SetTimer(uint uiSeconds, TimerCallBack timerCallBack, params object[] args)
     {
-        // The seconds argument is never read and the end time is left as it was, so the callback
-        // overload only marks the timer started.
+        m_fIntervalTime = uiSeconds;
         m_bStart = true;
+        m_fExpireTime = Time.time + m_fIntervalTime;
         m_timerCallBack = timerCallBack;
         m_args = args;
     }

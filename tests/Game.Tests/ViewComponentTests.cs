@@ -150,6 +150,14 @@ public class ViewComponentTests
         Assert.Equal(1, ticker.made);
         ticker.Destroy();
         Assert.NotSame(ticker, Ticker.Instance);
+        Ticker.Instance.Destroy();
+
+        // One placed in a level becomes the instance and stays.
+        Ticker placed = new GameObject("placed").AddComponent<Ticker>();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("launcher");
+        Assert.Same(placed, Ticker.Instance);
+        Assert.Equal(1, placed.made);
+        placed.Destroy();
 
         SingletonObject<Counter>.GetInst().n++;
         Assert.Equal(1, SingletonObject<Counter>.GetInst().n);
@@ -171,6 +179,11 @@ public class ViewComponentTests
         Assert.True(timer.IsExpired(false));
         timer.Release();
         Assert.False(timer.IsExpired(false));
+        timer.SetTimer(1u, null);
+        Player.Step(15);
+        Assert.False(timer.IsExpired(false));
+        Player.Step(16);
+        Assert.True(timer.IsExpired(false));
 
         timer.SetDateTimer(3725.5f);
         Assert.Equal("1:2:5", timer.GetLeftRealTimeStr());
