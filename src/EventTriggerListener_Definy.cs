@@ -134,8 +134,8 @@ public class EventTriggerListener_Definy : MonoBehaviour,
     }
     public void OnSelect(BaseEventData eventdata)
     {
-        // The bool passed on is the event's used flag.
-        OnSelect(eventdata.used);
+        // A select event always reports the object as selected.
+        OnSelect(true);
     }
     public void OnScroll(PointerEventData eventdata)
     {

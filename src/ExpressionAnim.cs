@@ -58,8 +58,8 @@ public class ExpressionAnim : MonoBehaviour
     void completeBack()
     {
         Destroy(expsionObj);
-        // Reassigning Count to itself changes nothing; the setter only clamps it at 0.
-        ExpressionMgr.Instance.Count = ExpressionMgr.Instance.Count;
+        // The setter clamps it at 0.
+        ExpressionMgr.Instance.Count = ExpressionMgr.Instance.Count - 1;
     }
    
 }

@@ -19,7 +19,7 @@ public class SceneChangeAnimation : MonoBehaviour {
 
     public void FadeIn(System.Action callback)
     {
-        this.setRenderColorAlpha(1);
+        this.setRenderColorAlpha(0);
         rectMaskImg.gameObject.SetActive(true);
         iTween.ValueTo(rectMaskImg.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 0.95f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnFadeInUpdate", "onupdatetarget", this.gameObject,
                                                                                 "oncomplete", "OnFadeInFinish", "oncompletetarget", this.gameObject, "oncompleteparams", callback));

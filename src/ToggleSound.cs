@@ -20,9 +20,9 @@ public class ToggleSound : MonoBehaviour {
     {
 		if (ignoreDeselect)
 		{
-			// In this branch the sound plays only when the toggle ends up off.
+			// In this branch the sound plays only when the toggle ends up on.
 			_select.onValueChanged.AddListener (delegate(bool isOnChange) {
-				if(_select.isOn) return;
+				if(!_select.isOn) return;
 				AudioManager.Instance.PlaySound(sound, this.gameObject);
 			});
 		}

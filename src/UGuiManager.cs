@@ -51,7 +51,7 @@ public class UGuiManager:UEventEmitter
         // Awake runs during Instantiate for an active prefab, so the singleton check has already
         // happened by the next line.
         GameObject ugmObj = GameObject.Instantiate(ugmPrefab) as GameObject;
-        _instance = ugmObj.GetComponent<UGuiManager>();
+        if (_instance == null) _instance = ugmObj.GetComponent<UGuiManager>();
     }
 
 	void Awake()
@@ -98,9 +98,11 @@ public class UGuiManager:UEventEmitter
         _uiMap.TryGetValue (name, out uiobj);
         if (uiobj == null) {
             GameObject uiprefab = AssetManager.Instance.GetUIPrefab (name);
-            uiobj = GameObject.Instantiate (uiprefab) as GameObject;
-            uiobj.transform.SetParent (parent.transform, false);
-            _uiMap.Add (name, uiobj);
+            if (uiprefab != null) {
+                uiobj = GameObject.Instantiate (uiprefab) as GameObject;
+                uiobj.transform.SetParent (parent.transform, false);
+                _uiMap.Add (name, uiobj);
+            }
         } 
         if (uiobj != null) {
             uiobj.SetActive (true);

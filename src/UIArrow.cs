@@ -80,13 +80,14 @@ public class UIArrow : UEventEmitter {
         
         this.gameObject.transform.rotation = needRotation;
         
-        // A rect centred on the origin covers only the lower-left quarter of the screen from
-        // negative half-width to half-width, so the visibility test is against that area.
+        // The centre is set while the rect is still empty, so it keeps its corner at the origin
+        // and, once sized, covers the whole screen: the visibility test is against the screen.
         Rect bounds = new Rect();
         bounds.center = new Vector2(0, 0);
         bounds.size = new Vector2(Screen.width, Screen.height);
         
-        gameObject.SetActive(!bounds.Contains(screenP));
+        // Only the image hides, so the arrow keeps following and can still be closed.
+        GetComponent<UnityEngine.UI.Image>().enabled = !bounds.Contains(screenP);
         
         // Screen coordinates are clamped to 0..width and 0..height so the arrow sits on the screen
         // edge when the target is off-screen.

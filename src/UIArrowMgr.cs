@@ -92,6 +92,7 @@ public class UIArrowMgr
         {
             ListObj[i].SetActive(false);
         }
+        refencent = 0;
         // The keys are copied first, because assigning through the dictionary while enumerating
         // its Keys would throw.
         foreach (uint key in new List<uint>(targetRef.Keys))

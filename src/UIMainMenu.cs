@@ -132,6 +132,8 @@ public class UIMainMenu : UIBase
     {
         C2LRequestSetName msg = new C2LRequestSetName();
         msg.szUserName = _nickname;
+        // Taken now: a start button clears the flag before an earlier rename's reply comes back.
+        bool isReName = _isReName;
         NetClient.Instance.Request(MsgEnum.CLIENT_REQUEST_LOGIN_SET_NAME, msg, MsgEnum.LOGIN_ACK_CLIENT_SET_NAME_RESULT, (res) =>
         {
             
@@ -145,7 +147,7 @@ public class UIMainMenu : UIBase
                 PlayerPrefs.SetString("nickName", _nickname);
                 // A rename made while editing stops here; the start buttons go on to request a
                 // room.
-                if (_isReName)
+                if (isReName)
                     return;
                 EventDispatcher.Instance.Emit("Request_Room");
             }

@@ -121,15 +121,13 @@ public class UIMainRank : UEventEmitter {
 
         foreach (KeyValuePair<ulong, PlayerModel> kvp in EntityManager.Instance.GetPlayers())
         {
-            // At most ten rows are filled; later players still add to the team totals only until
-            // the loop breaks.
-            if (jj > 9)
-            {
-                break;
-            }
 			score = kvp.Value.CurSphereNum;
-            itemObjList[jj].UpdateUI(jj + 1, kvp.Value, score);
-            itemObjList[jj].gameObject.SetActive(true);
+            // At most ten rows are filled; later players still add to the team totals.
+            if (jj <= 9)
+            {
+                itemObjList[jj].UpdateUI(jj + 1, kvp.Value, score);
+                itemObjList[jj].gameObject.SetActive(true);
+            }
 
             // The row index advances only for ids above 10, so entries with a lower id are
             // overwritten by the next player in the same row.

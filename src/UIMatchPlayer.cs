@@ -98,8 +98,8 @@ public class UIMatchPlayer : UEventEmitter
         seconds = (uint)(ulong)args[0];
 
         // The shown player count grows as time runs down, e.g. 14 seconds gives 4 plus a random
-        // offset from -2 to 1, clamped to 1..8; seconds above 22 wrap as unsigned.
-        float temp = (22 - seconds) / 2.0f + Random.Range(-2, 2);
+        // offset from -2 to 1, clamped to 1..8.
+        float temp = (22 - (int)seconds) / 2.0f + Random.Range(-2, 2);
 
 
         num =(int)Mathf.Clamp(temp,1,8);
@@ -111,9 +111,13 @@ public class UIMatchPlayer : UEventEmitter
         UpdateTipsContent();
         UpdateTime();
 
+        // A later update restarts the coroutines of the earlier one instead of running beside them.
+        StopCoroutine("CountDown");
         StartCoroutine("CountDown");
 
+        StopCoroutine("UpdatePlayerNum");
         StartCoroutine("UpdatePlayerNum");
+        StopCoroutine("UpdateContent");
         StartCoroutine("UpdateContent");
     }
 

@@ -35,8 +35,8 @@ public class splineFollowCircle : MonoBehaviour {
 
 	void Update(){
 		// orbitSpeed is degrees per second around the centre; rotateSpeed spins the star on its
-		// own axis.
-		transform.RotateAround(circleCenter.position, Vector3.up, orbitSpeed * Time.deltaTime);
+		// own axis. Without a centre the star only spins.
+		if (circleCenter) transform.RotateAround(circleCenter.position, Vector3.up, orbitSpeed * Time.deltaTime);
         transform.Rotate(Vector3.up * rotateSpeed * Time.deltaTime);
     }
 	#endregion 

@@ -62,10 +62,38 @@ public class MenuTests
             GameObject match = null;
             Assert.True(Hand.Live(() => (match = GameObject.Find("UI_MatchPlayer(Clone)")) != null
                 && match.transform.Find("Time").GetComponent<Text>().text != ""));
+            // One second of the countdown takes one off the shown seconds, however many updates came.
+            Text time = match.transform.Find("Time").GetComponent<Text>();
+            int shown = int.Parse(time.text);
+            Player.Step(31);
+            Assert.Equal(shown - 1, int.Parse(time.text));
 
             // The room connection lost in level main goes back to login.
             test.Server.Stop();
             Assert.True(Hand.Live(() => Application.loadedLevelName == "login"));
+        }
+    }
+
+    [Fact]
+    public void ANameEditEndedByTheMeleeButtonKeepsTheNameAndAsksForOneRoom()
+    {
+        using (var test = new TestServer())
+        {
+            test.Server.CreateAccount("abc", "111").GuideCount = 1;
+            test.Server.Settings.CountdownSeconds = 10;
+            TestServer.LogIn();
+            int requests = 0;
+            EventCallBack onRequest = args => requests++;
+            EventDispatcher.Instance.On("Request_Room", onRequest);
+            try
+            {
+                EnterName("Nova");
+                Hand.Click(Menu().transform.Find("Melee").gameObject);
+                Assert.True(Hand.Live(() => GameObject.Find("UI_MatchPlayer(Clone)") != null));
+                Assert.Equal("Nova", test.Server.GetAccount("abc").Nickname);
+                Assert.Equal(1, requests);
+            }
+            finally { EventDispatcher.Instance.Off("Request_Room", onRequest); }
         }
     }
 

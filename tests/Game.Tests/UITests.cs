@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -97,6 +99,85 @@ public class UITests
         Assert.True(ScreenMask.Instance.gameObject.activeSelf);
         Player.Step(30);
         Assert.Equal(101, timeouts);
+    }
+
+    [Fact]
+    public void ASecondInitializeKeepsTheManagerThatIsThere()
+    {
+        Start();
+        UGuiManager first = UGuiManager.Instance;
+        UGuiManager.Initialize();
+        Player.Step();
+        Assert.Same(first, UGuiManager.Instance);
+    }
+
+    [Fact]
+    public void ASelectEventReportsTheControlSelected()
+    {
+        Start();
+        bool selected = false;
+        GameObject control = new GameObject("Control");
+        EventTriggerListener_Definy.Get(control).onSelect = (go, state) => selected = state;
+        ExecuteEvents.Execute(control, new BaseEventData(null), ExecuteEvents.selectHandler);
+        Assert.True(selected);
+    }
+
+    [Fact]
+    public void TheRankCountsTheCellsOfPlayersPastTheTenthRowInTheTeamTotals()
+    {
+        Start();
+        EntityManager.Instance.ClearAllData();
+        PlayerModel.Player = new PlayerModel { PlayerID = 11 };
+        for (uint id = 11; id <= 22; id++)
+        {
+            PlayerModel p = id == 11 ? PlayerModel.Player : new PlayerModel { PlayerID = id };
+            p.AddSphere(new SphereModel { id = id, CurPower = 5 });
+            EntityManager.Instance.AddPlayer(p);
+        }
+        UGuiManager.Instance.Open("Battle/UI_BattleMain");
+        EventDispatcher.Instance.Emit("UI_UpdateMainRank");
+        Assert.Equal(60, EntityManager.Instance.TotalScore_Team1 + EntityManager.Instance.TotalScore_Team2);
+    }
+
+    // A battle's arrows point at attacked cells off the screen; they are pooled under the UI root.
+    static void StartWithArrows()
+    {
+        Start();
+        new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        // What a new process would start with: an empty pool (the last start's arrows went with it).
+        typeof(UIArrowMgr).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+    }
+
+    [Fact]
+    public void AnArrowHidesWhileItsTargetIsOnTheScreenAndComesBackWhenItLeaves()
+    {
+        StartWithArrows();
+        GameObject target = new GameObject("Target");
+        target.transform.position = new Vector3(100, 0, 10);
+        UIArrow.Create("open_7", "close_7", 7);
+        EventDispatcher.Instance.Emit("open_7", target);
+        Image arrow = UGuiManager.Instance.rootNode.GetComponentsInChildren<UIArrow>().Single().GetComponent<Image>();
+        Assert.True(arrow.isActiveAndEnabled);
+
+        EventDispatcher.Instance.Emit("Arrow_Move", true);
+        target.transform.position = new Vector3(0, 0, 10);
+        Player.Step();
+        Assert.False(arrow.isActiveAndEnabled);
+        target.transform.position = new Vector3(100, 0, 10);
+        Player.Step();
+        Assert.True(arrow.isActiveAndEnabled);
+        EventDispatcher.Instance.Emit("close_7", 7u);
+        Assert.False(arrow.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ArrowsClosedAllTogetherAreReusedNextTime()
+    {
+        StartWithArrows();
+        UIArrow.Create("open_1", "close_1", 1);
+        UIArrowMgr.Instance.CloseAllArrow();
+        UIArrow.Create("open_2", "close_2", 2);
+        Assert.Single(UGuiManager.Instance.rootNode.GetComponentsInChildren<UIArrow>(true));
     }
 
     [Fact]
