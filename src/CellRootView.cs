@@ -244,8 +244,8 @@ public class CellRootView : MonoBehaviour
     }
 
     /// <summary>
-    /// The callback runs only when a new skin path is loaded; if the path is unchanged, cb is never
-    /// called.
+    /// A new skin path is loaded before cb runs; if the path is unchanged, the skin is kept and cb
+    /// runs at once.
     /// </summary>
     public void ChangeSkin(System.Action cb)
     {
@@ -263,6 +263,10 @@ public class CellRootView : MonoBehaviour
                 curSkinPath = path;
                 cb();
             });
+        }
+        else
+        {
+            cb();
         }
     }
 
@@ -462,17 +466,12 @@ public class CellRootView : MonoBehaviour
         int _addNum = 0;
         int _addIdx = 0;
         // Units above 120 are shared out evenly: the whole part of the share is added to every
-        // missile. The digits after the decimal point are read as a count, and that many leading
-        // missiles each get one extra unit.
+        // missile, and the units left over give one extra unit each to that many leading missiles.
         if (reducePower > 120)
         {
             _numPre = (float)(reducePower - 120) / (float)num;
-            string[] strSplit = _numPre.ToString().Split('.');
-            _addNum = int.Parse(strSplit[0]);
-            if (strSplit.Length == 2)
-            {
-                _addIdx = int.Parse(strSplit[1]);
-            }
+            _addNum = (int)_numPre;
+            _addIdx = (reducePower - 120) % num;
         }
 
         object[] objAttr = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");

@@ -15,6 +15,10 @@ public class CellSkinView : MonoBehaviour {
     /// Team rings: index 0 is shown for label 1 and index 1 for label 2.
     /// </summary>
     private GameObject[] quan = new GameObject[2];
+    /// <summary>
+    /// Counts the skin resets, so a skin load started before the latest reset is not shown.
+    /// </summary>
+    private int skinLoad = 0;
     private DateTime _lastTime = new DateTime(0);
     public Canvas _shieldCanvas;
     public Image _expImg;
@@ -68,22 +72,27 @@ public class CellSkinView : MonoBehaviour {
             object[] obj = LuaManager.Instance.CallFunction("DataUtil.GetSkinPath", id);
             string path = (string)obj[0];
             Debug.Log("Skin Path: " + path);
+            int load = skinLoad;
 
             AssetManager.Instance.GetEntityPrefabAsync(path, (GameObject skinPrefab) =>
             {
+                if (load != skinLoad) return;
                 skinObj = GameObject.Instantiate(skinPrefab) as GameObject;
                 skinObj.transform.SetParent(skinNode.transform, false);
                 sphereSkin.gameObject.SetActive(false);
 
                 // Rings are shown only with a custom model, never with the tinted default sprite.
-                quan[0].gameObject.SetActive(label == 1);
-                quan[1].gameObject.SetActive(label == 2);
+                if (quan[0])
+                    quan[0].gameObject.SetActive(label == 1);
+                if (quan[1])
+                    quan[1].gameObject.SetActive(label == 2);
             });
         }
     }
 
     private void clearSkin()
     {
+        ++skinLoad;
         if (skinObj != null)
         {
             Destroy(skinObj);

@@ -65,11 +65,11 @@ public sealed class EntityManager
 		player.label = (uint)i;
 		player.index = 10 + (uint)i;
 		DicPlayers.Add (player.PlayerID, player);
-		if (i+1 == 1) {
-			Team1.Add(i+1);
+		if (i == 1) {
+			Team1.Add(i);
 		}
-		if (i+1 == 2) {
-			Team2.Add(i+1);
+		if (i == 2) {
+			Team2.Add(i);
 		}
 	}
 
@@ -134,11 +134,11 @@ public int TotalScore_Team1
 	{
 		PlayerModel player = null;
 		DicPlayers.TryGetValue(id, out player);
-		// The first lookup of id 1 or 2 creates the entry but still returns null, because player
-		// was read before AddBoss. Later lookups return the entry.
+		// The first lookup of id 1 or 2 creates the entry and returns it.
 		if (id == 1 || id == 2) {
 				if (player == null) {
 					AddBoss (id);
+					player = DicPlayers[id];
 				}
 		}
 		return player;
@@ -257,10 +257,10 @@ public int TotalScore_Team1
 	
 				//如果是生产出来的触发事件
 				if (info.uiCellType != 0) {
-					// Returning here ends the whole batch, so the remaining entries in sList are
-					// not processed when no LevelManager exists.
+					// Without a LevelManager no view is built; the remaining entries in sList are
+					// still processed.
 					if (LevelManager.Instance == null) {
-						return;
+						continue;
 					}
 					SphereModel model = GetSphere(newSphere.id);
 
@@ -454,8 +454,7 @@ public int TotalScore_Team1
 	/// <returns>The type.</returns>
 	/// <param name="id">Identifier.</param>
 	public PlayerType GetPlayerType(ulong id) {
-		// This lookup can create the entry for id 1 or 2, but the first such call still returns
-		// Neutral.
+		// This lookup can create the entry for id 1 or 2.
 		PlayerModel model = GetPlayer (id);
 		if (model == null) {
 			return PlayerType.Neutral;
@@ -522,7 +521,7 @@ public int TotalScore_Team1
 				//如果是生产出来的触发事件
 				if (info.uiCellType != 0) {
 					if (LevelManager_Guide.Instance == null) {
-						return;
+						continue;
 					}
 
 					SphereModel model = GetSphere(newSphere.id);
@@ -560,8 +559,8 @@ public int TotalScore_Team1
 				AddSphere(newSphere);
 				
 				//如果是生产出来的触发事件
-				if (LevelManager.Instance == null) {
-					return;
+				if (LevelManager_Guide.Instance == null) {
+					continue;
 				}
 
 				SphereModel model = GetSphere(newSphere.id);

@@ -538,7 +538,7 @@ public class PlayerModel
             return string.Empty;
         // For a name such as "a-b", the part after the first '-' is returned. A name with no '-'
         // is returned as it is.
-        string[] arrStr=str.Split('-');
+        string[] arrStr=str.Split(new char[] { '-' }, 2);
         if (arrStr.Length==1)
             return arrStr[0];
         else
@@ -700,10 +700,14 @@ public class SphereModel
             else
             {
                 PlayerModel player = EntityManager.Instance.GetPlayer(ownerId);
-                color= player.color;
-                faction = player.index;
-                // Only type 4 spheres show the owner's skin; every other type is reset to skin 0.
-                skinId = (playType == 4) ? player.skinID : 0;
+                // An owner not registered yet leaves colour, faction and skin as they were.
+                if (player != null)
+                {
+                    color= player.color;
+                    faction = player.index;
+                    // Only type 4 spheres show the owner's skin; every other type is reset to skin 0.
+                    skinId = (playType == 4) ? player.skinID : 0;
+                }
                 if (sphereScript!=null)
                 {
                     sphereScript.CellBaseChange();
@@ -722,7 +726,8 @@ public class SphereModel
         if (ownerId != 0)
         {
             PlayerModel oldP = EntityManager.Instance.GetPlayer(ownerId);
-            oldP.RemoveSphere(id);
+            if (oldP != null)
+                oldP.RemoveSphere(id);
         }
         
         ownerId = owner;
@@ -872,8 +877,8 @@ public class SphereModel
     /// </summary>
     public void Update()
     {
-        // Unowned spheres neither regenerate nor decay.
-        if (ownerId == 0)
+        // Unowned spheres and type 0 entries (attacks in flight) neither regenerate nor decay.
+        if (ownerId == 0 || playType == 0)
             return;
 
         // When power is above the type's cap, it decays by one unit per second. Fractional time

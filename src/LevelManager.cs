@@ -194,11 +194,10 @@ public class LevelManager : MonoBehaviour
 		uint targetId = 0;
 		if(hit2D.collider != null){
 		a = hit2D.transform.parent.GetComponent<CellRootView>();
-		// A hit without a CellRootView returns here, before lines and selection are cleared.
-		if(a == null){
-			return;
+		// A hit without a CellRootView counts as no target; lines and selection are still cleared.
+		if(a != null){
+			targetId = a.id;
 			}
-		targetId = a.id;
 		}
 		if (finger == _draggingFinger)
 		{

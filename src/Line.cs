@@ -53,6 +53,8 @@ public class Line : MonoBehaviour {
         // p1 is the attacker centre in screen pixels; UpdatePos measures every pointer position
         // against it.
         p1 = cam.WorldToScreenPoint(startPos);
+        // The camera depth in z is dropped, so the edge point and distances stay on the screen plane.
+        p1.z = 0;
         _scalePre = curAttackerScript.skinHandler.transform.localScale.x;
         Vector3 bounds = curAttackerScript.hitCollider.GetComponent<CircleCollider2D>().bounds.size;
 

@@ -162,11 +162,15 @@ public class Missile : MonoBehaviour {
         transform.localScale = new Vector3(ky, ky, ky);
     }
 
+    /// <summary>
+    /// One generator for all missiles, so missiles sized in the same tick still differ.
+    /// </summary>
+    static System.Random rndScale = new System.Random();
+
     public void SetSizeRandom()
     {
         float ky = 0f;
         //子弹随机缩放大小(在一定的范围随机)
-        System.Random rndScale = new System.Random();
         // Next's upper bound is exclusive, giving 75..134; with missileScale 1 the size is 0.75 to
         // 1.34.
         int randomScale = rndScale.Next(75, 135);
@@ -276,9 +280,9 @@ public class Missile : MonoBehaviour {
             }
             else if (TargetType == TargetPlayerType.Enemy)
             {//非中立星球为敌对星球
-                // With dRate left at 0, dividing gives infinity and casting that to int is
-                // undefined; the shown branches set it only in guide, versus and cartoon modes.
-                float dRate = 0;//模拟计算的升级比
+                // Other modes than guide, versus and cartoon keep a ratio of 1: the fragment count
+                // is taken off as it is.
+                float dRate = 1;//模拟计算的升级比
                 if(GameMgr.Instance.IsGuide){//指导模式下可调整的比值
                     dRate=1.2f; //120%，方便在指导模式下测试
                 }

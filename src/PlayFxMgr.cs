@@ -29,8 +29,13 @@ public class PlayFxMgr : MonoBehaviour
    public void ShowFX(Transform Ts, string fxPath,uint winIdx)
    {
         GameObject fx = AssetManager.Instance.GetEnityPrefab(fxPath);
-        // Only the latest effect is tracked; calling ShowFX again before removal replaces the
-        // reference and the earlier effect is never destroyed.
+        // Only the latest effect is tracked; an earlier one still shown is stopped and destroyed
+        // first, so the rank screen opens once.
+        if (_playFX != null)
+        {
+            StopCoroutine(_playFXRoutine);
+            DestroyObject(_playFX);
+        }
         _playFX = Instantiate(fx);
         _playFX.transform.SetParent(Ts, false);
         _playFXRoutine = StartCoroutine(playFX());

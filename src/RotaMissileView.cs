@@ -148,11 +148,13 @@ public class RotaMissileView : MonoBehaviour {
         isChangeSkin = false;
     }
 
+    /// <summary>
+    /// One generator for all calls, so calls within the same tick still pick independently.
+    /// </summary>
+    static System.Random rnd = new System.Random();
+
     public uint GetRandomCount(uint[] arr)
     {//系统自带随机函数，不能加uTools.更清楚一些
-        // A fresh Random is created on each call, so calls within the same tick can return the
-        // same element.
-        System.Random rnd = new System.Random();
         int randomNum = rnd.Next(arr.Length);
 
         return arr[randomNum];

@@ -264,7 +264,7 @@ public class SplineFollow2D : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (MissileObject == null && missileTs.gameObject == null)
+        if (MissileObject == null || missileTs.gameObject == null)
         {
             return;
         }

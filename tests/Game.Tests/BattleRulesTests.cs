@@ -5,7 +5,8 @@ using Protocol;
 using UnityEngine;
 using Xunit;
 
-/// The rules the battle rests on, on the model alone (the launcher level has no LevelManager, so no views).
+/// The rules the battle rests on, on the model alone (the launcher level has no LevelManager, so no views), and a
+/// cell skin view on its own.
 public class BattleRulesTests
 {
     static stBaseAvatarInfo Avatar(ulong id, uint faction) { return new stBaseAvatarInfo { uiPlayerId = id, szName = "p" + id, uiFaction = faction }; }
@@ -28,6 +29,8 @@ public class BattleRulesTests
         Assert.Equal(PlayerType.Friend, EntityManager.Instance.GetPlayerType(600));
         Assert.Equal(PlayerType.Enemy, EntityManager.Instance.GetPlayerType(700));
         Assert.Equal(PlayerType.Neutral, EntityManager.Instance.GetPlayerType(999));
+        // The base camp owner of team 2, known from its first lookup on.
+        Assert.Equal(PlayerType.Enemy, EntityManager.Instance.GetPlayerType(2));
         Assert.True(EntityManager.Instance.IsFirend(600));
         Assert.False(EntityManager.Instance.IsFirend(700));
 
@@ -44,8 +47,8 @@ public class BattleRulesTests
     public void PowerRegeneratesBelowTheCapDecaysAboveAndRanksThePlayers()
     {
         Board();
-        // Without a LevelManager a batch stops after its first cell: one at a time.
-        foreach (stCellEntity c in new[] { Cell(1, 500, 10), Cell(2, 600, 25), Cell(3, 0, 10), Cell(4, 700, 35, 2) })
+        // Cell 5's owner is not known yet; 6 is an attack in flight (type 0).
+        foreach (stCellEntity c in new[] { Cell(1, 500, 10), Cell(2, 600, 25), Cell(3, 0, 10), Cell(4, 700, 35, 2), Cell(5, 800, 10), Cell(6, 700, 4, 0) })
             EntityManager.Instance.UpdateSphere(new List<stCellEntity> { c });
         Dictionary<uint, SphereModel> cells = EntityManager.Instance.GetSpheres();
         for (int frame = 0; frame < 30; frame++)
@@ -57,6 +60,8 @@ public class BattleRulesTests
         Assert.Equal(15u, cells[1].CurPower);
         Assert.Equal(24u, cells[2].CurPower);
         Assert.Equal(10u, cells[3].CurPower);
+        Assert.Equal(15u, cells[5].CurPower);
+        Assert.Equal(4u, cells[6].CurPower);
 
         // By the power they own, then by player id.
         EntityManager.Instance.Sort();
@@ -64,6 +69,19 @@ public class BattleRulesTests
         cells[2].CurPower = 15;
         EntityManager.Instance.Sort();
         Assert.Equal(new ulong[] { 700, 600, 500 }, EntityManager.Instance.GetPlayers().Keys);
+    }
+
+    [Fact]
+    public void ASkinViewWithoutAGlowNodeTakesACustomModel()
+    {
+        Player.Start("launcher");
+        Player.Step();
+        var skin = new GameObject("Skin").AddComponent<CellSkinView>();
+        skin.sphereSkin = new GameObject("Sprite").AddComponent<SpriteRenderer>();
+        skin.skinNode = new GameObject("Model");
+        skin.ChangeModel(30010020, 1);
+        Assert.Equal(1, skin.skinNode.transform.childCount);
+        Assert.False(skin.sphereSkin.gameObject.activeSelf);
     }
 
     [Fact]

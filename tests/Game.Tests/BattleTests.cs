@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,6 +15,16 @@ public class BattleTests
         Player.Step(2);
         Input.SetMouse(Camera.main.WorldToScreenPoint(to), false);
         Player.Step(2);
+    }
+
+    // A melee match of a new account, the bots' first moves held back.
+    static void Melee(TestServer test)
+    {
+        test.Server.Settings.BotFirstDelay = 1000;
+        test.Server.CreateAccount("abc", "111").GuideCount = 1;
+        TestServer.LogIn();
+        Hand.Click(Hand.Find("UI_MainMenu(Clone)").transform.Find("Melee").gameObject);
+        Assert.True(Hand.Live(() => GameObject.Find("UI_BattleMain(Clone)") != null));
     }
 
     [Fact]
@@ -84,11 +96,7 @@ public class BattleTests
     {
         using (var test = new TestServer())
         {
-            test.Server.Settings.BotFirstDelay = 1000;
-            test.Server.CreateAccount("abc", "111").GuideCount = 1;
-            TestServer.LogIn();
-            Hand.Click(Hand.Find("UI_MainMenu(Clone)").transform.Find("Melee").gameObject);
-            Assert.True(Hand.Live(() => GameObject.Find("UI_BattleMain(Clone)") != null));
+            Melee(test);
 
             // A neutral level 3 cell of power 30: half of it, 15, is split into 8 trails, each with its missile.
             SphereModel lv3 = EntityManager.Instance.GetSpheres().Values.First(s => s.playType == 3);
@@ -112,6 +120,28 @@ public class BattleTests
 
             SphereModel lv1 = EntityManager.Instance.GetSpheres().Values.First(s => s.playType == 1);
             Assert.Empty(lv1.sphereScript.GetComponentsInChildren<SplineFollow2D>());
+        }
+    }
+
+    [Fact]
+    public void CellsSentAgainAfterAResetOrInAMoveUpdateTakeTheirPlaces()
+    {
+        using (var test = new TestServer())
+        {
+            Melee(test);
+
+            // A new cell in a move update outside the tutorial is kept; only the tutorial's manager builds its view.
+            EntityManager.Instance.UpdateMoveSpheres(new List<stCellEntity> { new stCellEntity { uiEntityId = 90, uiCellType = 1 } });
+            Assert.Null(EntityManager.Instance.GetSphere(90).sphereScript);
+
+            // After a reset the pooled views go out again; the first keeps its skin (same type) and moves to its new cell.
+            SphereModel first = EntityManager.Instance.GetSpheres().Values.First();
+            GameMgr.Instance.clearByResetGame();
+            var again = new stCellEntity { uiEntityId = 1, uiCellType = first.playType, uiCellNum = 5, curPos = new stPosition { x = 400, y = 300 } };
+            EntityManager.Instance.UpdateSphere(new List<stCellEntity> { again });
+            CellRootView view = EntityManager.Instance.GetSphere(1).sphereScript;
+            Assert.Same(first.sphereScript, view);
+            Assert.Equal(new Vector3(20, 15, 0), view.transform.position);
         }
     }
 }
