@@ -39,6 +39,7 @@ public class C2RRequestCreateTeam:CBaseMsg
 	public accountList members = new accountList ();//玩家列表
 public override void Write(System.IO.BinaryWriter bw){
 		bw.Write(uiPlayerId);//玩家ID
+		members.Write(bw);//玩家列表
 
 }
 /// <summary>
@@ -124,6 +125,7 @@ public class C2RRequestAddTeamMembers:CBaseMsg
 public override void Write(System.IO.BinaryWriter bw){
 		bw.Write(uiPlayerId);
 		bw.Write(uiTeamId);//队伍ID
+		members.Write(bw);
 }
 public override void Read(System.IO.BinaryReader br){
 		uiPlayerId = br.ReadUInt64();
@@ -170,6 +172,7 @@ public class C2RRequestRemoveTeamMembers:CBaseMsg
 public override void Write(System.IO.BinaryWriter bw){
 		bw.Write(uiPlayerId);
 		bw.Write(uiTeamId);//队伍ID
+		members.Write(bw);
 }
 public override void Read(System.IO.BinaryReader br){
 		uiPlayerId = br.ReadUInt64();

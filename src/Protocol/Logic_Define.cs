@@ -426,17 +426,17 @@ namespace Protocol
     }
 
     /// <summary>
-    /// Reads the rank list, then rank type, then self rank. Each uint takes four little-endian
+    /// Reads rank type, then self rank, then the rank list. Each uint takes four little-endian
     /// bytes.
     /// </summary>
     public override void Read(System.IO.BinaryReader br)
     {
-     // The list is read before the two rank fields, so on the wire it comes first, unlike
-     // L2CAckRankListResult where it follows them. A reader that swaps this order would take list
-     // bytes as rank type and self rank.
-     sRankList.Read(br);
+     // The list follows the two rank fields, in the order Write puts them and as in
+     // L2CAckRankListResult. A reader that swaps this order would take list bytes as rank type and
+     // self rank.
      uiRankType                                           = br.ReadUInt32();
      uiSelfRank                                           = br.ReadUInt32();
+     sRankList.Read(br);
     }
 
   }
@@ -1548,6 +1548,7 @@ namespace Protocol
       bw.Write( playerid                                            );
       bw.Write( oldRoomid                                           );
       bw.Write( roomid                                              );
+      members.Write(bw);
     }
 
     public override void Read(System.IO.BinaryReader br)
@@ -1616,6 +1617,7 @@ namespace Protocol
     {
       bw.Write( playerid                                            );
       bw.Write( roomid                                              );
+      members.Write(bw);
     }
 
     public override void Read(System.IO.BinaryReader br)
@@ -1842,6 +1844,7 @@ namespace Protocol
     {
       bw.Write( playerid                                            );
       bw.Write( roomtype                                            );
+      roomlist.Write(bw);
     }
 
     public override void Read(System.IO.BinaryReader br)

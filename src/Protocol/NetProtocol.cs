@@ -134,6 +134,13 @@ public class accountList : List<ulong> {
 			Add(record);
 		}
 	}
+	public void Write(BinaryWriter bw) {
+		bw.Write((ushort)Count);
+		foreach (ulong record in this)
+		{
+			bw.Write(record);
+		}
+	}
 }
 /// <summary>
 /// Same layout as the account list, but with 4-byte entries. A count of 3 takes 2 + 3*4 = 14 bytes.
@@ -145,6 +152,13 @@ public class intList : List<uint> {
 		{
 			uint record = br.ReadUInt32();
 			Add(record);
+		}
+	}
+	public void Write(BinaryWriter bw) {
+		bw.Write((ushort)Count);
+		foreach (uint record in this)
+		{
+			bw.Write(record);
 		}
 	}
 }

@@ -9,7 +9,8 @@ using UnityEngine;
 using Xunit;
 
 /// NetClient against a peer of the test's own on loopback, to split and join frames as TCP may; the level
-/// holds only the launcher, so no other part of the game talks on the connection.
+/// holds only the launcher, so no other part of the game talks on the connection. And the protocol's messages,
+/// read back from what their own Write puts on the wire.
 public class NetClientTests
 {
     static byte[] Frame(MsgEnum id, Action<BinaryWriter> body)
@@ -138,5 +139,43 @@ public class NetClientTests
             NetClient.Instance.Disconnect();
             listener.Stop();
         }
+    }
+
+    static T ReadBack<T>(MemoryStream written) where T : CBaseMsg, new()
+    {
+        written.Position = 0;
+        var got = new T();
+        got.Read(new BinaryReader(written));
+        Assert.Equal(written.Length, written.Position);
+        return got;
+    }
+
+    static MemoryStream Written(CBaseMsg msg)
+    {
+        var ms = new MemoryStream();
+        msg.Write(new BinaryWriter(ms));
+        return ms;
+    }
+
+    [Fact]
+    public void MessagesWithListsReadBackWhatTheSenderWrote()
+    {
+        var ids = new accountList { 11, 12 };
+        Assert.Equal(ids, ReadBack<C2RRequestCreateTeam>(Written(new C2RRequestCreateTeam { uiPlayerId = 1, members = ids })).members);
+        Assert.Equal(ids, ReadBack<C2RRequestAddTeamMembers>(Written(new C2RRequestAddTeamMembers { uiPlayerId = 1, uiTeamId = 3, members = ids })).members);
+        Assert.Equal(ids, ReadBack<C2RRequestRemoveTeamMembers>(Written(new C2RRequestRemoveTeamMembers { uiPlayerId = 1, uiTeamId = 3, members = ids })).members);
+        Assert.Equal(ids, ReadBack<C2RRequestAddRoomMembers>(Written(new C2RRequestAddRoomMembers { playerid = 1, oldRoomid = 2, roomid = 3, members = ids })).members);
+        Assert.Equal(ids, ReadBack<C2RRequestRemoveRoomMembers>(Written(new C2RRequestRemoveRoomMembers { playerid = 1, roomid = 3, members = ids })).members);
+        var rooms = new intList { 3, 4 };
+        Assert.Equal(rooms, ReadBack<C2RRequestChatRooomInfo>(Written(new C2RRequestChatRooomInfo { playerid = 1, roomtype = 2, roomlist = rooms })).roomlist);
+
+        // The global ranking: rank type and self rank as Write puts them, then the list.
+        MemoryStream ranks = Written(new G2CAckAllRankList { uiRankType = 2, uiSelfRank = 7 });
+        var w = new BinaryWriter(ranks);
+        w.Write((ushort)1);
+        new stRankAvatarInfo { uiPlayerId = 5, szName = "Vega", uiRank = 1 }.Write(w);
+        G2CAckAllRankList rank = ReadBack<G2CAckAllRankList>(ranks);
+        Assert.Equal((2u, 7u), (rank.uiRankType, rank.uiSelfRank));
+        Assert.Equal("Vega", Assert.Single(rank.sRankList).szName);
     }
 }
