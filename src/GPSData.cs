@@ -69,6 +69,7 @@ public class GPSData : MonoBehaviour
         {
             SampleDebuger.LogBlue("isEnabledByUser ======>>" + isEnabledByUser);
             yield return false;
+            yield break;
         }
 
         // 启动服务
@@ -88,6 +89,7 @@ public class GPSData : MonoBehaviour
         if (maxWait < 1)
         {
             SampleDebuger.LogError("Init GPS service time out");
+            StopGPS();
             yield return false;
             yield break;
         }
@@ -103,6 +105,7 @@ public class GPSData : MonoBehaviour
             // 获取经纬度
             _latitude = Input.location.lastData.latitude;
             _longitude = Input.location.lastData.longitude;
+            StopGPS();
 
             // The address is fetched only once. Later position reads keep the first address
             // string.
@@ -121,7 +124,7 @@ public class GPSData : MonoBehaviour
     {
         SampleDebuger.Log("FetchAddress Start ===========>>");
         // The query puts longitude before latitude.
-        string uri = string.Format("https://restapi.amap.com/v3/geocode/regeo?key=YOUR_AMAP_KEY&location={0},{1}", _longitude, _latitude);
+        string uri = string.Format(System.Globalization.CultureInfo.InvariantCulture, "https://restapi.amap.com/v3/geocode/regeo?key=YOUR_AMAP_KEY&location={0},{1}", _longitude, _latitude);
         SampleDebuger.Log("FetchAddress ===========>>" + uri);
 
         WWW www = new WWW(uri);
@@ -130,6 +133,7 @@ public class GPSData : MonoBehaviour
         // The raw response text is stored and forwarded to Lua unparsed, whatever the request
         // returned.
         _addressInfo = www.text;
+        www.Dispose();
 
         LuaManager.Instance.EmitL("Response_Address_Data", _addressInfo);
 

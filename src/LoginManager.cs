@@ -155,6 +155,10 @@ public class LoginManager : UIBase
 					    ClientConfig.AccountID = _accountId;
 					    AuthAccount();
 				    }
+				    else
+				    {
+					    OnConnectFailed(LanguageMgr.Instance.GetText("LoginManager_LoginFailed"));
+				    }
 			    });
         });
     }

@@ -10,8 +10,15 @@ public class NoticeData
 
 	public static NoticeData Load(string json)
 	{
-		NoticeData notice = JsonUtility.FromJson<NoticeData>(json);
-		return notice;
+		try
+		{
+			NoticeData notice = JsonUtility.FromJson<NoticeData>(json);
+			return notice;
+		}
+		catch (System.Exception)
+		{
+			return null;
+		}
 	}
 }
 
@@ -40,7 +47,8 @@ public class NoticeLoader : MonoBehaviour
     IEnumerator LoadContent(System.Action cb)
     {
         string lang = "en";
-        if (Application.systemLanguage == SystemLanguage.Chinese)
+        if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified
+            || Application.systemLanguage == SystemLanguage.ChineseTraditional)
         {
             lang = "cn";
         }
@@ -48,7 +56,7 @@ public class NoticeLoader : MonoBehaviour
 
         yield return www;
 
-        if (www.isDone && !string.IsNullOrEmpty(www.text))
+        if (www.isDone && string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
         {
             _noticeData = NoticeData.Load(www.text);
 

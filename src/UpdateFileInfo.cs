@@ -15,7 +15,7 @@ public class UpdateFileInfo
         string[] currConfig = content.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
         filePath = currConfig[0];
         md5 = currConfig[1];
-        fileSize = float.Parse(currConfig[2]);
+        fileSize = float.Parse(currConfig[2], System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>

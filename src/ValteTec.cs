@@ -12,7 +12,7 @@ public class AndroidListenerCallBack : AndroidJavaProxy
 
     public void LoginStatus(int retCode, string json)
     {
-        System.Collections.Hashtable data = MiniJsonExtensions.hashtableFromJson(json);
+        System.Collections.Hashtable data = MiniJsonExtensions.hashtableFromJson(json) ?? new System.Collections.Hashtable();
         var openId = data["accid"] as string;
         var token = data["token"] as string;
         _owner.SetLoginInfo(openId, token);
@@ -162,6 +162,10 @@ public class ValteTec_Android : ValteTec_Base
                 OnLoginSuccess(_openid, _token);
                 _openid = null;
                 _token = null;
+            }
+            else
+            {
+                OnLoginFailed();
             }
         });
     }

@@ -20,6 +20,53 @@ public class LoginTests
             Assert.Equal(account.Level, PlayerModel.Player.LV);
             Assert.Equal(account.Sign, LoginData.Instance.GetSign());
             Assert.Equal(test.Server.NoticeEn.Title, Globals.title);
+            // Location is off on this desktop: the service is not started.
+            Assert.Equal(LocationServiceStatus.Stopped, Input.location.status);
+        }
+    }
+
+    [Fact]
+    public void ANoticeThatIsNoJsonStillLetsTheLoginGoOn()
+    {
+        using (var test = new TestServer())
+        {
+            string page = System.IO.Path.Combine(Application.persistentDataPath, "notice.html");
+            System.IO.File.WriteAllText(page, "<html><body>502 Bad Gateway</body></html>");
+            ServerConfig.Instance.NoticeUrl = new System.Uri(page).AbsoluteUri;
+            Net.NetClient.Instance.Disconnect();
+            Player.Start("login");
+            // At once, not after the heartbeat gives up on the connection.
+            Assert.True(Hand.Live(() => test.Server.GetAccount("abc") != null, 10f));
+        }
+    }
+
+    [Fact]
+    public void AChineseDeviceGetsTheChineseNotice()
+    {
+        using (var test = new TestServer())
+        {
+            test.Server.NoticeCn = new GameServer.NoticeInfo { Id = "cn", Title = "公告", Content = "欢迎。", Repeat = 1 };
+            bool loaded = false;
+            var culture = System.Globalization.CultureInfo.CurrentUICulture;
+            System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+            try { new GameObject("Notice").AddComponent<NoticeLoader>().Load(() => loaded = true); }
+            finally { System.Globalization.CultureInfo.CurrentUICulture = culture; }
+            Assert.True(Hand.Live(() => loaded));
+            Assert.Equal("公告", Globals.title);
+        }
+    }
+
+    [Fact]
+    public void ARefusedSdkLoginGivesTheRetryDialog()
+    {
+        using (var test = new TestServer())
+        {
+            TestServer.LogIn();
+            // The SDK's account with no token: the login server refuses it.
+            EventDispatcher.Instance.Emit("GiantSdk_Login_Success", "sdk-user", "");
+            GameObject dialog = null;
+            Assert.True(Hand.Live(() => (dialog = UGuiManager.Instance._dialogOne.gameObject).activeSelf));
+            Assert.Equal(LanguageMgr.Instance.GetText("LoginManager_LoginFailed"), dialog.transform.Find("Content").GetComponent<Text>().text);
         }
     }
 

@@ -35,6 +35,7 @@ TextData = {
     GameControl_EnterSceneFailed = "Could not enter the match.",
     LoginManager_ConnectFailed = "Could not connect to the server.",
     LoginManager_ConnectOvertime = "The connection timed out.",
+    LoginManager_LoginFailed = "The login was refused.",
     LoginManager_ReConnect = "Reconnect",
     LoginManager_ReConnect1 = "Reconnecting...",
     PlayFxMgr_AllyWin = "Your side wins!",
