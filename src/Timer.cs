@@ -126,9 +126,7 @@ public class Timer
     /// <param name="args">回调函数的参数列表</param>
     public void SetTimer(uint uiSeconds, TimerCallBack timerCallBack, params object[] args)
     {
-        m_fIntervalTime = uiSeconds;
-        m_bStart = true;
-        m_fExpireTime = Time.time + m_fIntervalTime;
+        SetTimer((float)uiSeconds);
         m_timerCallBack = timerCallBack;
         m_args = args;
     }
