@@ -1,6 +1,5 @@
 using System.Text;
 using System.IO;
-using ICSharpCode.SharpZipLib.Zip;
 ///<summary>
 ///功能描述:模拟写二进制流为小端编码
 ///</summary>
@@ -70,7 +69,7 @@ public class LEBinaryWrite
         string sTemp = string.Empty;
         if (str != null)
             sTemp = str;
-        var ByteArrar = System.Text.Encoding.UTF8.GetBytes(sTemp);
+        var ByteArrar = Encoding.UTF8.GetBytes(sTemp);
         ushort nLen = (ushort)ByteArrar.Length;
         bw.Write(nLen);
         if (nLen > 0)

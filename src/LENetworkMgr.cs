@@ -1,7 +1,6 @@
 using UnityEngine;
 using Net;
 using System.IO;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Text;
 /// <summary>
 /// 功能描述:封装Net命名空间的网络库, 以供lua脚本调用

@@ -1,4 +1,3 @@
-using UnityEngine;
 // 服务器地址配置
 public class ServerConfig
 {

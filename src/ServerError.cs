@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Maps an attack result code from the server to display text.
 /// </summary>

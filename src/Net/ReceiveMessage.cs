@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ICSharpCode.SharpZipLib.Zip;
 namespace Net
 {
     public class ReceiveQueueItem

@@ -1,5 +1,4 @@
 using System.IO;
-using ICSharpCode.SharpZipLib.Zip;
 namespace Net
 {
     public class SendMessage

@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.IO;
-
 namespace Protocol
 {
   /// <summary>
