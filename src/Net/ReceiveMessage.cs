@@ -32,7 +32,6 @@ namespace Net
         public BinaryReader _reader;
 
         private UInt32 _id;
-        private UInt16 _length;
         private CBaseMsg _data;
 
 
