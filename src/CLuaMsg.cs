@@ -14,12 +14,12 @@ public class CLuaMsg : CBaseMsg
     /// </summary>
     public override void Write( BinaryWriter bw )
     {
-        byte[] byteArrayForNameData;
-        byteArrayForNameData = new byte[ leBw.bw.BaseStream.Length ];
+        byte[] bytes;
+        bytes = new byte[ leBw.bw.BaseStream.Length ];
         leBw.bw.BaseStream.Seek(0, SeekOrigin.Begin);
-        leBw.bw.BaseStream.Read(byteArrayForNameData, 0, byteArrayForNameData.Length);
+        leBw.bw.BaseStream.Read(bytes, 0, bytes.Length);
         // Rewinds the stream, so later writes overwrite from the start while the old length stays.
         leBw.bw.BaseStream.Seek(0, SeekOrigin.Begin);
-        bw.Write(byteArrayForNameData);
+        bw.Write(bytes);
     }
 }

@@ -69,11 +69,11 @@ public class LEBinaryWrite
         string sTemp = string.Empty;
         if (str != null)
             sTemp = str;
-        var ByteArrar = Encoding.UTF8.GetBytes(sTemp);
-        ushort nLen = (ushort)ByteArrar.Length;
+        var bytes = Encoding.UTF8.GetBytes(sTemp);
+        ushort nLen = (ushort)bytes.Length;
         bw.Write(nLen);
         if (nLen > 0)
-            bw.Write(ByteArrar);
+            bw.Write(bytes);
     }
     public void WriteUint(uint value)
     {

@@ -46,12 +46,12 @@ public class LENetworkMgr : MonoBehaviour
         ushort nLen = br.ReadUInt16();
         if (nLen > 0)
         {
-            byte[] ByteArrar = br.ReadBytes(nLen);
+            byte[] bytes = br.ReadBytes(nLen);
             string sTemp = string.Empty;
             if (bUnicode == true)
-                sTemp = Encoding.Unicode.GetString(ByteArrar);
+                sTemp = Encoding.Unicode.GetString(bytes);
             else
-                sTemp = Encoding.UTF8.GetString(ByteArrar);
+                sTemp = Encoding.UTF8.GetString(bytes);
             return sTemp;
         }
         else
