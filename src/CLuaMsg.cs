@@ -14,8 +14,7 @@ public class CLuaMsg : CBaseMsg
     /// </summary>
     public override void Write( BinaryWriter bw )
     {
-        byte[] bytes;
-        bytes = new byte[ leBw.bw.BaseStream.Length ];
+        byte[] bytes = new byte[ leBw.bw.BaseStream.Length ];
         leBw.bw.BaseStream.Seek(0, SeekOrigin.Begin);
         leBw.bw.BaseStream.Read(bytes, 0, bytes.Length);
         // Rewinds the stream, so later writes overwrite from the start while the old length stays.

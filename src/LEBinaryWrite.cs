@@ -93,13 +93,11 @@ public class LEBinaryWrite
     /// </summary>
     public void WriteUlongForString(string value)
     {
-        ulong val = ulong.Parse(value);
-        bw.Write(val);
+        bw.Write(ulong.Parse(value));
     }
     public void WriteLEUlong(LEUlong value)  //写ulong64
     {
-        ulong val = value.ulValue;
-        bw.Write(val);
+        bw.Write(value.ulValue);
     }
     /// <summary>
     /// Raw bytes with no length prefix, so the reader must already know the count.

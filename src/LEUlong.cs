@@ -15,8 +15,7 @@ public class LEUlong
     }
     public static string ReadUInt64( BinaryReader br )
     {
-        LEUlong _inst = new LEUlong( br );
-        return _inst.ToString();
+        return new LEUlong( br ).ToString();
     }
     public void Write( BinaryWriter bw )
     {

@@ -35,10 +35,9 @@ public class UILatency : MonoBehaviour {
         }
         else
 {
-            NullStruct struct0 = new NullStruct();
             float startTime = Time.time;
             _isWaiting = true;
-            NetClient.Instance.Request(MsgEnum.CLIENT_AND_GAME_HEART_BEAT, struct0, MsgEnum.GAME_ACK_CLIENT_HEART_BEAT, (ReceiveMessage res) =>
+            NetClient.Instance.Request(MsgEnum.CLIENT_AND_GAME_HEART_BEAT, new NullStruct(), MsgEnum.GAME_ACK_CLIENT_HEART_BEAT, (ReceiveMessage res) =>
             {
                 // Time.time is frame time, so the measured round trip is rounded up to frame
                 // boundaries.

@@ -21,8 +21,7 @@ namespace Net
             // 14, for 18 bytes in total.
             _writer.Write((uint)(ms.Length + 4));
             _writer.Write(_id);
-            var buffer = ms.ToArray();
-            _writer.Write(buffer);
+            _writer.Write(ms.ToArray());
         }
 
         /// <summary>
