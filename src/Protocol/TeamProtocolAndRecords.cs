@@ -536,7 +536,7 @@ public class stAvatarInfo:CBaseMsg
 	/// The server id and both IP-port values are 8 bytes each. They are written as they stand, with
 	/// no splitting.
 	/// </summary>
-	public ulong __uiRoomId ;//SVR ID
+	public ulong uiRoomId ;//SVR ID
 	public ulong uiRoomIPPort ;//SVR ID
 	public uint uiGuideCount ;
 	public ulong uiOnlineIPPort ;//SVR ID
@@ -564,7 +564,7 @@ public override void Write(System.IO.BinaryWriter bw){
 		bw.Write(uiLastWin);//最近5场是否胜利
 		bw.Write(uiLastLost);//最近5场是否失败
 		bw.Write(uiCupProtect);//杯数保护
-		bw.Write(__uiRoomId);//SVR ID
+		bw.Write(uiRoomId);//SVR ID
 		bw.Write(uiRoomIPPort);//SVR ID
 		bw.Write(uiGuideCount);
 		bw.Write(uiOnlineIPPort);//SVR ID
@@ -594,7 +594,7 @@ public override void Read(System.IO.BinaryReader br){
 		uiLastWin = br.ReadByte();//最近5场是否胜利
 		uiLastLost = br.ReadByte();//最近5场是否失败
 		uiCupProtect = br.ReadByte();//杯数保护
-		__uiRoomId = br.ReadUInt64();//SVR ID
+		uiRoomId = br.ReadUInt64();//SVR ID
 		uiRoomIPPort = br.ReadUInt64();//SVR ID
 		uiGuideCount = br.ReadUInt32();
 		uiOnlineIPPort = br.ReadUInt64();//SVR ID

@@ -359,7 +359,7 @@ namespace GameServer
             {
                 uiPlayerId = a.Id, szPlayerName = a.Nickname, uiPlayerLevel = a.Level, uiPlayerSex = a.Sex, uiExp = a.Exp,
                 uiExpDayMax = 1000, uiGoldCoin = a.Gold, uiDiamond = a.Diamond, uiCupNum = a.CupNum, uiRank = a.Rank,
-                uiWeaponId = a.WeaponId, uiClothesId = a.ClothesId, uiHeadId = a.HeadId, __uiRoomId = a.RoomId, uiGuideCount = a.GuideCount,
+                uiWeaponId = a.WeaponId, uiClothesId = a.ClothesId, uiHeadId = a.HeadId, uiRoomId = a.RoomId, uiGuideCount = a.GuideCount,
             };
             p.Send(MsgEnum.LOGIN_SEND_CLIENT_AVATAR_INFO, new L2CSendAvatarInfo { AvatarInfo = info, uiServerTime = Wire.Now(), uiTimeZone = 0 });
             // stAttribute: 15 u32, the speed sixth.
