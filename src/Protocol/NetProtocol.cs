@@ -187,7 +187,7 @@ public int 		level;
 public int 		exp;
 public int 		star;
 public uint     resultFlag;
-public uint atttckNum;
+public uint attackNum;
 public uint assistNum;
 public uint headid;
 public stPlayerRankInfo() {
@@ -209,7 +209,7 @@ public void Read(BinaryReader br)
     exp = br.ReadInt32();
 	star = br.ReadInt32();
 	resultFlag = br.ReadUInt32();
-	atttckNum = br.ReadUInt32();
+	attackNum = br.ReadUInt32();
 	assistNum = br.ReadUInt32();
 	headid = br.ReadUInt32();
 }
