@@ -234,9 +234,9 @@ public void Write(BinaryWriter bw)
     }
    /// <summary>
    /// Null entries sort after all non-null ones. Otherwise the order is score descending, then
-   /// killNum descending. The name says cell number, but the code never compares cellNum.
+   /// killNum descending.
    /// </summary>
-   public static int CompareByCellNum(stPlayerRankInfo info1, stPlayerRankInfo info2) {
+   public static int CompareByScore(stPlayerRankInfo info1, stPlayerRankInfo info2) {
 	if (info1 == null) {
 		if (info2 == null) {
 		    return 0;
