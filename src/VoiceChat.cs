@@ -1,4 +1,3 @@
-using Capstones.UnityEngineEx;
 using GCloudSDK;
 using UnityEngine;
 
