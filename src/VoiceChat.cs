@@ -8,7 +8,7 @@ public class VoiceChat : MonoBehaviour
     private VoiceDownloadListener downloadListener;
     private VoiceToWordListener converterListener;
     private VoicePlayerListener playerListener;
-    private VoiceRecordListsener recorderListener;
+    private VoiceRecordListener recorderListener;
 
     public static int GameID = 0;
     public static int ZoneID = 100;
@@ -47,7 +47,7 @@ public class VoiceChat : MonoBehaviour
         downloadListener = new VoiceDownloadListener();
         converterListener = new VoiceToWordListener();
         playerListener = new VoicePlayerListener();
-        recorderListener = new VoiceRecordListsener();
+        recorderListener = new VoiceRecordListener();
 
         GCloudLog.setDebug(false);
         voice = new GVoice();

@@ -116,9 +116,9 @@ internal class VoicePlayerListener: IPlayerListener
 	
 }
 
-internal class VoiceRecordListsener: IRecorderListener
+internal class VoiceRecordListener: IRecorderListener
 {
-	public VoiceRecordListsener()
+	public VoiceRecordListener()
 	{
 		
 	}
