@@ -46,7 +46,7 @@ internal class VoiceDownloadListener: IDownloaderListener
 	public override void onDownloadSuccess(string url, string file)
 	{
         GCloudLog.Log("999999999999语音下载完成 url = " + url + " file = " + file);
-        ((GVoiceAndroid)VoiceChat.voice).PlayVoice(url);
+        VoiceChat.voice.PlayVoice(url);
     }
 }
 
@@ -136,7 +136,7 @@ internal class VoiceRecordListener: IRecorderListener
 	{
         SoundMsg.Instance.Sound.GetSoundTime(recordTime.ToString());
         EventDispatcher.Instance.Emit("Record_Stop", new object[0]);
-        ((GCloudAndroid)VoiceChat.voice).UploadFile(file);
+        VoiceChat.voice.UploadFile(file);
     }
 	
 	public override void onRecError(string error)
@@ -147,9 +147,8 @@ internal class VoiceRecordListener: IRecorderListener
 	
 	public override void onRecTimeRemain(float time)
 	{
-        GCloudLog.Log(("距离最大录音时间限制还剩:" + time + "秒"));
-        string ss = "距离最大录音时间限制还剩:" + time + "秒";
-        SampleDebuger.LogGreen(ss);
+        GCloudLog.Log("距离最大录音时间限制还剩:" + time + "秒");
+        SampleDebuger.LogGreen("距离最大录音时间限制还剩:" + time + "秒");
 	}
 	
 	/// <summary>
@@ -158,7 +157,7 @@ internal class VoiceRecordListener: IRecorderListener
 	public override void onRecTimeUp()
 	{
         GCloudLog.Log("onRecTimeUp");
-        ((GVoiceAndroid)VoiceChat.voice).SetRecordSolo(false);
+        VoiceChat.voice.SetRecordSolo(false);
     }
 	
 	public override void onRecVolume(double amplitude)
