@@ -147,7 +147,7 @@ public class LoginManager : UIBase
 			    {
 				    L2CTelviNiaLoginResult result = res.Read<L2CTelviNiaLoginResult>();
 				    SampleDebuger.LogGreen("ConnectLoginSDk Finished");
-				    if (result.uiResult == 1001)
+				    if (result.uiResult == (ushort)EnumLoginResult.EnumLoginResult_Succeed)
 				    {
 					    _accountId = result.uiAccountId;
 					    _szSign = result.szSign;
@@ -247,7 +247,7 @@ public class LoginManager : UIBase
 			L2CAckEnterResult result = res.Read<L2CAckEnterResult>();
 
 			Next();
-			if (result.uiResult == 1001)
+			if (result.uiResult == (ushort)EnumLoginResult.EnumLoginResult_Succeed)
 			{
                 ScreenMask.Instance.Hide();
 			}
