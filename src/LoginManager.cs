@@ -232,15 +232,8 @@ public class LoginManager : UIBase
         msg.uiTime = _uiTime;
         msg.szSign = _szSign;
 
-        float log = GPSData.Instance.GetLongitude();
-        float lat = GPSData.Instance.GetLatitude();
-
-		if (GPSData.Instance.GetIsEnabledByUser())
-		{
-	 	}
-
-        msg.fLongitude = log;
-        msg.fLatitude = lat;
+        msg.fLongitude = GPSData.Instance.GetLongitude();
+        msg.fLatitude = GPSData.Instance.GetLatitude();
 
 		NetClient.Instance.Request(MsgEnum.CLIENT_REQUEST_LOGIN_ENTER, msg, MsgEnum.LOGIN_ACK_CLIENT_ENTER_RESULT, (ReceiveMessage res) =>
 		{
@@ -268,8 +261,7 @@ public class LoginManager : UIBase
     // 2015.7.24 临时方案
     public void ConnectToIM()
     {
-        string _IMServerIP = ServerConfig.Instance.LoginServerIP;
-        _IMServerIP = ServerConfig.Instance.IMServerIP;
+        string _IMServerIP = ServerConfig.Instance.IMServerIP;
 
         NetClient.Instance.ConnectToIM(_IMServerIP, ServerConfig.Instance.IMServerPort, (ConnectResult ret) =>
         {
@@ -293,10 +285,6 @@ public class LoginManager : UIBase
         _latitude = GPSData.Instance.GetLatitude();
         _longitude = GPSData.Instance.GetLongitude();
         Address = GPSData.Instance.GetAddressJson();
-
-        if (GPSData.Instance.GetIsEnabledByUser())
-        {
-        }
 
         LuaManager.Instance.CallFunction("PlayerRelationMgr.RequestEnterRelation", _latitude, _longitude, Address);
     }
