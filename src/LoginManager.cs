@@ -1,7 +1,6 @@
 using UnityEngine;
 using Net;
 using Protocol;
-using System;
 
 public class LoginManager : UIBase
 {

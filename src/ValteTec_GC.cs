@@ -1,7 +1,5 @@
 using System;
-using Net;
 
-using Protocol;
 
 
 
