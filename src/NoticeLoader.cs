@@ -12,8 +12,7 @@ public class NoticeData
 	{
 		try
 		{
-			NoticeData notice = JsonUtility.FromJson<NoticeData>(json);
-			return notice;
+			return JsonUtility.FromJson<NoticeData>(json);
 		}
 		catch (System.Exception)
 		{

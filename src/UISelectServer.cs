@@ -61,7 +61,7 @@ public class UISelectServer : UIBase
         string ip = Config.ServerList[index, 0];
         curIndex = index;
         ClientConfig.ServerIndex = index;
-        ServerConfig.Instance.LoginServerIP = Config.ServerList[index, 0];
+        ServerConfig.Instance.LoginServerIP = ip;
         Debug.Log("CurSelectedIP = " + ip);
     }
 }
