@@ -12,31 +12,31 @@ public class ValteTec_IOS:ValteTec_Base
 	//自定义ios调用
 	private const string SDK_DLL = "__Internal";
 
-	[DllImport ("__Internal", EntryPoint="cInitGiantSdk")]
+	[DllImport (SDK_DLL, EntryPoint="cInitGiantSdk")]
 	static public extern void cInitGiantSdk();
 	
-	[DllImport ("__Internal", EntryPoint="cLoginGiant")]
+	[DllImport (SDK_DLL, EntryPoint="cLoginGiant")]
 	static public extern void cLoginGiant();
 	
-	[DllImport ("__Internal", EntryPoint="cSwitchAccount")]
+	[DllImport (SDK_DLL, EntryPoint="cSwitchAccount")]
 	static public extern void cSwitchAccount();
 	
-	[DllImport ("__Internal", EntryPoint="cUserCenter")]
+	[DllImport (SDK_DLL, EntryPoint="cUserCenter")]
 	static public extern void cUserCenter();
 	
-	[DllImport ("__Internal", EntryPoint="cCheckUserInfo")]
+	[DllImport (SDK_DLL, EntryPoint="cCheckUserInfo")]
 	static public extern void cCheckUserInfo();
 	
-	[DllImport ("__Internal", EntryPoint="cOpenBBs")]
+	[DllImport (SDK_DLL, EntryPoint="cOpenBBs")]
 	static public extern void cOpenBBs();
 	
-	[DllImport ("__Internal", EntryPoint="cBindAccount")]
+	[DllImport (SDK_DLL, EntryPoint="cBindAccount")]
 	static public extern void cBindAccount();
 	
-	[DllImport ("__Internal", EntryPoint="cSaveImageToGallary")]
+	[DllImport (SDK_DLL, EntryPoint="cSaveImageToGallary")]
 	static public extern void cSaveImageToGallary(byte[] data,int len);
 	
-	[DllImport ("__Internal", EntryPoint="cPasteText")]
+	[DllImport (SDK_DLL, EntryPoint="cPasteText")]
 	static public extern void cPasteText(string str);
 
 	public override void Init()
