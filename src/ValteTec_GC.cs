@@ -5,7 +5,7 @@ using System;
 
 
 /// <summary>
-/// Game center hander.
+/// Game Center handler.
 /// </summary>
 public class ValteTec_GC : ValteTec_IOS
 {
@@ -154,7 +154,7 @@ public class ValteTec_GC : ValteTec_IOS
 
 	public override void UserCenter()
 	{
-		SampleDebuger.LogGreen("ValteTec_Windows SwitchAccount()");
+		SampleDebuger.LogGreen("ValteTec_GC UserCenter()");
 		ConfirmBoxData data = new ConfirmBoxData();
 		
 		data.title = LanguageMgr.Instance.GetText("gc_user_center_title");

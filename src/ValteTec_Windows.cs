@@ -18,7 +18,7 @@ public class ValteTec_Windows : ValteTec_Base
 
     public override void UserCenter()
     {
-        SampleDebuger.LogGreen("ValteTec_Windows SwitchAccount()");
+        SampleDebuger.LogGreen("ValteTec_Windows UserCenter()");
         ConfirmBoxData data=new ConfirmBoxData();
         data.title=LanguageMgr.Instance.GetText("UI_GC_Center_Title");
         data.content=LanguageMgr.Instance.GetText("UI_GC_Center_Text");
