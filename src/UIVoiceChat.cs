@@ -10,7 +10,7 @@ public class UIVoiceChat : UIBase {
     public GameObject soundObj;
     public Text countDown;
 
-    int _Num = 5;
+    int _secondsLeft = 5;
 
     void Awake()
     {
@@ -69,7 +69,7 @@ public class UIVoiceChat : UIBase {
         SoundMsg.CanRecord = false;
 
         // Recording is capped at five seconds counted down by delayStop.
-        _Num = 5;
+        _secondsLeft = 5;
         updateNum();
 
         StartCoroutine("delayStop");
@@ -172,9 +172,9 @@ public class UIVoiceChat : UIBase {
 
     void updateNum()
     {
-        countDown.text = string.Format("{0}'",_Num);
+        countDown.text = string.Format("{0}'",_secondsLeft);
         // At zero the recording is stopped as if the button were released, and the countdown ends.
-        if(_Num<=0)
+        if(_secondsLeft<=0)
         {
             if (SoundMsg.IsLoading == false)
             {
@@ -196,7 +196,7 @@ public class UIVoiceChat : UIBase {
         {
             yield return new WaitForSeconds(1f);
 
-            _Num--;
+            _secondsLeft--;
 
             updateNum();
         }
