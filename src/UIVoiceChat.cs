@@ -70,7 +70,7 @@ public class UIVoiceChat : UIBase {
 
         // Recording is capped at five seconds counted down by delayStop.
         _secondsLeft = 5;
-        updateNum();
+        UpdateCountdown();
 
         StartCoroutine("delayStop");
     }
@@ -170,7 +170,7 @@ public class UIVoiceChat : UIBase {
     {
     }
 
-    void updateNum()
+    void UpdateCountdown()
     {
         countDown.text = string.Format("{0}'",_secondsLeft);
         // At zero the recording is stopped as if the button were released, and the countdown ends.
@@ -198,7 +198,7 @@ public class UIVoiceChat : UIBase {
 
             _secondsLeft--;
 
-            updateNum();
+            UpdateCountdown();
         }
     }
 }
