@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 
 /// <summary>
 /// Short-lived shield pulse: after 0.25 s it destroys the whole node it was given, which is the

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Debugger;
-using System;
 using Vectrosity;
 
 public class DrawSelectCircle : MonoBehaviour

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-
-using Net;
 using Protocol;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Net;
 using Protocol;
-using LuaInterface;
 
 public class GameControl : UIBase
 {

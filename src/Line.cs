@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger;
 
 /// <summary>
 /// A UI drag arrow that stretches from the edge of the attacker cell toward the pointer in screen

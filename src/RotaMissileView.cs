@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Debugger;
-using System;
-using LuaInterface;
 
 /// <summary>
 /// Keeps the ring of orbiting trails around a cell, building it when the power is high enough and

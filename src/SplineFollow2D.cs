@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using LuaInterface;
-using System.Diagnostics;
-using UnityEngine.UI;
 using Vectrosity;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Moves a missile around a closed spline built from child markers Sphere1, Sphere2, ... under

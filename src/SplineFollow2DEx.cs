@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using LuaInterface;
-using System.Diagnostics;
-using UnityEngine.UI;
 using Vectrosity;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Display-only variant: the missile circles the Sphere-marker spline with no attack phase or skin
