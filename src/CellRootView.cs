@@ -166,7 +166,7 @@ public class CellRootView : MonoBehaviour
         GameMgr.Instance.isStartFx = true;
         string prefabPath = "Effect/ChuShengTeXiao/Prefab/TX_KaiJu";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        GameObject startFx = GameObject.Instantiate(prefab) as GameObject;
+        GameObject startFx = GameObject.Instantiate(prefab);
         startFx.transform.SetParent(partenTs, false);
         startFx.transform.localPosition = new Vector3(0f, 0f, -1f);
     }
@@ -254,7 +254,7 @@ public class CellRootView : MonoBehaviour
             RemoveSkin();
             AssetManager.Instance.GetEntityPrefabAsync("Cell/Skin/" + path, (GameObject prefab) =>
             {
-                var _skinObj = Instantiate(prefab) as GameObject;
+                var _skinObj = Instantiate(prefab);
                 _skinObj.transform.SetParent(skinHandler.transform, false);
                 skinComp = _skinObj.GetComponent<CellSkinView>();
                 RotaMissileView rotaView = _skinObj.GetComponent<RotaMissileView>();

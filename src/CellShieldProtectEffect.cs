@@ -17,7 +17,7 @@ public class CellShieldProtectEffect : MonoBehaviour
         _nodeTs = partenTs;
         string prefabPath = "Effect/HuDun/Prefab/HuDunXunHuan";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        shieldProtectFx = GameObject.Instantiate(prefab) as GameObject;
+        shieldProtectFx = GameObject.Instantiate(prefab);
         shieldProtectFx.transform.SetParent(partenTs, false);
         shieldProtectFx.transform.localPosition = new Vector3(0f, 0f, -1f);
         shieldProtectFxRoutine = StartCoroutine(playShieldProtectFX());

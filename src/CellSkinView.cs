@@ -40,7 +40,7 @@ public class CellSkinView : MonoBehaviour {
             for (int i = 0; i < 2; ++i)
             {
                 GameObject prefab = AssetManager.Instance.GetEnityPrefab(string.Format("Cell/GuangHuanTeXiao/Prefab/quan_{0}", i + 1));
-                quan[i] = GameObject.Instantiate(prefab) as GameObject;
+                quan[i] = GameObject.Instantiate(prefab);
                 quan[i].transform.SetParent(guangHuanNode.transform, false);
                 quan[i].gameObject.SetActive(false);
             }
@@ -76,7 +76,7 @@ public class CellSkinView : MonoBehaviour {
             AssetManager.Instance.GetEntityPrefabAsync(path, (GameObject skinPrefab) =>
             {
                 if (load != skinLoad) return;
-                skinObj = GameObject.Instantiate(skinPrefab) as GameObject;
+                skinObj = GameObject.Instantiate(skinPrefab);
                 skinObj.transform.SetParent(skinNode.transform, false);
                 sphereSkin.gameObject.SetActive(false);
 
@@ -242,7 +242,7 @@ public class CellSkinView : MonoBehaviour {
     public void showShieldProtectFX(Transform partenTs)
     {
         GameObject prefab = AssetManager.Instance.GetEnityPrefab("Common/ShieldNode");
-        GameObject shieldNode = GameObject.Instantiate(prefab) as GameObject;
+        GameObject shieldNode = GameObject.Instantiate(prefab);
         shieldNode.transform.SetParent(partenTs, false);
         CellShieldProtectEffect shieldProtectEffect = shieldNode.GetComponent<CellShieldProtectEffect>();
         shieldProtectEffect.showShieldProtectFX(shieldNode.transform);
@@ -253,7 +253,7 @@ public class CellSkinView : MonoBehaviour {
         isBroken = true;
         string prefabPath = "Effect/HuDun/Prefab/HuDunPoSui";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        shieldBrokenFx = GameObject.Instantiate(prefab) as GameObject;
+        shieldBrokenFx = GameObject.Instantiate(prefab);
         shieldBrokenFx.transform.SetParent(partenTs, false);
         shieldBrokenFx.transform.localPosition = new Vector3(0f, 0f, -2f);
         shieldBrokenFxRoutine = StartCoroutine(playShieldBrokenFx());

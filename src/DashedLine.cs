@@ -12,7 +12,7 @@ public class DashedLine : MonoBehaviour
     public static DashedLine InitDashedLine(Vector3 fromPos,Vector3 toPos,bool isSelf,bool isAlly=false)
     {
         GameObject prf = AssetManager.Instance.GetEnityPrefab("Common/DashedLine");
-        GameObject go = UnityEngine.Object.Instantiate(prf) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prf);
         GameObject dashedLineNode = GameObject.Find("DashedLineNode");
         if (dashedLineNode != null) {
             GameObject parentObj=Common.findChildObjPartName(dashedLineNode.gameObject,"lineParentNode");

@@ -10,7 +10,7 @@ public class DrawSelectCircle : MonoBehaviour
     public static DrawSelectCircle Create(GameObject selectFlagObj, SphereModel data)
     {
         GameObject prf = AssetManager.Instance.GetEnityPrefab("Common/SelectCircle");
-        GameObject go = UnityEngine.Object.Instantiate(prf) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prf);
 
         if (null != selectFlagObj){
             go.transform.localScale = Vector3.one;

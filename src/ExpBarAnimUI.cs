@@ -22,7 +22,7 @@ public class ExpBarAnimMgr : MonoBehaviour
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpBarAnimMgr(Singleton)");
-                s_Instance = go.AddComponent<ExpBarAnimMgr>() as ExpBarAnimMgr;
+                s_Instance = go.AddComponent<ExpBarAnimMgr>();
             }
             return s_Instance;
         }
@@ -63,7 +63,7 @@ public class ExpBarAnimation : MonoBehaviour
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpBarAnimation(Singleton)");
-                s_Instance = go.AddComponent<ExpBarAnimation>() as ExpBarAnimation;
+                s_Instance = go.AddComponent<ExpBarAnimation>();
             }
             return s_Instance;
         }

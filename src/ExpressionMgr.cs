@@ -47,7 +47,7 @@ public class ExpressionMgr : UIBase
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpressionMgr(Singleton)");
-                s_Instance = go.AddComponent<ExpressionMgr>() as ExpressionMgr;
+                s_Instance = go.AddComponent<ExpressionMgr>();
             }
             return s_Instance;
         }
@@ -136,7 +136,7 @@ public class ExpressionMgr : UIBase
         LuaTable table = LuaManager.Instance.CallFunction("DataUtil.GetExpressionData", new object[] { iType })[0] as LuaTable;
         string path = table["modelPath"].ToString();
         GameObject obj = AssetManager.Instance.GetUIPrefab(path);
-        GameObject expsion = GameObject.Instantiate(obj) as GameObject;
+        GameObject expsion = GameObject.Instantiate(obj);
         ExpressionAnim expAnim = expsion.GetComponent<ExpressionAnim>();
 
         // Emotes rotate round-robin over beginTracks so consecutive ones use different lanes;

@@ -14,7 +14,7 @@ public class FloatTextBox : MonoBehaviour
     {
         string path = "Common/UI_FloatTextBox";
         GameObject obj = AssetManager.Instance.GetUIPrefab(path);
-        GameObject uiListBox = GameObject.Instantiate(obj) as GameObject;
+        GameObject uiListBox = GameObject.Instantiate(obj);
         // Position and scale are reset after parenting because SetParent keeps world values by
         // default.
         uiListBox.transform.SetParent(UGuiManager.Instance.rootNode.transform);

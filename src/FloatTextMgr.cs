@@ -12,7 +12,7 @@ public class FloatTextMgr : MonoBehaviour
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("FloatTextMgr(Singleton)");
-                s_Instance = go.AddComponent<FloatTextMgr>() as FloatTextMgr;
+                s_Instance = go.AddComponent<FloatTextMgr>();
             }
             return s_Instance; 
         }

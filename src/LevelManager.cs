@@ -66,7 +66,7 @@ public class LevelManager : MonoBehaviour
 		if (lineNode != null) {
 
 			GameObject lineObj = AssetManager.Instance.GetEnityPrefab (_linePath);
-			Line line = (Line)Line.Create (lineObj, lineNode, id, EntityManager.Instance.GetSphere(id));
+			Line line = Line.Create (lineObj, lineNode, id, EntityManager.Instance.GetSphere(id));
 			lineScriptList.Add (line);
 		}
 	}

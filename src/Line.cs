@@ -20,7 +20,7 @@ public class Line : MonoBehaviour {
     public static Line Create(GameObject prefab,RectTransform parent,uint _index,SphereModel data)
     {
 
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.SetParent(parent.transform);
         go.transform.position = data.beginPos;
         go.transform.localScale = Vector3.one;

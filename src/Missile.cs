@@ -195,7 +195,7 @@ public class Missile : MonoBehaviour {
             hitFXPath = "Effect/ZiDanJianShe/Prefab/ZiDanJianShe_A";
         }
         GameObject objPrf = AssetManager.Instance.GetEnityPrefab(hitFXPath);
-        hitFX = UnityEngine.Object.Instantiate(objPrf) as GameObject;
+        hitFX = UnityEngine.Object.Instantiate(objPrf);
 		hitFX.transform.SetParent (base.transform, false);//挂接子弹对象后：剩余的一个查看缩放
         _playHitFXRoutine = StartCoroutine (playHitFX ());
     }
@@ -305,7 +305,7 @@ public class Missile : MonoBehaviour {
             }
 
             //数值显示
-            curCellScript.numText.text =Mathf.Round((float)curCellScript.dataModel.CurPowerAnalog)+"";
+            curCellScript.numText.text =Mathf.Round(curCellScript.dataModel.CurPowerAnalog)+"";
             // Skin and colour are switched only when the predicted owner differs from the owner
             // last recorded.
             if (curCellScript.dataModel.CurOwnerIDAnalog != curCellScript.dataModel.OwnerId) {
@@ -318,7 +318,7 @@ public class Missile : MonoBehaviour {
             curCellScript.dataModel.IsClientAnalog = false;//界面还原成服务器的数值
             // This shows the server's count from targetScript, not from the sphere fetched by
             // uiTargetId.
-            curCellScript.numText.text = Mathf.Round((float)targetScript.dataModel.CurPower)+"";
+            curCellScript.numText.text = Mathf.Round(targetScript.dataModel.CurPower)+"";
             curCellScript.ChangeColor ();//设置外边框颜色
         }
     }

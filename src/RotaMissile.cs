@@ -80,7 +80,7 @@ public class RotaMissile : MonoBehaviour {
         }
 
         GameObject objPrf = AssetManager.Instance.GetEnityPrefab(hitFXPath);
-        hitFX = UnityEngine.Object.Instantiate(objPrf) as GameObject;
+        hitFX = UnityEngine.Object.Instantiate(objPrf);
         hitFX.transform.SetParent(_missileTs, false);//挂接子弹对象后：剩余的一个查看缩放
         _playHitFXRoutine = StartCoroutine(playHitFX());
     }

@@ -88,7 +88,7 @@ public class RotaMissileView : MonoBehaviour {
         for (uint i = 0; i < missileCount; i++)
         {
             uint[] myArray ={ 1, 2, 3, 4, 5, 6, 7, 8 };
-            uint indexMissile = (uint)i;
+            uint indexMissile = i;
             // Slots 0 to 7 use Track1 to Track8 in order; slots 8 and 9 reuse a random track among
             // those.
             if (i == 8 || i == 9)
@@ -106,13 +106,13 @@ public class RotaMissileView : MonoBehaviour {
                 missilePath = "Cell/star01/Model_lv4_Track/Track" + (indexMissile + 1);
             }
             GameObject objPrf = AssetManager.Instance.GetEnityPrefab(missilePath);
-            GameObject trackssObject = UnityEngine.Object.Instantiate(objPrf) as GameObject;
+            GameObject trackssObject = UnityEngine.Object.Instantiate(objPrf);
             trackssObject.name = missilePath;
             SplineFollow2D splineMissile = trackssObject.GetComponent<SplineFollow2D>();
             splineMissile.attackScript = cellRootScript;
             splineMissile.playerFlag = cellRootScript.skinComp.selectFlag;
             splineMissile.trackObject = trackssObject;
-            splineMissile.curIdx = (uint)i;
+            splineMissile.curIdx = i;
             splineMissile.trackObject = trackssObject;
             splineMissile.rotaMissileView = this;
             splineMissile.isResetInit = isResetInit;

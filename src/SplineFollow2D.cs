@@ -61,7 +61,7 @@ public class SplineFollow2D : MonoBehaviour
         MissileObject = trackObject.transform.FindChild("MissileObject").gameObject;
         string name = "Missle/cell01/Model_lv1Rota";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(name);
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.SetParent(MissileObject.transform, false);
         go.transform.localPosition = Vector3.zero;
         rotaMissile = go.GetComponent<RotaMissile>();
