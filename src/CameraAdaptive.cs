@@ -15,8 +15,8 @@ public class CameraAdaptive : MonoBehaviour {
             float acceptRate = 1.0f;              
             if (originRate > curRate)
             {
-                float acceptWndW = 1136;
-                float acceptWndH = 640;
+                float acceptWndW = Config.STANDARD_WIDTH;
+                float acceptWndH = Config.STANDARD_HEIGHT;
 
                 float rate1 = acceptWndW / Screen.width;
                 float rate2 = acceptWndH / Screen.height;

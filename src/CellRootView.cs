@@ -466,11 +466,11 @@ public class CellRootView : MonoBehaviour
         int _addIdx = 0;
         // Units above 120 are shared out evenly: the whole part of the share is added to every
         // missile, and the units left over give one extra unit each to that many leading missiles.
-        if (reducePower > 120)
+        if (reducePower > Config.MissileMaxCount)
         {
-            _numPre = (float)(reducePower - 120) / (float)num;
+            _numPre = (float)(reducePower - Config.MissileMaxCount) / (float)num;
             _addNum = (int)_numPre;
-            _addIdx = (reducePower - 120) % num;
+            _addIdx = (reducePower - Config.MissileMaxCount) % num;
         }
 
         object[] objAttr = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");

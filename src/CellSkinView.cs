@@ -111,19 +111,19 @@ public class CellSkinView : MonoBehaviour {
     public void showStrikeFX(uint faction, int idx, bool isSelfHit = false)
     {
         int interval = (int)((DateTime.Now - _lastTime).TotalMilliseconds);
-        if (interval < 280 && idx != 0) return;
+        if (interval < Config.StrikeFXMilliseconds && idx != 0) return;
         string strikeNodePath = string.Empty;
         if (isSelfHit)
         {
-            strikeNodePath = "Common/StrikeNodeC";
+            strikeNodePath = Config.StrikeNodeCPath;
         }
         else if (faction == 1)
         {
-            strikeNodePath = "Common/StrikeNodeB";
+            strikeNodePath = Config.StrikeNodeBPath;
         }
         else
         {
-            strikeNodePath = "Common/StrikeNodeA";
+            strikeNodePath = Config.StrikeNodeAPath;
         }
         GameObject strikeNode = AssetManager.Instance.GetEnityFromPool(strikeNodePath);
         strikeNode.transform.SetParent(transform, false);

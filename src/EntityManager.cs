@@ -349,14 +349,14 @@ public int TotalScore_Team1
 		uint index = info.byIndex;
 		// Clears pause and replaces all open UI with the battle screen before emitting
 		// Battle_Started with uiValue.
-		if (index == 120) { 	//开始战斗
+		if (index == (uint)EnumUpdateAvatarType.UpdateAvatarType_RoomBegin) { 	//开始战斗
 			_isStart = false;
 			Pause = false;
 			SampleDebuger.LogGreen("Start Game!!!!");
 			UGuiManager.Instance.CloseAll();
 			UGuiManager.Instance.Open("Battle/UI_BattleMain");
 			EventDispatcher.Instance.Emit("Battle_Started", new object[]{info.uiValue});
-		} else if (index == 121) { //更新人数
+		} else if (index == (uint)EnumUpdateAvatarType.UpdateAvatarType_RoomCreateTime) { //更新人数
 			EventDispatcher.Instance.Emit("UIMatchPlayer_Update", new object[]{info.uiValue});
 		}
 	}

@@ -50,7 +50,7 @@ public class ExpressionAnim : MonoBehaviour
         string type = table["Tips"].ToString();
     
         expsionType.text = LanguageMgr.Instance.GetText(type);
-        float runTime = 8f;
+        float runTime = Config.EXPRESSION_MOVE_TIME;
         // Scrolls to local x -1500 over 8 seconds at constant speed, then destroys the emote.
         iTween.MoveTo(expsionObj, iTween.Hash("x", -1500, "islocal", true, "EaseType", "linear", "time", runTime, "oncomplete", "completeBack", "oncompletetarget", this.gameObject)); 
     }

@@ -38,7 +38,7 @@ public class ExpressionMgr : UIBase
     /// <summary>
     /// Cooldown length in seconds; reset to 5 on each send and again when it runs out.
     /// </summary>
-    private int cdNum = 5;
+    private int cdNum = Config.EXPRESSION_TIME_INTERVAL;
     private static ExpressionMgr s_Instance = null;
     public static ExpressionMgr Instance
     {
@@ -76,7 +76,7 @@ public class ExpressionMgr : UIBase
         msgReq.content = content;
         Net.NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, msgReq);
 
-        cdNum = 5;
+        cdNum = Config.EXPRESSION_TIME_INTERVAL;
         cdText.gameObject.SetActive(true);
         isCDing = true;
         StartCoroutine("UpdateCDNum");
@@ -200,7 +200,7 @@ public class ExpressionMgr : UIBase
             StopCoroutine("UpdateCDNum");
             isCDing = false;
             cdText.gameObject.SetActive(false);
-            cdNum = 5;
+            cdNum = Config.EXPRESSION_TIME_INTERVAL;
             cdText.text = cdNum.ToString();
         }
     }

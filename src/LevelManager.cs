@@ -110,7 +110,7 @@ public class LevelManager : MonoBehaviour
 
 		// A zero direction returns the collider under the point, limited to layer 8. The collider
 		// sits on a child of the CellRootView.
-		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,1<<8);
+		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,Config.objectLayer);
 		if(hit2D.collider != null){
 			CellRootView cur = hit2D.transform.parent.GetComponent<CellRootView>();
 			if(cur != null){
@@ -185,7 +185,7 @@ public class LevelManager : MonoBehaviour
 	
 
 		Ray ray = finger.GetRay();
-		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,1<<8);
+		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,Config.objectLayer);
 
 		CellRootView a = null;
 

@@ -62,8 +62,8 @@ public class Line : MonoBehaviour {
         float r_base = 44.991f;//与UI的主画布大小对应,这里：对应到1136像素size时的实际大小
         // The reference canvas is 1136x640 and the larger of the two ratios is used, e.g.
         // 2272x1080 gives 2.0 against 1.6875, so kx is 2.0.
-        float uiFixWScale = Screen.width / 1136f;
-        float uiFixHScale = Screen.height / 640f;
+        float uiFixWScale = Screen.width / Config.STANDARD_WIDTH;
+        float uiFixHScale = Screen.height / Config.STANDARD_HEIGHT;
         if( uiFixWScale > uiFixHScale){
             kx = uiFixWScale;
         }else{

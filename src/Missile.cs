@@ -286,7 +286,7 @@ public class Missile : MonoBehaviour {
                     dRate=1.2f; //120%，方便在指导模式下测试
                 }
                 if(GameMgr.Instance.currentMode==BattleType.VersusMode){//对战赛模式下可调整的比值
-                    dRate=1.2f;//120%
+                    dRate=Config.MissileVersusModeParam;//120%
                 }else if(GameMgr.Instance.currentMode==BattleType.CartoonMode){//故事宇宙模式下可调整的比值
                     dRate=1.5f;//150%
                 }
