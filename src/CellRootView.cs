@@ -78,7 +78,7 @@ public class CellRootView : MonoBehaviour
 
     void createSelectFlag(SphereModel data)
     {
-        DrawSelectCircle _circle = DrawSelectCircle.Create(skinComp.selectFlag, data);
+        DrawSelectCircle.Create(skinComp.selectFlag, data);
     }
 
     public void SetPos(Vector3 pos)
@@ -230,7 +230,6 @@ public class CellRootView : MonoBehaviour
     /// </summary>
     public void SetSize()
     {
-        uint _level = dataModel.playType;
         uint _power = dataModel.MaxPower;
         float _baseScale = 0.1595f;
         Vector3 defaultScale = _baseScale * Vector3.one;
@@ -421,7 +420,6 @@ public class CellRootView : MonoBehaviour
             GameObject newMissile = AssetManager.Instance.GetEnityFromPool(path);
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
-            missileComp.curIdx = 0;
             missileComp.targetPos = targetPos;
             missileComp.color = missleColor;
             missileComp.uiOwnerId = info.uiOwnerId;
@@ -511,7 +509,6 @@ public class CellRootView : MonoBehaviour
             GameObject newMissile = AssetManager.Instance.GetEnityFromPool(path);
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
-            missileComp.curIdx = 0;
             missileComp.targetPos = targetPos;
             missileComp.color = missleColor;
             missileComp.uiOwnerId = info.uiOwnerId;

@@ -202,11 +202,7 @@ public class CellSkinView : MonoBehaviour {
         _shieldCanvas.gameObject.SetActive(true);
         isShieldExpRuning = true;
         showShieldProtectFX(targetEntity.touchNode.transform);
-        float a = 0.0f;
-        float b = 0.0f;
-        a = lastNum;
-        b = curNum;
-        iTween.ValueTo(_expImg.gameObject, iTween.Hash("from", a, "to", b, "time", 0.55f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnExpShowUpdate", "onupdatetarget", gameObject,
+        iTween.ValueTo(_expImg.gameObject, iTween.Hash("from", lastNum, "to", curNum, "time", 0.55f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnExpShowUpdate", "onupdatetarget", gameObject,
             "oncomplete", "OnExpShowFinish", "oncompletetarget", gameObject, "oncompleteparams", callback));
     }
 

@@ -19,8 +19,7 @@ public class DrawSelectCircle : MonoBehaviour
         DrawSelectCircle linepro = go.GetComponent<DrawSelectCircle>();
 
 
-        Material linMaterial = null;
-        linMaterial = Resources.Load("Materials/Line", typeof(Material)) as Material;
+        Material linMaterial = Resources.Load("Materials/Line", typeof(Material)) as Material;
         // playType is 1-based, so playType 1 reads index 0; a value of 0 or above the array length
         // throws.
         float fR = Config.SphereSelectFlagSizeArr [data.playType - 1];

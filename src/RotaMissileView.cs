@@ -113,7 +113,6 @@ public class RotaMissileView : MonoBehaviour {
             splineMissile.playerFlag = cellRootScript.skinComp.selectFlag;
             splineMissile.trackObject = trackssObject;
             splineMissile.curIdx = i;
-            splineMissile.trackObject = trackssObject;
             splineMissile.rotaMissileView = this;
             splineMissile.isResetInit = isResetInit;
             splineMissile.idxReset = idx;

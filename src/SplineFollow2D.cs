@@ -34,7 +34,6 @@ public class SplineFollow2D : MonoBehaviour
     public bool isChangeSkin;
     int idx;
     int skinId;
-    Transform _testTs;
 
     [HideInInspector]
     public RotaMissileView rotaMissileView;
@@ -65,10 +64,10 @@ public class SplineFollow2D : MonoBehaviour
         go.transform.SetParent(MissileObject.transform, false);
         go.transform.localPosition = Vector3.zero;
         rotaMissile = go.GetComponent<RotaMissile>();
-        go.GetComponent<RotaMissile>().trackObject = trackObject;
-        go.GetComponent<RotaMissile>().attackScript = attackScript;
+        rotaMissile.trackObject = trackObject;
+        rotaMissile.attackScript = attackScript;
         missileTs = go.transform;
-        go.GetComponent<RotaMissile>()._missileTs = missileTs;
+        rotaMissile._missileTs = missileTs;
 
         missileTs.transform.localScale = new Vector3(missileTs.transform.localScale.x * 1.2f, missileTs.transform.localScale.y * 1.2f, missileTs.transform.localScale.z * 1.2f);
         SetSize();
@@ -223,7 +222,7 @@ public class SplineFollow2D : MonoBehaviour
     }
     public void SetSize()
     {
-        object[] magazine = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileData", attackScript.dataModel.CurPower/2);
+        LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileData", attackScript.dataModel.CurPower/2);
 
         object[] list = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");
         LuaTable ltMagazine = list[0] as LuaTable;
