@@ -6,7 +6,7 @@ public class EntityTextMaker : MonoBehaviour {
 
     public static EntityTextMaker _instance;
 
-    public static EntityTextMaker Instacne {
+    public static EntityTextMaker Instance {
         get { return _instance; }
     }
 
