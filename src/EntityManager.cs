@@ -466,9 +466,9 @@ public int TotalScore_Team1
 	/// <summary>
 	/// 判断是否为友方(根据阵营 id)
 	/// </summary>
-	/// <returns><c>true</c>, if firend was ised, <c>false</c> otherwise.</returns>
+	/// <returns><c>true</c>, if the player is a friend, <c>false</c> otherwise.</returns>
 	/// <param name="id">Identifier.</param>
-	public bool IsFirend(ulong id) {
+	public bool IsFriend(ulong id) {
 		PlayerModel model = GetPlayer (id);
 		if (model == null) {
 			return false;

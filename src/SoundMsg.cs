@@ -65,7 +65,7 @@ public class SoundMsg
         G2CAckClientChat msg = (G2CAckClientChat)Msg;
 
         //是否为友方
-        var IsFirendFlag = EntityManager.Instance.IsFirend(msg.playerid);
+        var IsFirendFlag = EntityManager.Instance.IsFriend(msg.playerid);
         //是否为自己
         var IsMineFlag = msg.playerid == PlayerModel.Player.PlayerID;
         // chattype 1 is a voice clip and 0 is an emote; other types are dropped.

@@ -31,8 +31,8 @@ public class BattleRulesTests
         Assert.Equal(PlayerType.Neutral, EntityManager.Instance.GetPlayerType(999));
         // The base camp owner of team 2, known from its first lookup on.
         Assert.Equal(PlayerType.Enemy, EntityManager.Instance.GetPlayerType(2));
-        Assert.True(EntityManager.Instance.IsFirend(600));
-        Assert.False(EntityManager.Instance.IsFirend(700));
+        Assert.True(EntityManager.Instance.IsFriend(600));
+        Assert.False(EntityManager.Instance.IsFriend(700));
 
         EntityManager.Instance.TotalScore_Team1 = 30;
         EntityManager.Instance.TotalScore_Team2 = 25;
