@@ -154,7 +154,7 @@ public class CameraMove : MonoBehaviour
 			}
 		}
 	}
-	public void CameraFocussOn(Vector3 focus)
+	public void CameraFocusOn(Vector3 focus)
 	{
 		// z is fixed at -10, and moveCamera then clamps the focus into the bounds, applying any
 		// leftover fling delta once.

@@ -121,7 +121,7 @@ public class GameMgr
 			float sign = v2.y < 0 ? -1 : 1;
 			float curAngle = Vector2.Angle (new Vector2 (v2.x, v2.y), Vector2.right) * sign;
 			//主角移动
-			CameraMove.Instance.CameraFocussOn (v1);
+			CameraMove.Instance.CameraFocusOn (v1);
 			EventDispatcher.Instance.Emit ("Arrow_Move", new object[]{v1, curAngle});
 		}
 	}

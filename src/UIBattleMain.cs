@@ -193,7 +193,7 @@ public class UIBattleMain : UIBase {
         {
             SphereModel ball = list[0];
             Vector3 tmp = ball.sphereScript.transform.position;
-            CameraMove.Instance.CameraFocussOn(tmp);
+            CameraMove.Instance.CameraFocusOn(tmp);
         }
     }
 
