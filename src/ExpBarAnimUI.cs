@@ -129,7 +129,7 @@ public class ExpBarAnimation : MonoBehaviour
             callback = null;
         }
         //第二阶段动画播放
-        ShowAnimationSceond(()=> 
+        ShowAnimationSecond(()=> 
         {
 
         });
@@ -143,7 +143,7 @@ public class ExpBarAnimation : MonoBehaviour
     /*
     1.第一段动画完成后，开始开始第二段动画，面显示内容改变后，杯子图标、文字、经验条扩张的动画
     */
-    public void ShowAnimationSceond(Action callback)
+    public void ShowAnimationSecond(Action callback)
     {
         float startNum = 0f;
         float endNum = 0f;
