@@ -517,7 +517,7 @@ public class PlayerModel
         }
         return 0;
     }
-    public Protocol.stPlayerRankInfo GetRandInfoByMine(ulong id)
+    public Protocol.stPlayerRankInfo GetRankInfoById(ulong id)
     {
         for (int i = 0; i < ListRank.Count; i++)
         {
