@@ -918,12 +918,12 @@ public class SphereClone
 {
     public int cloneID;
     public int cloneMass;
-    public Vector3 colonePos;
+    public Vector3 clonePos;
 
     public SphereClone(int _cloneID, int _cloneMass, Vector3 _clonePos)
     {
         cloneID = _cloneID;
         cloneMass = _cloneMass;
-        colonePos = _clonePos;
+        clonePos = _clonePos;
     }
 }
