@@ -161,13 +161,13 @@ public class CellRootView : MonoBehaviour
         SetStartFx(touchNode.transform);
     }
 
-    public void SetStartFx(Transform partenTs)
+    public void SetStartFx(Transform parentTs)
     {
         GameMgr.Instance.isStartFx = true;
         string prefabPath = "Effect/ChuShengTeXiao/Prefab/TX_KaiJu";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
         GameObject startFx = GameObject.Instantiate(prefab);
-        startFx.transform.SetParent(partenTs, false);
+        startFx.transform.SetParent(parentTs, false);
         startFx.transform.localPosition = new Vector3(0f, 0f, -1f);
     }
 

@@ -12,13 +12,13 @@ public class CellShieldProtectEffect : MonoBehaviour
     private Coroutine shieldProtectFxRoutine;
     private Transform _nodeTs;
 
-    public void showShieldProtectFX(Transform partenTs)
+    public void showShieldProtectFX(Transform parentTs)
     {
-        _nodeTs = partenTs;
+        _nodeTs = parentTs;
         string prefabPath = "Effect/HuDun/Prefab/HuDunXunHuan";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
         shieldProtectFx = GameObject.Instantiate(prefab);
-        shieldProtectFx.transform.SetParent(partenTs, false);
+        shieldProtectFx.transform.SetParent(parentTs, false);
         shieldProtectFx.transform.localPosition = new Vector3(0f, 0f, -1f);
         shieldProtectFxRoutine = StartCoroutine(playShieldProtectFX());
     }

@@ -235,22 +235,22 @@ public class CellSkinView : MonoBehaviour {
 
 
 
-    public void showShieldProtectFX(Transform partenTs)
+    public void showShieldProtectFX(Transform parentTs)
     {
         GameObject prefab = AssetManager.Instance.GetEnityPrefab("Common/ShieldNode");
         GameObject shieldNode = GameObject.Instantiate(prefab);
-        shieldNode.transform.SetParent(partenTs, false);
+        shieldNode.transform.SetParent(parentTs, false);
         CellShieldProtectEffect shieldProtectEffect = shieldNode.GetComponent<CellShieldProtectEffect>();
         shieldProtectEffect.showShieldProtectFX(shieldNode.transform);
     }
 
-    public void showShieldBrokenFx(Transform partenTs)
+    public void showShieldBrokenFx(Transform parentTs)
     {
         isBroken = true;
         string prefabPath = "Effect/HuDun/Prefab/HuDunPoSui";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
         shieldBrokenFx = GameObject.Instantiate(prefab);
-        shieldBrokenFx.transform.SetParent(partenTs, false);
+        shieldBrokenFx.transform.SetParent(parentTs, false);
         shieldBrokenFx.transform.localPosition = new Vector3(0f, 0f, -2f);
         shieldBrokenFxRoutine = StartCoroutine(playShieldBrokenFx());
     }

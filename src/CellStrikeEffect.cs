@@ -9,8 +9,8 @@ public class CellStrikeEffect : MonoBehaviour {
     GameObject _strikeFx=null;
     Coroutine _playStrikeFXRoutine;
     Transform _nodeTs;
-    public void showStrikeFX(uint faction,Transform partenTs,bool isSelfHit){
-        _nodeTs=partenTs;
+    public void showStrikeFX(uint faction,Transform parentTs,bool isSelfHit){
+        _nodeTs=parentTs;
 		_playStrikeFXRoutine=StartCoroutine (playStrikeFX());
     }
     IEnumerator playStrikeFX () {
