@@ -372,16 +372,16 @@ public class CellRootView : MonoBehaviour
             // only visual.
             if (Config.IsClientAnalogFlag)
             {
-                StartCoroutine(_emitMissleGroupAnalog(info, weaponPrefab));
+                StartCoroutine(_emitMissileGroupAnalog(info, weaponPrefab));
             }
             else
             {
-                StartCoroutine(_emitMissleGroup(info, weaponPrefab));
+                StartCoroutine(_emitMissileGroup(info, weaponPrefab));
             }
         }
     }
 
-    IEnumerator _emitMissleGroup(Protocol.stCellEntity info, string path)
+    IEnumerator _emitMissileGroup(Protocol.stCellEntity info, string path)
     {
         if (EntityManager.Instance.Pause) { yield break; }
         var targetComp = EntityManager.Instance.GetSphere(info.uiTargetId).sphereScript;
@@ -393,7 +393,7 @@ public class CellRootView : MonoBehaviour
         Vector3 direction = targetPos - this.transform.position;
         Quaternion rot = Quaternion.Euler(0, 0, -90);
         Vector3 rightDir = (rot * direction).normalized;
-        Color missleColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
+        Color missileColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
         float _attrSpeed = float.Parse(LuaManager.Instance.CallFunction("PlayerManager.GetAttr_Speed")[0].ToString());
         float _speed = Config.MissileSpeedParam * _attrSpeed;
         int weaponType = 0;
@@ -421,7 +421,7 @@ public class CellRootView : MonoBehaviour
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
             missileComp.targetPos = targetPos;
-            missileComp.color = missleColor;
+            missileComp.color = missileColor;
             missileComp.uiOwnerId = info.uiOwnerId;
             missileComp.uiTargetId = info.uiTargetId;
             missileComp.attackScript = this;
@@ -443,7 +443,7 @@ public class CellRootView : MonoBehaviour
         }
     }
 
-    IEnumerator _emitMissleGroupAnalog(Protocol.stCellEntity info, string path)
+    IEnumerator _emitMissileGroupAnalog(Protocol.stCellEntity info, string path)
     {
         if (EntityManager.Instance.Pause) { yield break; }
         var targetComp = EntityManager.Instance.GetSphere(info.uiTargetId).sphereScript;
@@ -478,7 +478,7 @@ public class CellRootView : MonoBehaviour
         Vector3 direction = targetPos - this.transform.position;
         Quaternion rot = Quaternion.Euler(0, 0, -90);
         Vector3 rightDir = (rot * direction).normalized;
-        Color missleColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
+        Color missileColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
 
         // num must be at least 1, or this index is out of range.
         Vector3 _offset = Config.startPoints[num - 1].x * 0.13f * rightDir;
@@ -510,7 +510,7 @@ public class CellRootView : MonoBehaviour
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
             missileComp.targetPos = targetPos;
-            missileComp.color = missleColor;
+            missileComp.color = missileColor;
             missileComp.uiOwnerId = info.uiOwnerId;
             missileComp.uiTargetId = info.uiTargetId;
             missileComp.attackScript = this;
