@@ -28,7 +28,7 @@ public class CellSkinView : MonoBehaviour {
     private Boolean isBroken = false;
     private float curNum = 1.0f;
     private float lastNum = 1.0f;
-    private Boolean isShieldExpRuning = false;
+    private Boolean isShieldExpRunning = false;
     private Coroutine expCanvasRoutine;
     private uint brokenIdx = 0;
 
@@ -170,7 +170,7 @@ public class CellSkinView : MonoBehaviour {
             if (curNum == newNum)
             {
                 _expImg.fillAmount = curNum;
-                if (!isShieldExpRuning && !isBroken)
+                if (!isShieldExpRunning && !isBroken)
                 {
                     _shieldCanvas.gameObject.SetActive(true);
                     expCanvasRoutine = StartCoroutine(hideExpObj());
@@ -200,7 +200,7 @@ public class CellSkinView : MonoBehaviour {
     public void ShowAnimation(Action callback)
     {
         _shieldCanvas.gameObject.SetActive(true);
-        isShieldExpRuning = true;
+        isShieldExpRunning = true;
         showShieldProtectFX(targetEntity.touchNode.transform);
         iTween.ValueTo(_expImg.gameObject, iTween.Hash("from", lastNum, "to", curNum, "time", 0.55f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnExpShowUpdate", "onupdatetarget", gameObject,
             "oncomplete", "OnExpShowFinish", "oncompletetarget", gameObject, "oncompleteparams", callback));
@@ -221,7 +221,7 @@ public class CellSkinView : MonoBehaviour {
         
         lastNum = curNum;
         _shieldCanvas.gameObject.SetActive(false);
-        isShieldExpRuning = false;
+        isShieldExpRunning = false;
       
     }
 
@@ -269,10 +269,10 @@ public class CellSkinView : MonoBehaviour {
     IEnumerator hideExpObj()
     {
         yield return new WaitForSeconds(0.25f);
-        hideExpCanvs();
+        hideExpCanvas();
     }
 
-    private void hideExpCanvs()
+    private void hideExpCanvas()
     {
         _shieldCanvas.gameObject.SetActive(false);
     }
