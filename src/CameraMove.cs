@@ -36,7 +36,7 @@ public class CameraMove : MonoBehaviour
 	private Vector2 _moveDistVector2;
 	
 	//的加速度移动
-	private bool mIsDeacecelerateMove = false; //是否进入减加速状态
+	private bool mIsDecelerateMove = false; //是否进入减加速状态
 	/// <summary>
 	/// This is the fling speed kept each frame: at 0.96, a 100-pixel step falls below MOVE_DIST 1
 	/// after about 113 frames.
@@ -93,7 +93,7 @@ public class CameraMove : MonoBehaviour
 	{
 		    // Any finger lifting ends the drag and starts inertia from the last frame's delta.
 		    _IsMove=false;
-			mIsDeacecelerateMove = true;
+			mIsDecelerateMove = true;
 	}
 	
 	private void moveCamera(){
@@ -141,7 +141,7 @@ public class CameraMove : MonoBehaviour
 			moveCamera();
 			_touchDownPos=draggingFinger.ScreenPosition;
 		}
-		else if(mIsDeacecelerateMove)//accelarate move
+		else if(mIsDecelerateMove)//decelerate move
 		{ 
 			_moveDistVector3 *= MOVE_RATE;
 			moveCamera();
@@ -149,7 +149,7 @@ public class CameraMove : MonoBehaviour
 			// Arrow_Move sent with false.
 			if(Mathf.Abs(_moveDistVector3.x) <= MOVE_DIST && Mathf.Abs(_moveDistVector3.y) <= MOVE_DIST)
 			{
-				mIsDeacecelerateMove=false;
+				mIsDecelerateMove=false;
 				EventDispatcher.Instance.Emit ("Arrow_Move", false);
 			}
 		}
