@@ -104,9 +104,9 @@ public class ExpressionMgr : UIBase
         // args must hold name, content index, self flag and friend flag in that order; the casts
         // throw on other types.
         bool bSelf = (bool)args[2];
-        bool bFirend = (bool)args[3];
+        bool bFriend = (bool)args[3];
 
-        StartCoroutine(PlayExpression(name, contentIdx, bSelf, bFirend));
+        StartCoroutine(PlayExpression(name, contentIdx, bSelf, bFriend));
     }
 
     public void TestPlay()
@@ -114,7 +114,7 @@ public class ExpressionMgr : UIBase
 
     }
 
-    IEnumerator PlayExpression(string name, string contentIdx, bool bSelf, bool bFirend)
+    IEnumerator PlayExpression(string name, string contentIdx, bool bSelf, bool bFriend)
     {
         float _time = 0f;
         if (count == 0)
@@ -127,23 +127,23 @@ public class ExpressionMgr : UIBase
         }
 
         yield return new WaitForSeconds(_time);
-        SetExpression(name, contentIdx, bSelf, bFirend);
+        SetExpression(name, contentIdx, bSelf, bFriend);
     }
 
-    void SetExpression(string name, string contentIdx, bool bSelf, bool bFirend)
+    void SetExpression(string name, string contentIdx, bool bSelf, bool bFriend)
     {
         int iType = int.Parse(contentIdx);
         LuaTable table = LuaManager.Instance.CallFunction("DataUtil.GetExpressionData", new object[] { iType })[0] as LuaTable;
         string path = table["modelPath"].ToString();
         GameObject obj = AssetManager.Instance.GetUIPrefab(path);
-        GameObject expsion = GameObject.Instantiate(obj);
-        ExpressionAnim expAnim = expsion.GetComponent<ExpressionAnim>();
+        GameObject expressionObj = GameObject.Instantiate(obj);
+        ExpressionAnim expAnim = expressionObj.GetComponent<ExpressionAnim>();
 
         // Emotes rotate round-robin over beginTracks so consecutive ones use different lanes;
         // beginTracks must not be empty.
-        expsion.transform.SetParent(beginTracks[_lastIndex].transform, false);
-        expsion.gameObject.transform.SetAsLastSibling();
-        expAnim.expsionObj = expsion;
+        expressionObj.transform.SetParent(beginTracks[_lastIndex].transform, false);
+        expressionObj.gameObject.transform.SetAsLastSibling();
+        expAnim.expsionObj = expressionObj;
         expAnim.beginTrakcObj = beginTracks[_lastIndex];
 
         expAnim.sname = name;
@@ -156,7 +156,7 @@ public class ExpressionMgr : UIBase
             expAnim.SetNameColor(Color.white);
             campName = "我";
         }
-        else if (bFirend)
+        else if (bFriend)
         {
             expAnim.SetNameColor(Color.green);
             campName = "友";
