@@ -475,13 +475,13 @@ public class PlayerModel
         // The local team comes first, and each team is ordered by the type's own sort order.
         List<Protocol.stPlayerRankInfo> selfTeam = new List<Protocol.stPlayerRankInfo>();
         List<Protocol.stPlayerRankInfo> otherTeam = new List<Protocol.stPlayerRankInfo>();
-        int label = 0;
+        int teamLabel = 0;
         for (int i = 0; i < _list.Count; i++)
         {
             Protocol.stPlayerRankInfo info = _list[i];
-            label = Config.GetTeamLabel((uint)info.faction);
+            teamLabel = Config.GetTeamLabel((uint)info.faction);
 
-            if (label == PlayerModel.Player.Label)
+            if (teamLabel == PlayerModel.Player.Label)
             {
                 selfTeam.Add(info);
             }
