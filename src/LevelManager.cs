@@ -187,37 +187,37 @@ public class LevelManager : MonoBehaviour
 		Ray ray = finger.GetRay();
 		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,Config.objectLayer);
 
-		CellRootView a = null;
+		CellRootView hitCell = null;
 
 
 		uint targetId = 0;
 		if(hit2D.collider != null){
-		a = hit2D.transform.parent.GetComponent<CellRootView>();
+		hitCell = hit2D.transform.parent.GetComponent<CellRootView>();
 		// A hit without a CellRootView counts as no target; lines and selection are still cleared.
-		if(a != null){
-			targetId = a.id;
+		if(hitCell != null){
+			targetId = hitCell.id;
 			}
 		}
 		if (finger == _draggingFinger)
 		{
-			if (a != null)
+			if (hitCell != null)
 			{
-				if (mAttackerScriptList.Contains(a))
+				if (mAttackerScriptList.Contains(hitCell))
 				{
 
 					// The target is dropped from the attackers so a selected cell is never sent to
 					// attack itself.
-					mAttackerScriptList.Remove(a);
+					mAttackerScriptList.Remove(hitCell);
 					mAttackerIdList.Remove (targetId);
-					a.Deselect();
+					hitCell.Deselect();
 				}
 				
 				//攻击
-				_releaseCells(a);
+				_releaseCells(hitCell);
 			}
-		} else if (a != null && a == _targetScript) {
+		} else if (hitCell != null && hitCell == _targetScript) {
 			//点中
-			_releaseCells(a);
+			_releaseCells(hitCell);
 		}
 
 		_targetScript = null;
