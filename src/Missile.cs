@@ -141,19 +141,19 @@ public class Missile : MonoBehaviour {
 		object[] os= LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");//再获取发射物的数组
 		LuaTable lTable = os[0] as LuaTable;
 		// Lua tables are 1-based, so curIdx 0 reads element 1.
-		int lenght = int.Parse(lTable[curIdx+1].ToString());//lua中的数组+1才是正确的值
+		int fragmentCount = int.Parse(lTable[curIdx+1].ToString());//lua中的数组+1才是正确的值
 		lTable.Dispose ();
-		missileNum = lenght;
+		missileNum = fragmentCount;
         float ky = 0f;
 		// Fragment counts in bands of three pick a configured scale; any count outside 1..12 falls
 		// back to 0.5.
-		if(lenght>=1&&lenght<=3){
+		if(fragmentCount>=1&&fragmentCount<=3){
 			ky=Config.MissileScale[0];
-		}else if(lenght>=4&&lenght<=6){
+		}else if(fragmentCount>=4&&fragmentCount<=6){
 			ky=Config.MissileScale[1];
-		}else if(lenght>=7&&lenght<=9){
+		}else if(fragmentCount>=7&&fragmentCount<=9){
 			ky=Config.MissileScale[2];
-		}else if(lenght>=10&&lenght<=12){
+		}else if(fragmentCount>=10&&fragmentCount<=12){
 			ky=Config.MissileScale[3];
 		}else{
 			ky=0.5f;
