@@ -228,21 +228,21 @@ public class SplineFollow2D : MonoBehaviour
         LuaTable ltMagazine = list[0] as LuaTable;
         // Lua tables start at 1, hence curIdx + 1. Values 1–12 pick one of four MissileScale
         // entries, three values each; anything else uses 0.5.
-        uint idx = uint.Parse(ltMagazine[(int)curIdx + 1].ToString());
+        uint fragmentCount = uint.Parse(ltMagazine[(int)curIdx + 1].ToString());
         float currentScale = 0f;
-        if (idx >= 1 && idx <= 3)
+        if (fragmentCount >= 1 && fragmentCount <= 3)
         {
             currentScale = Config.MissileScale[0];
         }
-        else if (idx >= 4 && idx <= 6)
+        else if (fragmentCount >= 4 && fragmentCount <= 6)
         {
             currentScale = Config.MissileScale[1];
         }
-        else if (idx >= 7 && idx <= 9)
+        else if (fragmentCount >= 7 && fragmentCount <= 9)
         {
             currentScale = Config.MissileScale[2];
         }
-        else if (idx >= 10 && idx <= 12)
+        else if (fragmentCount >= 10 && fragmentCount <= 12)
         {
             currentScale = Config.MissileScale[3];
         }
