@@ -73,7 +73,7 @@ public class UIMainRank : UEventEmitter {
     void OnEnable()
     {
         On("UI_UpdateMainRank", InitRank);
-        On("Stop_UIMainRank_Coroutine", Stopcoroutine);
+        On("Stop_UIMainRank_Coroutine", StopUpdateRank);
         StartCoroutine("UpdateRank");
         EntityManager.Instance.Sort();
 
@@ -82,11 +82,11 @@ public class UIMainRank : UEventEmitter {
     void OnDisable()
     {
         Off("UI_UpdateMainRank", InitRank);
-        Off("Stop_UIMainRank_Coroutine", Stopcoroutine);
-        Stopcoroutine();
+        Off("Stop_UIMainRank_Coroutine", StopUpdateRank);
+        StopUpdateRank();
     }
 
-    void Stopcoroutine(params object[] args)
+    void StopUpdateRank(params object[] args)
     {
         StopCoroutine("UpdateRank");
     }
@@ -116,23 +116,23 @@ public class UIMainRank : UEventEmitter {
         uint T2Score = 0;
         uint score = 0;
 
-        int jj = 0;
+        int row = 0;
 
         foreach (KeyValuePair<ulong, PlayerModel> kvp in EntityManager.Instance.GetPlayers())
         {
 			score = kvp.Value.CurSphereNum;
             // At most ten rows are filled; later players still add to the team totals.
-            if (jj <= 9)
+            if (row <= 9)
             {
-                itemObjList[jj].UpdateUI(jj + 1, kvp.Value, score);
-                itemObjList[jj].gameObject.SetActive(true);
+                itemObjList[row].UpdateUI(row + 1, kvp.Value, score);
+                itemObjList[row].gameObject.SetActive(true);
             }
 
             // The row index advances only for ids above 10, so entries with a lower id are
             // overwritten by the next player in the same row.
             if (kvp.Value.PlayerID > 10)
             {
-                jj++;
+                row++;
             }
 
             // Label 1 is team one; every other label counts as team two.
@@ -149,7 +149,7 @@ public class UIMainRank : UEventEmitter {
             {
                 // Passes the index after it may have been advanced, so the self rank shown is the
                 // zero-based row plus one only for ids above 10.
-                UpdateSelfInfo(jj, kvp.Value, score);
+                UpdateSelfInfo(row, kvp.Value, score);
             }
         }
 
@@ -159,7 +159,7 @@ public class UIMainRank : UEventEmitter {
         // Totals go out as uint, which UIVersusMode unboxes as uint.
         EventDispatcher.Instance.Emit("Player_VsPower_Update", T1Score, T2Score);
 
-        for (int i = jj; i < itemObjList.Length; i++)
+        for (int i = row; i < itemObjList.Length; i++)
         {
             itemObjList[i].gameObject.SetActive(false);
         }
