@@ -87,13 +87,13 @@ public class RotaMissileView : MonoBehaviour {
         }
         for (uint i = 0; i < missileCount; i++)
         {
-            uint[] myArray ={ 1, 2, 3, 4, 5, 6, 7, 8 };
+            uint[] trackNumbers ={ 1, 2, 3, 4, 5, 6, 7, 8 };
             uint indexMissile = i;
             // Slots 0 to 7 use Track1 to Track8 in order; slots 8 and 9 reuse a random track among
             // those.
             if (i == 8 || i == 9)
             {
-                indexMissile = GetRandomCount(myArray) - 1u;
+                indexMissile = GetRandomCount(trackNumbers) - 1u;
             }
             string missilePath = string.Empty;
             // Only playType 3 and 4 have a track path; any other value leaves the path empty.
@@ -106,19 +106,19 @@ public class RotaMissileView : MonoBehaviour {
                 missilePath = "Cell/star01/Model_lv4_Track/Track" + (indexMissile + 1);
             }
             GameObject objPrf = AssetManager.Instance.GetEnityPrefab(missilePath);
-            GameObject trackssObject = UnityEngine.Object.Instantiate(objPrf);
-            trackssObject.name = missilePath;
-            SplineFollow2D splineMissile = trackssObject.GetComponent<SplineFollow2D>();
+            GameObject track = UnityEngine.Object.Instantiate(objPrf);
+            track.name = missilePath;
+            SplineFollow2D splineMissile = track.GetComponent<SplineFollow2D>();
             splineMissile.attackScript = cellRootScript;
             splineMissile.playerFlag = cellRootScript.skinComp.selectFlag;
-            splineMissile.trackObject = trackssObject;
+            splineMissile.trackObject = track;
             splineMissile.curIdx = i;
             splineMissile.rotaMissileView = this;
             splineMissile.isResetInit = isResetInit;
             splineMissile.idxReset = idx;
             splineMissile.skinIdReset = skinId;
             // worldPositionStays false keeps the prefab's local scale relative to the parent.
-            trackssObject.transform.SetParent(trackObject.transform,false);//必须侧变量才能使初始化的缩放正常显示
+            track.transform.SetParent(trackObject.transform,false);//必须侧变量才能使初始化的缩放正常显示
         }
         isFirstInit = false;
     }
