@@ -13,16 +13,16 @@ public class FloatTextBox : MonoBehaviour
     public static void SetData(string text,int fontSize, Color textColor)
     {
         string path = "Common/UI_FloatTextBox";
-        GameObject obj = AssetManager.Instance.GetUIPrefab(path);
-        GameObject uiListBox = GameObject.Instantiate(obj);
+        GameObject prefab = AssetManager.Instance.GetUIPrefab(path);
+        GameObject box = GameObject.Instantiate(prefab);
         // Position and scale are reset after parenting because SetParent keeps world values by
         // default.
-        uiListBox.transform.SetParent(UGuiManager.Instance.rootNode.transform);
-        uiListBox.transform.localPosition = Vector3.zero;
-        uiListBox.transform.localScale = Vector3.one;
-        uiListBox.transform.SetAsLastSibling();
+        box.transform.SetParent(UGuiManager.Instance.rootNode.transform);
+        box.transform.localPosition = Vector3.zero;
+        box.transform.localScale = Vector3.one;
+        box.transform.SetAsLastSibling();
 
-        FloatTextBox boxUI = uiListBox.GetComponent<FloatTextBox>();
+        FloatTextBox boxUI = box.GetComponent<FloatTextBox>();
         boxUI.content.fontSize = fontSize;
         boxUI.content.color = textColor;
         boxUI.content.text = text;
