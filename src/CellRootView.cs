@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 using TMPro;
 using LuaInterface;
 
@@ -79,7 +78,7 @@ public class CellRootView : MonoBehaviour
 
     void createSelectFlag(SphereModel data)
     {
-        DrawSelectCircle _circle = DrawSelectCircle.Create(skinComp.selectFlag, data);
+        DrawSelectCircle.Create(skinComp.selectFlag, data);
     }
 
     public void SetPos(Vector3 pos)
@@ -162,13 +161,13 @@ public class CellRootView : MonoBehaviour
         SetStartFx(touchNode.transform);
     }
 
-    public void SetStartFx(Transform partenTs)
+    public void SetStartFx(Transform parentTs)
     {
         GameMgr.Instance.isStartFx = true;
         string prefabPath = "Effect/ChuShengTeXiao/Prefab/TX_KaiJu";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        GameObject startFx = GameObject.Instantiate(prefab) as GameObject;
-        startFx.transform.SetParent(partenTs, false);
+        GameObject startFx = GameObject.Instantiate(prefab);
+        startFx.transform.SetParent(parentTs, false);
         startFx.transform.localPosition = new Vector3(0f, 0f, -1f);
     }
 
@@ -231,7 +230,6 @@ public class CellRootView : MonoBehaviour
     /// </summary>
     public void SetSize()
     {
-        uint _level = dataModel.playType;
         uint _power = dataModel.MaxPower;
         float _baseScale = 0.1595f;
         Vector3 defaultScale = _baseScale * Vector3.one;
@@ -255,7 +253,7 @@ public class CellRootView : MonoBehaviour
             RemoveSkin();
             AssetManager.Instance.GetEntityPrefabAsync("Cell/Skin/" + path, (GameObject prefab) =>
             {
-                var _skinObj = Instantiate(prefab) as GameObject;
+                var _skinObj = Instantiate(prefab);
                 _skinObj.transform.SetParent(skinHandler.transform, false);
                 skinComp = _skinObj.GetComponent<CellSkinView>();
                 RotaMissileView rotaView = _skinObj.GetComponent<RotaMissileView>();
@@ -374,16 +372,16 @@ public class CellRootView : MonoBehaviour
             // only visual.
             if (Config.IsClientAnalogFlag)
             {
-                StartCoroutine(_emitMissleGroupAnalog(info, weaponPrefab));
+                StartCoroutine(_emitMissileGroupAnalog(info, weaponPrefab));
             }
             else
             {
-                StartCoroutine(_emitMissleGroup(info, weaponPrefab));
+                StartCoroutine(_emitMissileGroup(info, weaponPrefab));
             }
         }
     }
 
-    IEnumerator _emitMissleGroup(Protocol.stCellEntity info, string path)
+    IEnumerator _emitMissileGroup(Protocol.stCellEntity info, string path)
     {
         if (EntityManager.Instance.Pause) { yield break; }
         var targetComp = EntityManager.Instance.GetSphere(info.uiTargetId).sphereScript;
@@ -395,7 +393,7 @@ public class CellRootView : MonoBehaviour
         Vector3 direction = targetPos - this.transform.position;
         Quaternion rot = Quaternion.Euler(0, 0, -90);
         Vector3 rightDir = (rot * direction).normalized;
-        Color missleColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
+        Color missileColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
         float _attrSpeed = float.Parse(LuaManager.Instance.CallFunction("PlayerManager.GetAttr_Speed")[0].ToString());
         float _speed = Config.MissileSpeedParam * _attrSpeed;
         int weaponType = 0;
@@ -422,9 +420,8 @@ public class CellRootView : MonoBehaviour
             GameObject newMissile = AssetManager.Instance.GetEnityFromPool(path);
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
-            missileComp.curIdx = 0;
             missileComp.targetPos = targetPos;
-            missileComp.color = missleColor;
+            missileComp.color = missileColor;
             missileComp.uiOwnerId = info.uiOwnerId;
             missileComp.uiTargetId = info.uiTargetId;
             missileComp.attackScript = this;
@@ -446,7 +443,7 @@ public class CellRootView : MonoBehaviour
         }
     }
 
-    IEnumerator _emitMissleGroupAnalog(Protocol.stCellEntity info, string path)
+    IEnumerator _emitMissileGroupAnalog(Protocol.stCellEntity info, string path)
     {
         if (EntityManager.Instance.Pause) { yield break; }
         var targetComp = EntityManager.Instance.GetSphere(info.uiTargetId).sphereScript;
@@ -467,11 +464,11 @@ public class CellRootView : MonoBehaviour
         int _addIdx = 0;
         // Units above 120 are shared out evenly: the whole part of the share is added to every
         // missile, and the units left over give one extra unit each to that many leading missiles.
-        if (reducePower > 120)
+        if (reducePower > Config.MissileMaxCount)
         {
-            _numPre = (float)(reducePower - 120) / (float)num;
+            _numPre = (float)(reducePower - Config.MissileMaxCount) / (float)num;
             _addNum = (int)_numPre;
-            _addIdx = (reducePower - 120) % num;
+            _addIdx = (reducePower - Config.MissileMaxCount) % num;
         }
 
         object[] objAttr = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");
@@ -481,7 +478,7 @@ public class CellRootView : MonoBehaviour
         Vector3 direction = targetPos - this.transform.position;
         Quaternion rot = Quaternion.Euler(0, 0, -90);
         Vector3 rightDir = (rot * direction).normalized;
-        Color missleColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
+        Color missileColor = EntityManager.Instance.GetPlayer(info.uiOwnerId).color;
 
         // num must be at least 1, or this index is out of range.
         Vector3 _offset = Config.startPoints[num - 1].x * 0.13f * rightDir;
@@ -512,9 +509,8 @@ public class CellRootView : MonoBehaviour
             GameObject newMissile = AssetManager.Instance.GetEnityFromPool(path);
             newMissile.transform.position = this.gameObject.transform.position + offset;
             Missile missileComp = newMissile.GetComponent<Missile>();
-            missileComp.curIdx = 0;
             missileComp.targetPos = targetPos;
-            missileComp.color = missleColor;
+            missileComp.color = missileColor;
             missileComp.uiOwnerId = info.uiOwnerId;
             missileComp.uiTargetId = info.uiTargetId;
             missileComp.attackScript = this;

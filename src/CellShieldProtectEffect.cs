@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 
 /// <summary>
 /// Short-lived shield pulse: after 0.25 s it destroys the whole node it was given, which is the
@@ -13,13 +12,13 @@ public class CellShieldProtectEffect : MonoBehaviour
     private Coroutine shieldProtectFxRoutine;
     private Transform _nodeTs;
 
-    public void showShieldProtectFX(Transform partenTs)
+    public void showShieldProtectFX(Transform parentTs)
     {
-        _nodeTs = partenTs;
+        _nodeTs = parentTs;
         string prefabPath = "Effect/HuDun/Prefab/HuDunXunHuan";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        shieldProtectFx = GameObject.Instantiate(prefab) as GameObject;
-        shieldProtectFx.transform.SetParent(partenTs, false);
+        shieldProtectFx = GameObject.Instantiate(prefab);
+        shieldProtectFx.transform.SetParent(parentTs, false);
         shieldProtectFx.transform.localPosition = new Vector3(0f, 0f, -1f);
         shieldProtectFxRoutine = StartCoroutine(playShieldProtectFX());
     }

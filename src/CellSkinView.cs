@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using LuaInterface;
 using UnityEngine.UI;
 using System;
 
@@ -29,7 +28,7 @@ public class CellSkinView : MonoBehaviour {
     private Boolean isBroken = false;
     private float curNum = 1.0f;
     private float lastNum = 1.0f;
-    private Boolean isShieldExpRuning = false;
+    private Boolean isShieldExpRunning = false;
     private Coroutine expCanvasRoutine;
     private uint brokenIdx = 0;
 
@@ -41,7 +40,7 @@ public class CellSkinView : MonoBehaviour {
             for (int i = 0; i < 2; ++i)
             {
                 GameObject prefab = AssetManager.Instance.GetEnityPrefab(string.Format("Cell/GuangHuanTeXiao/Prefab/quan_{0}", i + 1));
-                quan[i] = GameObject.Instantiate(prefab) as GameObject;
+                quan[i] = GameObject.Instantiate(prefab);
                 quan[i].transform.SetParent(guangHuanNode.transform, false);
                 quan[i].gameObject.SetActive(false);
             }
@@ -77,7 +76,7 @@ public class CellSkinView : MonoBehaviour {
             AssetManager.Instance.GetEntityPrefabAsync(path, (GameObject skinPrefab) =>
             {
                 if (load != skinLoad) return;
-                skinObj = GameObject.Instantiate(skinPrefab) as GameObject;
+                skinObj = GameObject.Instantiate(skinPrefab);
                 skinObj.transform.SetParent(skinNode.transform, false);
                 sphereSkin.gameObject.SetActive(false);
 
@@ -112,19 +111,19 @@ public class CellSkinView : MonoBehaviour {
     public void showStrikeFX(uint faction, int idx, bool isSelfHit = false)
     {
         int interval = (int)((DateTime.Now - _lastTime).TotalMilliseconds);
-        if (interval < 280 && idx != 0) return;
+        if (interval < Config.StrikeFXMilliseconds && idx != 0) return;
         string strikeNodePath = string.Empty;
         if (isSelfHit)
         {
-            strikeNodePath = "Common/StrikeNodeC";
+            strikeNodePath = Config.StrikeNodeCPath;
         }
         else if (faction == 1)
         {
-            strikeNodePath = "Common/StrikeNodeB";
+            strikeNodePath = Config.StrikeNodeBPath;
         }
         else
         {
-            strikeNodePath = "Common/StrikeNodeA";
+            strikeNodePath = Config.StrikeNodeAPath;
         }
         GameObject strikeNode = AssetManager.Instance.GetEnityFromPool(strikeNodePath);
         strikeNode.transform.SetParent(transform, false);
@@ -171,7 +170,7 @@ public class CellSkinView : MonoBehaviour {
             if (curNum == newNum)
             {
                 _expImg.fillAmount = curNum;
-                if (!isShieldExpRuning && !isBroken)
+                if (!isShieldExpRunning && !isBroken)
                 {
                     _shieldCanvas.gameObject.SetActive(true);
                     expCanvasRoutine = StartCoroutine(hideExpObj());
@@ -201,13 +200,9 @@ public class CellSkinView : MonoBehaviour {
     public void ShowAnimation(Action callback)
     {
         _shieldCanvas.gameObject.SetActive(true);
-        isShieldExpRuning = true;
+        isShieldExpRunning = true;
         showShieldProtectFX(targetEntity.touchNode.transform);
-        float a = 0.0f;
-        float b = 0.0f;
-        a = lastNum;
-        b = curNum;
-        iTween.ValueTo(_expImg.gameObject, iTween.Hash("from", a, "to", b, "time", 0.55f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnExpShowUpdate", "onupdatetarget", gameObject,
+        iTween.ValueTo(_expImg.gameObject, iTween.Hash("from", lastNum, "to", curNum, "time", 0.55f, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "OnExpShowUpdate", "onupdatetarget", gameObject,
             "oncomplete", "OnExpShowFinish", "oncompletetarget", gameObject, "oncompleteparams", callback));
     }
 
@@ -226,7 +221,7 @@ public class CellSkinView : MonoBehaviour {
         
         lastNum = curNum;
         _shieldCanvas.gameObject.SetActive(false);
-        isShieldExpRuning = false;
+        isShieldExpRunning = false;
       
     }
 
@@ -240,22 +235,22 @@ public class CellSkinView : MonoBehaviour {
 
 
 
-    public void showShieldProtectFX(Transform partenTs)
+    public void showShieldProtectFX(Transform parentTs)
     {
         GameObject prefab = AssetManager.Instance.GetEnityPrefab("Common/ShieldNode");
-        GameObject shieldNode = GameObject.Instantiate(prefab) as GameObject;
-        shieldNode.transform.SetParent(partenTs, false);
+        GameObject shieldNode = GameObject.Instantiate(prefab);
+        shieldNode.transform.SetParent(parentTs, false);
         CellShieldProtectEffect shieldProtectEffect = shieldNode.GetComponent<CellShieldProtectEffect>();
         shieldProtectEffect.showShieldProtectFX(shieldNode.transform);
     }
 
-    public void showShieldBrokenFx(Transform partenTs)
+    public void showShieldBrokenFx(Transform parentTs)
     {
         isBroken = true;
         string prefabPath = "Effect/HuDun/Prefab/HuDunPoSui";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(prefabPath);
-        shieldBrokenFx = GameObject.Instantiate(prefab) as GameObject;
-        shieldBrokenFx.transform.SetParent(partenTs, false);
+        shieldBrokenFx = GameObject.Instantiate(prefab);
+        shieldBrokenFx.transform.SetParent(parentTs, false);
         shieldBrokenFx.transform.localPosition = new Vector3(0f, 0f, -2f);
         shieldBrokenFxRoutine = StartCoroutine(playShieldBrokenFx());
     }
@@ -274,10 +269,10 @@ public class CellSkinView : MonoBehaviour {
     IEnumerator hideExpObj()
     {
         yield return new WaitForSeconds(0.25f);
-        hideExpCanvs();
+        hideExpCanvas();
     }
 
-    private void hideExpCanvs()
+    private void hideExpCanvas()
     {
         _shieldCanvas.gameObject.SetActive(false);
     }

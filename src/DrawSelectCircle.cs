@@ -1,6 +1,4 @@
 using UnityEngine;
-using Debugger;
-using System;
 using Vectrosity;
 
 public class DrawSelectCircle : MonoBehaviour
@@ -12,7 +10,7 @@ public class DrawSelectCircle : MonoBehaviour
     public static DrawSelectCircle Create(GameObject selectFlagObj, SphereModel data)
     {
         GameObject prf = AssetManager.Instance.GetEnityPrefab("Common/SelectCircle");
-        GameObject go = UnityEngine.Object.Instantiate(prf) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prf);
 
         if (null != selectFlagObj){
             go.transform.localScale = Vector3.one;
@@ -21,8 +19,7 @@ public class DrawSelectCircle : MonoBehaviour
         DrawSelectCircle linepro = go.GetComponent<DrawSelectCircle>();
 
 
-        Material linMaterial = null;
-        linMaterial = Resources.Load("Materials/Line", typeof(Material)) as Material;
+        Material linMaterial = Resources.Load("Materials/Line", typeof(Material)) as Material;
         // playType is 1-based, so playType 1 reads index 0; a value of 0 or above the array length
         // throws.
         float fR = Config.SphereSelectFlagSizeArr [data.playType - 1];

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-
-using Net;
 using Protocol;
 
 /// <summary>
@@ -352,14 +349,14 @@ public int TotalScore_Team1
 		uint index = info.byIndex;
 		// Clears pause and replaces all open UI with the battle screen before emitting
 		// Battle_Started with uiValue.
-		if (index == 120) { 	//开始战斗
+		if (index == (uint)EnumUpdateAvatarType.UpdateAvatarType_RoomBegin) { 	//开始战斗
 			_isStart = false;
 			Pause = false;
 			SampleDebuger.LogGreen("Start Game!!!!");
 			UGuiManager.Instance.CloseAll();
 			UGuiManager.Instance.Open("Battle/UI_BattleMain");
 			EventDispatcher.Instance.Emit("Battle_Started", new object[]{info.uiValue});
-		} else if (index == 121) { //更新人数
+		} else if (index == (uint)EnumUpdateAvatarType.UpdateAvatarType_RoomCreateTime) { //更新人数
 			EventDispatcher.Instance.Emit("UIMatchPlayer_Update", new object[]{info.uiValue});
 		}
 	}
@@ -469,9 +466,9 @@ public int TotalScore_Team1
 	/// <summary>
 	/// 判断是否为友方(根据阵营 id)
 	/// </summary>
-	/// <returns><c>true</c>, if firend was ised, <c>false</c> otherwise.</returns>
+	/// <returns><c>true</c>, if the player is a friend, <c>false</c> otherwise.</returns>
 	/// <param name="id">Identifier.</param>
-	public bool IsFirend(ulong id) {
+	public bool IsFriend(ulong id) {
 		PlayerModel model = GetPlayer (id);
 		if (model == null) {
 			return false;

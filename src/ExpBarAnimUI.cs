@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LuaInterface;
 using System;
 
 /*
@@ -23,7 +22,7 @@ public class ExpBarAnimMgr : MonoBehaviour
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpBarAnimMgr(Singleton)");
-                s_Instance = go.AddComponent<ExpBarAnimMgr>() as ExpBarAnimMgr;
+                s_Instance = go.AddComponent<ExpBarAnimMgr>();
             }
             return s_Instance;
         }
@@ -64,7 +63,7 @@ public class ExpBarAnimation : MonoBehaviour
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpBarAnimation(Singleton)");
-                s_Instance = go.AddComponent<ExpBarAnimation>() as ExpBarAnimation;
+                s_Instance = go.AddComponent<ExpBarAnimation>();
             }
             return s_Instance;
         }
@@ -130,7 +129,7 @@ public class ExpBarAnimation : MonoBehaviour
             callback = null;
         }
         //第二阶段动画播放
-        ShowAnimationSceond(()=> 
+        ShowAnimationSecond(()=> 
         {
 
         });
@@ -144,7 +143,7 @@ public class ExpBarAnimation : MonoBehaviour
     /*
     1.第一段动画完成后，开始开始第二段动画，面显示内容改变后，杯子图标、文字、经验条扩张的动画
     */
-    public void ShowAnimationSceond(Action callback)
+    public void ShowAnimationSecond(Action callback)
     {
         float startNum = 0f;
         float endNum = 0f;

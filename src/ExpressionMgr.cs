@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine.UI;
 using Protocol;
@@ -39,7 +38,7 @@ public class ExpressionMgr : UIBase
     /// <summary>
     /// Cooldown length in seconds; reset to 5 on each send and again when it runs out.
     /// </summary>
-    private int cdNum = 5;
+    private int cdNum = Config.EXPRESSION_TIME_INTERVAL;
     private static ExpressionMgr s_Instance = null;
     public static ExpressionMgr Instance
     {
@@ -48,7 +47,7 @@ public class ExpressionMgr : UIBase
             if (s_Instance == null)
             {
                 GameObject go = new GameObject("ExpressionMgr(Singleton)");
-                s_Instance = go.AddComponent<ExpressionMgr>() as ExpressionMgr;
+                s_Instance = go.AddComponent<ExpressionMgr>();
             }
             return s_Instance;
         }
@@ -77,7 +76,7 @@ public class ExpressionMgr : UIBase
         msgReq.content = content;
         Net.NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, msgReq);
 
-        cdNum = 5;
+        cdNum = Config.EXPRESSION_TIME_INTERVAL;
         cdText.gameObject.SetActive(true);
         isCDing = true;
         StartCoroutine("UpdateCDNum");
@@ -105,9 +104,9 @@ public class ExpressionMgr : UIBase
         // args must hold name, content index, self flag and friend flag in that order; the casts
         // throw on other types.
         bool bSelf = (bool)args[2];
-        bool bFirend = (bool)args[3];
+        bool bFriend = (bool)args[3];
 
-        StartCoroutine(PlayExpression(name, contentIdx, bSelf, bFirend));
+        StartCoroutine(PlayExpression(name, contentIdx, bSelf, bFriend));
     }
 
     public void TestPlay()
@@ -115,7 +114,7 @@ public class ExpressionMgr : UIBase
 
     }
 
-    IEnumerator PlayExpression(string name, string contentIdx, bool bSelf, bool bFirend)
+    IEnumerator PlayExpression(string name, string contentIdx, bool bSelf, bool bFriend)
     {
         float _time = 0f;
         if (count == 0)
@@ -128,23 +127,23 @@ public class ExpressionMgr : UIBase
         }
 
         yield return new WaitForSeconds(_time);
-        SetExpression(name, contentIdx, bSelf, bFirend);
+        SetExpression(name, contentIdx, bSelf, bFriend);
     }
 
-    void SetExpression(string name, string contentIdx, bool bSelf, bool bFirend)
+    void SetExpression(string name, string contentIdx, bool bSelf, bool bFriend)
     {
         int iType = int.Parse(contentIdx);
         LuaTable table = LuaManager.Instance.CallFunction("DataUtil.GetExpressionData", new object[] { iType })[0] as LuaTable;
         string path = table["modelPath"].ToString();
         GameObject obj = AssetManager.Instance.GetUIPrefab(path);
-        GameObject expsion = GameObject.Instantiate(obj) as GameObject;
-        ExpressionAnim expAnim = expsion.GetComponent<ExpressionAnim>();
+        GameObject expressionObj = GameObject.Instantiate(obj);
+        ExpressionAnim expAnim = expressionObj.GetComponent<ExpressionAnim>();
 
         // Emotes rotate round-robin over beginTracks so consecutive ones use different lanes;
         // beginTracks must not be empty.
-        expsion.transform.SetParent(beginTracks[_lastIndex].transform, false);
-        expsion.gameObject.transform.SetAsLastSibling();
-        expAnim.expsionObj = expsion;
+        expressionObj.transform.SetParent(beginTracks[_lastIndex].transform, false);
+        expressionObj.gameObject.transform.SetAsLastSibling();
+        expAnim.expsionObj = expressionObj;
         expAnim.beginTrakcObj = beginTracks[_lastIndex];
 
         expAnim.sname = name;
@@ -157,7 +156,7 @@ public class ExpressionMgr : UIBase
             expAnim.SetNameColor(Color.white);
             campName = "我";
         }
-        else if (bFirend)
+        else if (bFriend)
         {
             expAnim.SetNameColor(Color.green);
             campName = "友";
@@ -201,7 +200,7 @@ public class ExpressionMgr : UIBase
             StopCoroutine("UpdateCDNum");
             isCDing = false;
             cdText.gameObject.SetActive(false);
-            cdNum = 5;
+            cdNum = Config.EXPRESSION_TIME_INTERVAL;
             cdText.text = cdNum.ToString();
         }
     }

@@ -1,6 +1,4 @@
-using System.Linq;
 using System.Collections.Generic;
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -477,13 +475,13 @@ public class PlayerModel
         // The local team comes first, and each team is ordered by the type's own sort order.
         List<Protocol.stPlayerRankInfo> selfTeam = new List<Protocol.stPlayerRankInfo>();
         List<Protocol.stPlayerRankInfo> otherTeam = new List<Protocol.stPlayerRankInfo>();
-        int label = 0;
+        int teamLabel = 0;
         for (int i = 0; i < _list.Count; i++)
         {
             Protocol.stPlayerRankInfo info = _list[i];
-            label = Config.GetTeamLabel((uint)info.faction);
+            teamLabel = Config.GetTeamLabel((uint)info.faction);
 
-            if (label == PlayerModel.Player.Label)
+            if (teamLabel == PlayerModel.Player.Label)
             {
                 selfTeam.Add(info);
             }
@@ -519,7 +517,7 @@ public class PlayerModel
         }
         return 0;
     }
-    public Protocol.stPlayerRankInfo GetRandInfoByMine(ulong id)
+    public Protocol.stPlayerRankInfo GetRankInfoById(ulong id)
     {
         for (int i = 0; i < ListRank.Count; i++)
         {
@@ -920,12 +918,12 @@ public class SphereClone
 {
     public int cloneID;
     public int cloneMass;
-    public Vector3 colonePos;
+    public Vector3 clonePos;
 
     public SphereClone(int _cloneID, int _cloneMass, Vector3 _clonePos)
     {
         cloneID = _cloneID;
         cloneMass = _cloneMass;
-        colonePos = _clonePos;
+        clonePos = _clonePos;
     }
 }

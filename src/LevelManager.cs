@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 using Lean;
 
 /// <summary>
@@ -67,7 +66,7 @@ public class LevelManager : MonoBehaviour
 		if (lineNode != null) {
 
 			GameObject lineObj = AssetManager.Instance.GetEnityPrefab (_linePath);
-			Line line = (Line)Line.Create (lineObj, lineNode, id, EntityManager.Instance.GetSphere(id));
+			Line line = Line.Create (lineObj, lineNode, id, EntityManager.Instance.GetSphere(id));
 			lineScriptList.Add (line);
 		}
 	}
@@ -111,7 +110,7 @@ public class LevelManager : MonoBehaviour
 
 		// A zero direction returns the collider under the point, limited to layer 8. The collider
 		// sits on a child of the CellRootView.
-		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,1<<8);
+		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,Config.objectLayer);
 		if(hit2D.collider != null){
 			CellRootView cur = hit2D.transform.parent.GetComponent<CellRootView>();
 			if(cur != null){
@@ -186,39 +185,39 @@ public class LevelManager : MonoBehaviour
 	
 
 		Ray ray = finger.GetRay();
-		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,1<<8);
+		RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint (finger.ScreenPosition),Vector2.zero,1000,Config.objectLayer);
 
-		CellRootView a = null;
+		CellRootView hitCell = null;
 
 
 		uint targetId = 0;
 		if(hit2D.collider != null){
-		a = hit2D.transform.parent.GetComponent<CellRootView>();
+		hitCell = hit2D.transform.parent.GetComponent<CellRootView>();
 		// A hit without a CellRootView counts as no target; lines and selection are still cleared.
-		if(a != null){
-			targetId = a.id;
+		if(hitCell != null){
+			targetId = hitCell.id;
 			}
 		}
 		if (finger == _draggingFinger)
 		{
-			if (a != null)
+			if (hitCell != null)
 			{
-				if (mAttackerScriptList.Contains(a))
+				if (mAttackerScriptList.Contains(hitCell))
 				{
 
 					// The target is dropped from the attackers so a selected cell is never sent to
 					// attack itself.
-					mAttackerScriptList.Remove(a);
+					mAttackerScriptList.Remove(hitCell);
 					mAttackerIdList.Remove (targetId);
-					a.Deselect();
+					hitCell.Deselect();
 				}
 				
 				//攻击
-				_releaseCells(a);
+				_releaseCells(hitCell);
 			}
-		} else if (a != null && a == _targetScript) {
+		} else if (hitCell != null && hitCell == _targetScript) {
 			//点中
-			_releaseCells(a);
+			_releaseCells(hitCell);
 		}
 
 		_targetScript = null;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using System.Collections;
 using LuaInterface;
@@ -142,19 +141,19 @@ public class Missile : MonoBehaviour {
 		object[] os= LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");//再获取发射物的数组
 		LuaTable lTable = os[0] as LuaTable;
 		// Lua tables are 1-based, so curIdx 0 reads element 1.
-		int lenght = int.Parse(lTable[curIdx+1].ToString());//lua中的数组+1才是正确的值
+		int fragmentCount = int.Parse(lTable[curIdx+1].ToString());//lua中的数组+1才是正确的值
 		lTable.Dispose ();
-		missileNum = lenght;
+		missileNum = fragmentCount;
         float ky = 0f;
 		// Fragment counts in bands of three pick a configured scale; any count outside 1..12 falls
 		// back to 0.5.
-		if(lenght>=1&&lenght<=3){
+		if(fragmentCount>=1&&fragmentCount<=3){
 			ky=Config.MissileScale[0];
-		}else if(lenght>=4&&lenght<=6){
+		}else if(fragmentCount>=4&&fragmentCount<=6){
 			ky=Config.MissileScale[1];
-		}else if(lenght>=7&&lenght<=9){
+		}else if(fragmentCount>=7&&fragmentCount<=9){
 			ky=Config.MissileScale[2];
-		}else if(lenght>=10&&lenght<=12){
+		}else if(fragmentCount>=10&&fragmentCount<=12){
 			ky=Config.MissileScale[3];
 		}else{
 			ky=0.5f;
@@ -196,7 +195,7 @@ public class Missile : MonoBehaviour {
             hitFXPath = "Effect/ZiDanJianShe/Prefab/ZiDanJianShe_A";
         }
         GameObject objPrf = AssetManager.Instance.GetEnityPrefab(hitFXPath);
-        hitFX = UnityEngine.Object.Instantiate(objPrf) as GameObject;
+        hitFX = UnityEngine.Object.Instantiate(objPrf);
 		hitFX.transform.SetParent (base.transform, false);//挂接子弹对象后：剩余的一个查看缩放
         _playHitFXRoutine = StartCoroutine (playHitFX ());
     }
@@ -287,7 +286,7 @@ public class Missile : MonoBehaviour {
                     dRate=1.2f; //120%，方便在指导模式下测试
                 }
                 if(GameMgr.Instance.currentMode==BattleType.VersusMode){//对战赛模式下可调整的比值
-                    dRate=1.2f;//120%
+                    dRate=Config.MissileVersusModeParam;//120%
                 }else if(GameMgr.Instance.currentMode==BattleType.CartoonMode){//故事宇宙模式下可调整的比值
                     dRate=1.5f;//150%
                 }
@@ -306,7 +305,7 @@ public class Missile : MonoBehaviour {
             }
 
             //数值显示
-            curCellScript.numText.text =Mathf.Round((float)curCellScript.dataModel.CurPowerAnalog)+"";
+            curCellScript.numText.text =Mathf.Round(curCellScript.dataModel.CurPowerAnalog)+"";
             // Skin and colour are switched only when the predicted owner differs from the owner
             // last recorded.
             if (curCellScript.dataModel.CurOwnerIDAnalog != curCellScript.dataModel.OwnerId) {
@@ -319,7 +318,7 @@ public class Missile : MonoBehaviour {
             curCellScript.dataModel.IsClientAnalog = false;//界面还原成服务器的数值
             // This shows the server's count from targetScript, not from the sphere fetched by
             // uiTargetId.
-            curCellScript.numText.text = Mathf.Round((float)targetScript.dataModel.CurPower)+"";
+            curCellScript.numText.text = Mathf.Round(targetScript.dataModel.CurPower)+"";
             curCellScript.ChangeColor ();//设置外边框颜色
         }
     }

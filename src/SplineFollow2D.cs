@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using LuaInterface;
-using System.Diagnostics;
-using UnityEngine.UI;
 using Vectrosity;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Moves a missile around a closed spline built from child markers Sphere1, Sphere2, ... under
@@ -37,7 +34,6 @@ public class SplineFollow2D : MonoBehaviour
     public bool isChangeSkin;
     int idx;
     int skinId;
-    Transform _testTs;
 
     [HideInInspector]
     public RotaMissileView rotaMissileView;
@@ -64,14 +60,14 @@ public class SplineFollow2D : MonoBehaviour
         MissileObject = trackObject.transform.FindChild("MissileObject").gameObject;
         string name = "Missle/cell01/Model_lv1Rota";
         GameObject prefab = AssetManager.Instance.GetEnityPrefab(name);
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.SetParent(MissileObject.transform, false);
         go.transform.localPosition = Vector3.zero;
         rotaMissile = go.GetComponent<RotaMissile>();
-        go.GetComponent<RotaMissile>().trackObject = trackObject;
-        go.GetComponent<RotaMissile>().attackScript = attackScript;
+        rotaMissile.trackObject = trackObject;
+        rotaMissile.attackScript = attackScript;
         missileTs = go.transform;
-        go.GetComponent<RotaMissile>()._missileTs = missileTs;
+        rotaMissile._missileTs = missileTs;
 
         missileTs.transform.localScale = new Vector3(missileTs.transform.localScale.x * 1.2f, missileTs.transform.localScale.y * 1.2f, missileTs.transform.localScale.z * 1.2f);
         SetSize();
@@ -226,27 +222,27 @@ public class SplineFollow2D : MonoBehaviour
     }
     public void SetSize()
     {
-        object[] magazine = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileData", attackScript.dataModel.CurPower/2);
+        LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileData", attackScript.dataModel.CurPower/2);
 
         object[] list = LuaManager.Instance.CallFunction("MissileCountMgr.GetMissileList");
         LuaTable ltMagazine = list[0] as LuaTable;
         // Lua tables start at 1, hence curIdx + 1. Values 1–12 pick one of four MissileScale
         // entries, three values each; anything else uses 0.5.
-        uint idx = uint.Parse(ltMagazine[(int)curIdx + 1].ToString());
+        uint fragmentCount = uint.Parse(ltMagazine[(int)curIdx + 1].ToString());
         float currentScale = 0f;
-        if (idx >= 1 && idx <= 3)
+        if (fragmentCount >= 1 && fragmentCount <= 3)
         {
             currentScale = Config.MissileScale[0];
         }
-        else if (idx >= 4 && idx <= 6)
+        else if (fragmentCount >= 4 && fragmentCount <= 6)
         {
             currentScale = Config.MissileScale[1];
         }
-        else if (idx >= 7 && idx <= 9)
+        else if (fragmentCount >= 7 && fragmentCount <= 9)
         {
             currentScale = Config.MissileScale[2];
         }
-        else if (idx >= 10 && idx <= 12)
+        else if (fragmentCount >= 10 && fragmentCount <= 12)
         {
             currentScale = Config.MissileScale[3];
         }
