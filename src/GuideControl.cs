@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Protocol;
-using Net;
 
 /// <summary>
 /// 新手引导的控制

@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using Protocol;
-using Net;
 
 /// <summary>
 /// 新手引导界面的一些初始化

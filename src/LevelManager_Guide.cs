@@ -1,8 +1,6 @@
-using Definition;
 using UnityEngine;
 using System.Collections.Generic;
 using Lean;
-using System;
 
 /// <summary>
 /// Drag-to-attack input for a level: a finger down on an owned cell starts a selection, dragging

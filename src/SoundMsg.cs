@@ -1,8 +1,6 @@
-using LuaInterface;
 using Net;
 using Protocol;
 using System;
-using System.Net.Sockets;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LeanTouch = Lean.LeanTouch;
 using LeanFinger = Lean.LeanFinger;
 using System.Collections.Generic;
 
