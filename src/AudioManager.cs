@@ -201,9 +201,8 @@ public class AudioManager
     /// <param name="Volume"></param>
     public void SetSoundVolume(float Volume)
     {
-        float value = Volume;
         // The RTPC names must match the Wwise project.
-        AkSoundEngine.SetRTPCValue("Sound_Volume", value);
+        AkSoundEngine.SetRTPCValue("Sound_Volume", Volume);
     }
 
     /// <summary>
@@ -212,8 +211,7 @@ public class AudioManager
     /// <param name="Volume">Volume.</param>
     public void SetMusicVolume(float Volume)
     {
-        float value = Volume;
-        AkSoundEngine.SetRTPCValue("Music_Volume", value);
+        AkSoundEngine.SetRTPCValue("Music_Volume", Volume);
     }
     public void SetSoundEnable(bool bEnable)
     {

@@ -143,10 +143,7 @@ public class GuideControl
         for (int i = 0; i < attackids.Count; i++)
         {
             //伪造数据
-            SphereModel attack = EntityManager.Instance.GetSphere(attackids[i]);
             stCellEntity sphere1 = new stCellEntity();
-           
-            sphere1 = new stCellEntity();
             sphere1.uiOwnerId = EntityManager.Instance.GetSphere(attackids[i]).OwnerId;
 
             SampleDebuger.LogGreen("ownerid = " + sphere1.uiOwnerId);

@@ -186,8 +186,6 @@ public class LevelManager_Guide : MonoBehaviour
 		foreach(Line lineScript in _AttackerLineSptList){
 			lineScript.Deselect();
 		}
-		// Not used; the hit test below works from the screen position.
-		Ray ray = finger.GetRay(null);
 
 
 		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(finger.ScreenPosition),Vector2.zero, 1000f, Config.objectLayer);

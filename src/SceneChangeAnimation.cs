@@ -38,7 +38,6 @@ public class SceneChangeAnimation : MonoBehaviour {
         if (callback != null)
         {
             callback.Invoke();
-            callback = null;
         }
         this.setRenderColorAlpha(1);
     }
@@ -56,7 +55,6 @@ public class SceneChangeAnimation : MonoBehaviour {
         if (callback != null)
         {
             callback.Invoke();
-            callback = null;
         }
         this.setRenderColorAlpha(0);
         rectMaskImg.gameObject.SetActive(false);
@@ -87,6 +85,4 @@ public class SceneChangeAnimation : MonoBehaviour {
     {
         return THIS;
     }
-
-    System.Action actionOverCallback;
 }

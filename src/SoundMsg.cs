@@ -54,8 +54,7 @@ public class SoundMsg
     }
     public void SendMsgToServer(C2GRequestChat chatData)
     {
-        C2GRequestChat msg = chatData;
-        NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, msg);
+        NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, chatData);
     }
     void ChatBroadcastServetToClientBroadCastMsg(CBaseMsg Msg)
     {

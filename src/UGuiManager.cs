@@ -36,8 +36,6 @@ public class UGuiManager:UEventEmitter
     public GameObject topUINode;
     public CanvasScaler canvasScaler;
 
-    static Dictionary<string, int> jc;
-
     public static UGuiManager Instance {
 		get{
 			return _instance;
@@ -339,7 +337,6 @@ public class UGuiManager:UEventEmitter
         del = delegate(GameObject go)
         {
             func.Call(go);
-            var name = go.name;
         };
         return del;
     }
@@ -349,7 +346,6 @@ public class UGuiManager:UEventEmitter
         del = delegate(GameObject go, Vector2 v)
         {
             func.Call(go, v);
-            var name = go.name;
         };
         return del;
     }

@@ -86,8 +86,7 @@ public class UIMainMenu : UIBase
             return;
         }
 
-        Regex reg = new Regex(@"^[0-9a-zA-Z_\u4e00-\u9fa5]+$");
-        reg = new Regex(@"[^\x00-\xff]");  //  半角字符为0至255范围的字符
+        Regex reg = new Regex(@"[^\x00-\xff]");  //  半角字符为0至255范围的字符
         int len = 0;
         // Characters above code 255 count as 2 and the rest as 1, so "玩家A" counts 5. Counting is
         // per UTF-16 unit, so a surrogate pair counts 4.

@@ -147,7 +147,7 @@ public class UIMatchPlayer : UEventEmitter
     {
         // seconds is unsigned, so it shows one less than the stored value and zero at one or
         // below.
-        time.text = (null == seconds) ? "10" : seconds > 1 ? ((seconds - 1) < 0 ? 0 : (int)seconds - 1).ToString() : "0";
+        time.text = seconds > 1 ? ((int)seconds - 1).ToString() : "0";
         if (seconds <= 1)
         {
             lastNum = num;

@@ -33,7 +33,7 @@ public class UIVersusMode:UIBase {
         // Avoids dividing by zero, giving a ratio of 0 when neither team scores.
         total = total == 0 ? 0.0000000001f : total;
 
-        float ratio = (float)redTotal / (float)total;
+        float ratio = redTotal / total;
 
         slider.value = ratio;
 

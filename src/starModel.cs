@@ -120,7 +120,7 @@ public class starModel : UEventEmitter {
 
 	public void UpdateState() {
 		// Lit once the player's level reaches lvmit: LV 5 with lvmit 5 is lit, LV 4 is not.
-		Bright = PlayerModel.Player.LV >= lvmit ? true : false;
+		Bright = PlayerModel.Player.LV >= lvmit;
 	}
 
 	void OnDisable() { 
@@ -142,7 +142,7 @@ public class starModel : UEventEmitter {
 		//如果是重新计算星座颜色
 		if (bCache && !isBright) { 
 		}
-		Bright = PlayerModel.Player.LV >= lvmit ? true : false;
+		Bright = PlayerModel.Player.LV >= lvmit;
 
 		// The next star's state is refreshed first so ShowBrightState sees whether it is already
 		// lit.
