@@ -67,7 +67,7 @@ public class GuideControl
         player1.uiOwnerId = PlayerModel.Player.PlayerID;
         player1.uiEntityId = 1;
         player1.uiCellNum = 60;
-        player1.uiCellType = 4;
+        player1.uiCellType = (uint)EntityCellType.EntityCellType_Base;
         player1.curPos = new stPosition();
         player1.curPos.x = 140;
         player1.curPos.y = 130;
@@ -78,7 +78,7 @@ public class GuideControl
         sphere2.uiOwnerId = 0;
         sphere2.uiEntityId = 2;
         sphere2.uiCellNum = 20;
-        sphere2.uiCellType = 2;
+        sphere2.uiCellType = (uint)EntityCellType.EntityCellType_Middle;
         sphere2.curPos = new stPosition();
         sphere2.curPos.x = 220;
         sphere2.curPos.y = 220;
@@ -89,7 +89,7 @@ public class GuideControl
         enemy1.uiOwnerId = 1;
         enemy1.uiEntityId = 3;
         enemy1.uiCellNum = 5;
-        enemy1.uiCellType = 1;
+        enemy1.uiCellType = (uint)EntityCellType.EntityCellType_Small;
         enemy1.curPos = new stPosition();
         enemy1.curPos.x = 350;
         enemy1.curPos.y = 180;
@@ -154,7 +154,7 @@ public class GuideControl
             // Each attacker sends half its power with integer division, so a sphere with 5 sends
             // 2.
             sphere1.uiCellNum = EntityManager.Instance.GetSphere(attackids[i]).CurPower/2;
-            sphere1.uiCellType = 0;
+            sphere1.uiCellType = (uint)EntityCellType.EntityCellType_Move;
             total += sphere1.uiCellNum;
             spheres.Add(sphere1);
         }

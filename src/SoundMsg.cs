@@ -121,7 +121,7 @@ public class SoundMsg
         {
             var msg5 = new C2GRequestChat();
             // Voice chat on channel 3 with an empty text body.
-            msg5.channel = 3;
+            msg5.channel = (byte)ChatChannelType.ChatChannel_Team;
             msg5.chattype = 1;
             msg5.voiceid = Sound.soundID;
             msg5.voicetime = Sound.soundTime;

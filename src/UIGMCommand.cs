@@ -25,7 +25,7 @@ public class UIGMCommand : MonoBehaviour
         C2GRequestChat msg = new C2GRequestChat();
         // Sent as an ordinary chat request on channel 20. The input is not cleared, so tapping
         // again resends the same text.
-        msg.channel = 20;
+        msg.channel = (byte)ChatChannelType.ChatChannel_GM;
         msg.chattype = 0;
         msg.voiceid = string.Empty;
         msg.voicetime = 0;

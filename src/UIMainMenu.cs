@@ -138,7 +138,7 @@ public class UIMainMenu : UIBase
             Debug.Log("SetNickNameResult");
             L2CAckSetNameResult msg1 = res.Read<L2CAckSetNameResult>();
 
-            if (msg1.uiResult == 1037)     //1037是成功的  起名请求
+            if (msg1.uiResult == (ushort)EnumLoginResult.EnumSetUserResult_Success)     //1037是成功的  起名请求
             {
                 Debug.Log("起名成功");
                 // The name is cached only on success, so Start restores it next time.
