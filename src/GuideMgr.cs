@@ -14,7 +14,7 @@ public class GuideMgr
     /// <summary>
     /// 中立提示
     /// </summary>
-    public static bool netruelTip = true;
+    public static bool neutralTip = true;
 	/// <summary>
 	/// 重新初始化数据
 	/// </summary>
@@ -23,6 +23,6 @@ public class GuideMgr
 		// These fields are static and survive scene loads, so this puts all three hints back on.
 		friendTip = true;
 		enemyTip = true;
-		netruelTip = true;
+		neutralTip = true;
 	}
 }

@@ -19,7 +19,7 @@ public class UIGuideTip : MonoBehaviour
 
 		//黑旗
 		if (roleInfo == null) {
-			if(GuideMgr.netruelTip){
+			if(GuideMgr.neutralTip){
 				string key = playerId+"_black";
 				int num= 0;
 				if(PlayerPrefs.HasKey(key)){
@@ -33,7 +33,7 @@ public class UIGuideTip : MonoBehaviour
 				Create(view.transform.position,0);
 				// Clearing the flag stops this kind from showing again until the flag is set once
 				// more.
-				GuideMgr.netruelTip = false;
+				GuideMgr.neutralTip = false;
 			}
 		} else if (roleInfo.Label == PlayerModel.Player.Label) {
 			if(GuideMgr.friendTip){
