@@ -9,10 +9,10 @@ public class ScreenMask : MonoBehaviour
     /// <summary>
     /// Only set in Awake, so Instance is null until a ScreenMask in the scene has woken.
     /// </summary>
-    private static ScreenMask _instacne;
+    private static ScreenMask _instance;
     public static ScreenMask Instance
     {
-        get { return _instacne; }
+        get { return _instance; }
     }
 
     private Action _timeUp = null;
@@ -22,7 +22,7 @@ public class ScreenMask : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        _instacne = this;
+        _instance = this;
         gameObject.SetActive(false);
 
     }
