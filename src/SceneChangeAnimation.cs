@@ -66,10 +66,10 @@ public class SceneChangeAnimation : MonoBehaviour {
         img.color = new Color(0, 0, 0, alpha);
     }
 
-    private static SceneChangeAnimation THIS;
+    private static SceneChangeAnimation _instance;
     void Awake()
     {
-        THIS = this;
+        _instance = this;
     }
 
     // Use this for initialization
@@ -83,6 +83,6 @@ public class SceneChangeAnimation : MonoBehaviour {
     /// </summary>
     public static SceneChangeAnimation GetInst()
     {
-        return THIS;
+        return _instance;
     }
 }
