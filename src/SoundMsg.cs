@@ -45,24 +45,24 @@ public class SoundMsg
 
     public void RegisteMessages()
     {
-        NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_CHAT, ChatBroadcastServetToClient);
+        NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_CHAT, ChatBroadcastServerToClient);
     }
     public void AddUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_ACK_CLIENT_CHAT,
-                                            ChatBroadcastServetToClientBroadCastMsg);
+                                            ChatBroadcastServerToClientBroadCastMsg);
     }
     public void SendMsgToServer(C2GRequestChat chatData)
     {
         NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, chatData);
     }
-    void ChatBroadcastServetToClientBroadCastMsg(CBaseMsg Msg)
+    void ChatBroadcastServerToClientBroadCastMsg(CBaseMsg Msg)
     {
-        Debug.Log("-------------------------- ChatBroadcastServetToClient------------ ");
+        Debug.Log("-------------------------- ChatBroadcastServerToClient------------ ");
         G2CAckClientChat msg = (G2CAckClientChat)Msg;
 
         //是否为友方
-        var IsFirendFlag = EntityManager.Instance.IsFirend(msg.playerid);
+        var IsFriendFlag = EntityManager.Instance.IsFirend(msg.playerid);
         //是否为自己
         var IsMineFlag = msg.playerid == PlayerModel.Player.PlayerID;
         // chattype 1 is a voice clip and 0 is an emote; other types are dropped.
@@ -73,11 +73,11 @@ public class SoundMsg
         }
         else if (msg.chattype == 0)   //表情
         {
-            EventDispatcher.Instance.Emit("BroadCast_Expression", msg.name, msg.content, IsMineFlag, IsFirendFlag);
+            EventDispatcher.Instance.Emit("BroadCast_Expression", msg.name, msg.content, IsMineFlag, IsFriendFlag);
         }
     }
 
-    void ChatBroadcastServetToClient(ReceiveMessage res)
+    void ChatBroadcastServerToClient(ReceiveMessage res)
     {
         G2CAckClientChat msg = res.Read<G2CAckClientChat>();
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_ACK_CLIENT_CHAT, msg);
@@ -91,7 +91,7 @@ public class SoundMsg
     public void RemoveUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_CLIENT_CHAT,
-                                               ChatBroadcastServetToClientBroadCastMsg);
+                                               ChatBroadcastServerToClientBroadCastMsg);
     }
 
     public void PlaySound()
