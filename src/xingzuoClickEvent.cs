@@ -9,10 +9,10 @@ public class xingzuoClickEvent : UEventEmitter {
 	public string Name = string.Empty;
 	public bool isConstellation = false;
 
-	private GalaxyType isBright = GalaxyType.NotBright;
+	private GalaxyType brightState = GalaxyType.NotBright;
 
 	public GalaxyType Bright {
-		get { return isBright; }
+		get { return brightState; }
 	}
 
 	void Start() {
@@ -57,13 +57,13 @@ public class xingzuoClickEvent : UEventEmitter {
 		// All stars lit gives Bright with shadow alpha 150/255. None lit, with the first star not
 		// the next target, gives NotBright. Anything else is Brighting.
 		if (num == transform.childCount - 1) {
-			isBright = GalaxyType.Bright;
+			brightState = GalaxyType.Bright;
             shadowSprite.color = new Color(shadowSprite.color.r, shadowSprite.color.g, shadowSprite.color.b, 150f / 255f);
         } else if (num == 0 && galaxyDataMgr.Instance.NextStarID != int.Parse(transform.GetChild(1).gameObject.name)) {
-			isBright = GalaxyType.NotBright;
+			brightState = GalaxyType.NotBright;
             shadowSprite.color = new Color(shadowSprite.color.r, shadowSprite.color.g, shadowSprite.color.b, 40f / 255f);
         } else { 
-			isBright = GalaxyType.Brighting;
+			brightState = GalaxyType.Brighting;
             shadowSprite.color = new Color(shadowSprite.color.r, shadowSprite.color.g, shadowSprite.color.b, 40f / 255f);
         }
 	}
@@ -85,10 +85,10 @@ public class xingzuoClickEvent : UEventEmitter {
 	/// NotBright names the previous constellation, or the solar system when the index is -1.
 	/// </summary>
 	private void clickEvent() {
-        if (isBright == GalaxyType.Bright) {
+        if (brightState == GalaxyType.Bright) {
             string text = string.Format(LanguageMgr.Instance.GetText ("Zodiac_AllBright"), Name);
 			FloatTextMgr.Instance.NewText(text, 20, Color.white);
-		} else if (  isBright == GalaxyType.Brighting ) {
+		} else if (  brightState == GalaxyType.Brighting ) {
             starModel script = galaxyDataMgr.Instance.GetStarScript(galaxyDataMgr.Instance.NextStarID);
             string text = string.Format(LanguageMgr.Instance.GetText("Zodiac_NextBright"), script.lvmit, script.name);
             FloatTextMgr.Instance.NewText(text, 20, Color.white);
