@@ -6,14 +6,14 @@ public class UIArrow : UEventEmitter {
     /// One arrow object serves a target id; only the first Create for an id fetches and wires an
     /// arrow, later calls just add a reference.
     /// </summary>
-    public static void Create(string label_1, string lable_2, uint targetId)
+    public static void Create(string label_1, string label_2, uint targetId)
     {
         if (UIArrowMgr.Instance.GetRef(targetId) == 0)
         {
             GameObject obj = UIArrowMgr.Instance.GetArrowObj();
             UIArrow uiArrow = obj.GetComponent<UIArrow>();
             uiArrow.open_Label = label_1;
-            uiArrow.close_Label = lable_2;
+            uiArrow.close_Label = label_2;
             uiArrow.Register();
         }
         UIArrowMgr.Instance.AddRef(targetId);
@@ -61,10 +61,10 @@ public class UIArrow : UEventEmitter {
     {
         sphere = (GameObject)args[0];
 
-        CaculatePos();
+        CalculatePos();
     }
 
-    private void CaculatePos()
+    private void CalculatePos()
     {
         Vector3 pos = sphere.transform.position;
         
@@ -108,7 +108,7 @@ public class UIArrow : UEventEmitter {
     {
         if (temp)
         {
-            CaculatePos();
+            CalculatePos();
         }
     }
 
