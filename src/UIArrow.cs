@@ -32,22 +32,22 @@ public class UIArrow : UEventEmitter {
 
     private void OnEnable()
     {
-        On("Arrow_Move", SetTemp);
+        On("Arrow_Move", SetMoving);
     }
 
     private void OnDisable()
     {
         Off(open_Label, FollowMove);
         Off(close_Label, Close);
-        Off("Arrow_Move", SetTemp);
+        Off("Arrow_Move", SetMoving);
     }
 
     private GameObject sphere;
 
-    private bool temp;
-    public void SetTemp(params object[] args)
+    private bool moving;
+    public void SetMoving(params object[] args)
     {
-        temp = (bool)args[0];
+        moving = (bool)args[0];
     }
 
     string open_Label = string.Empty;
@@ -55,7 +55,7 @@ public class UIArrow : UEventEmitter {
 
     /// <summary>
     /// args[0] must be the GameObject to track; it is cached so Update can keep repositioning while
-    /// temp is set.
+    /// moving is set.
     /// </summary>
     public void FollowMove(params object[] args)
     {
@@ -106,7 +106,7 @@ public class UIArrow : UEventEmitter {
 
     void Update()
     {
-        if (temp)
+        if (moving)
         {
             CalculatePos();
         }
