@@ -17,15 +17,15 @@ public class UIArrowMgr
     /// <summary>
     /// Count of pooled arrows handed out. It is also the index of the next one to give.
     /// </summary>
-    int refencent = 0;
+    int usedCount = 0;
     Dictionary<uint, int> targetRef = new Dictionary<uint, int>();
     public void AddRef(uint id)
     {
         if (targetRef.ContainsKey(id))
         {
-            int aa = targetRef[id];
-            aa++;
-            targetRef[id] = aa;
+            int count = targetRef[id];
+            count++;
+            targetRef[id] = count;
         }
         else
         {
@@ -39,20 +39,20 @@ public class UIArrowMgr
     /// </summary>
     public int ClearRef(uint id)
     {
-        int aa = 0;
+        int count = 0;
         if (targetRef.ContainsKey(id))
         {
-            aa = targetRef[id];
-            aa--;
-            targetRef[id] = aa;
-            if (aa == 0)
+            count = targetRef[id];
+            count--;
+            targetRef[id] = count;
+            if (count == 0)
             {
                 targetRef.Remove(id);
             }
             DecRef();
 
         }
-        return aa;
+        return count;
     }
 
 
@@ -70,19 +70,19 @@ public class UIArrowMgr
     {
         // The pool grows only when every arrow is in use. With 2 handed out and 2 pooled, a third
         // is created and index 2 returned.
-        if (refencent + 1 > ListObj.Count)
+        if (usedCount + 1 > ListObj.Count)
         {
             ListObj.Add(create());
         }
-        GameObject gg = ListObj[refencent++];
-        gg.SetActive(true);
-        return gg;
+        GameObject arrow = ListObj[usedCount++];
+        arrow.SetActive(true);
+        return arrow;
     }
     public void DecRef()
     {
-        if (refencent > 0)
+        if (usedCount > 0)
         {
-            refencent--;
+            usedCount--;
         }
     }
 
@@ -92,7 +92,7 @@ public class UIArrowMgr
         {
             ListObj[i].SetActive(false);
         }
-        refencent = 0;
+        usedCount = 0;
         // The keys are copied first, because assigning through the dictionary while enumerating
         // its Keys would throw.
         foreach (uint key in new List<uint>(targetRef.Keys))
@@ -105,11 +105,11 @@ public class UIArrowMgr
     {
         string path = "Battle/UI_arrow";
         var model = AssetManager.Instance.GetUIPrefab(path);
-        GameObject gg = GameObject.Instantiate(model) as GameObject;
+        GameObject arrow = GameObject.Instantiate(model) as GameObject;
         // New arrows sit under the UI root, at the origin with no rotation.
-        gg.transform.parent = UGuiManager.Instance.rootNode.transform;
-        gg.transform.position = Vector3.zero;
-        gg.transform.rotation = Quaternion.identity;
-        return gg;
+        arrow.transform.parent = UGuiManager.Instance.rootNode.transform;
+        arrow.transform.position = Vector3.zero;
+        arrow.transform.rotation = Quaternion.identity;
+        return arrow;
     }
 }
