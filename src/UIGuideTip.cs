@@ -68,16 +68,16 @@ public class UIGuideTip : MonoBehaviour
 	{
 		string name = "Battle/UI_GuideTip";
 		
-		GameObject _go = AssetManager.Instance.GetUIPrefab(name);
+		GameObject prefab = AssetManager.Instance.GetUIPrefab(name);
 						
-		GameObject _egg = (GameObject)GameObject.Instantiate(_go);//加载成功后创建该对象
+		GameObject tipObj = (GameObject)GameObject.Instantiate(prefab);//加载成功后创建该对象
 
-		_egg.transform.parent = (GameObject.Find("mainCameraCanvas")).transform;
+		tipObj.transform.parent = (GameObject.Find("mainCameraCanvas")).transform;
 
-		_egg.transform.position = new Vector3(pos.x-1,pos.y+2,-3);
-		_egg.transform.rotation = Quaternion.identity ;
-		_egg.transform.localScale = Vector3.one;
-		UIGuideTip tip = _egg.GetComponent<UIGuideTip>();
+		tipObj.transform.position = new Vector3(pos.x-1,pos.y+2,-3);
+		tipObj.transform.rotation = Quaternion.identity ;
+		tipObj.transform.localScale = Vector3.one;
+		UIGuideTip tip = tipObj.GetComponent<UIGuideTip>();
 		// Set right after Instantiate, before Start runs on the next frame, so Start reads this
 		// index rather than the default 0.
 		tip.index = index;
