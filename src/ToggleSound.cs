@@ -27,7 +27,7 @@ public class ToggleSound : MonoBehaviour {
 		}
 		else
 		{
-			_select.onValueChanged.AddListener (delegate(bool isActiveAndEnabled) {
+			_select.onValueChanged.AddListener (delegate(bool isOn) {
 				AudioManager.Instance.PlaySound(sound, this.gameObject);
 			});
 		}

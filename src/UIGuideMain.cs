@@ -98,15 +98,15 @@ public class UIGuideMain : UIBase
         playEffect1(false);
     }
 
-    void playEffectFinger(bool temp)
+    void playEffectFinger(bool show)
     {
-        finger1.SetActive(temp);
+        finger1.SetActive(show);
     }
 
-    void playEffect1(bool temp)
+    void playEffect1(bool show)
     {
        //新手引导
-                 guideEffect1.SetActive(temp);
+                 guideEffect1.SetActive(show);
     }
 
     void playEffect2()

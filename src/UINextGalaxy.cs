@@ -17,7 +17,7 @@ public class UINextGalaxy : MonoBehaviour
     /// <summary>
     /// The second argument is ignored.
     /// </summary>
-    public void ChangePos(Transform trans, bool temp)
+    public void ChangePos(Transform trans, bool isConstellation)
     {
         m_trans = trans;
 
