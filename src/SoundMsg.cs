@@ -119,14 +119,14 @@ public class SoundMsg
         Sound.GetSoundId(id);
         if (curSoundType == 0)
         {
-            var msg5 = new C2GRequestChat();
+            var msg = new C2GRequestChat();
             // Voice chat on channel 3 with an empty text body.
-            msg5.channel = (byte)ChatChannelType.ChatChannel_Team;
-            msg5.chattype = 1;
-            msg5.voiceid = Sound.soundID;
-            msg5.voicetime = Sound.soundTime;
-            msg5.content = string.Empty;
-            SendMsgToServer(msg5);
+            msg.channel = (byte)ChatChannelType.ChatChannel_Team;
+            msg.chattype = 1;
+            msg.voiceid = Sound.soundID;
+            msg.voicetime = Sound.soundTime;
+            msg.content = string.Empty;
+            SendMsgToServer(msg);
         }
         else
         {
