@@ -38,7 +38,6 @@ public class SceneChangeAnimation : MonoBehaviour {
         if (callback != null)
         {
             callback.Invoke();
-            callback = null;
         }
         this.setRenderColorAlpha(1);
     }
@@ -56,7 +55,6 @@ public class SceneChangeAnimation : MonoBehaviour {
         if (callback != null)
         {
             callback.Invoke();
-            callback = null;
         }
         this.setRenderColorAlpha(0);
         rectMaskImg.gameObject.SetActive(false);
@@ -68,10 +66,10 @@ public class SceneChangeAnimation : MonoBehaviour {
         img.color = new Color(0, 0, 0, alpha);
     }
 
-    private static SceneChangeAnimation THIS;
+    private static SceneChangeAnimation _instance;
     void Awake()
     {
-        THIS = this;
+        _instance = this;
     }
 
     // Use this for initialization
@@ -85,8 +83,6 @@ public class SceneChangeAnimation : MonoBehaviour {
     /// </summary>
     public static SceneChangeAnimation GetInst()
     {
-        return THIS;
+        return _instance;
     }
-
-    System.Action actionOverCallback;
 }

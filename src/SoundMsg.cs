@@ -1,8 +1,6 @@
-using LuaInterface;
 using Net;
 using Protocol;
 using System;
-using System.Net.Sockets;
 using UnityEngine;
 
 /// <summary>
@@ -47,25 +45,24 @@ public class SoundMsg
 
     public void RegisteMessages()
     {
-        NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_CHAT, ChatBroadcastServetToClient);
+        NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_CHAT, ChatBroadcastServerToClient);
     }
     public void AddUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_ACK_CLIENT_CHAT,
-                                            ChatBroadcastServetToClientBroadCastMsg);
+                                            ChatBroadcastServerToClientBroadCastMsg);
     }
     public void SendMsgToServer(C2GRequestChat chatData)
     {
-        C2GRequestChat msg = chatData;
-        NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, msg);
+        NetClient.Instance.Send(MsgEnum.CLIENT_REQUEST_CHAT, chatData);
     }
-    void ChatBroadcastServetToClientBroadCastMsg(CBaseMsg Msg)
+    void ChatBroadcastServerToClientBroadCastMsg(CBaseMsg Msg)
     {
-        Debug.Log("-------------------------- ChatBroadcastServetToClient------------ ");
+        Debug.Log("-------------------------- ChatBroadcastServerToClient------------ ");
         G2CAckClientChat msg = (G2CAckClientChat)Msg;
 
         //是否为友方
-        var IsFirendFlag = EntityManager.Instance.IsFriend(msg.playerid);
+        var IsFriendFlag = EntityManager.Instance.IsFriend(msg.playerid);
         //是否为自己
         var IsMineFlag = msg.playerid == PlayerModel.Player.PlayerID;
         // chattype 1 is a voice clip and 0 is an emote; other types are dropped.
@@ -76,11 +73,11 @@ public class SoundMsg
         }
         else if (msg.chattype == 0)   //表情
         {
-            EventDispatcher.Instance.Emit("BroadCast_Expression", msg.name, msg.content, IsMineFlag, IsFirendFlag);
+            EventDispatcher.Instance.Emit("BroadCast_Expression", msg.name, msg.content, IsMineFlag, IsFriendFlag);
         }
     }
 
-    void ChatBroadcastServetToClient(ReceiveMessage res)
+    void ChatBroadcastServerToClient(ReceiveMessage res)
     {
         G2CAckClientChat msg = res.Read<G2CAckClientChat>();
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_ACK_CLIENT_CHAT, msg);
@@ -94,7 +91,7 @@ public class SoundMsg
     public void RemoveUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_CLIENT_CHAT,
-                                               ChatBroadcastServetToClientBroadCastMsg);
+                                               ChatBroadcastServerToClientBroadCastMsg);
     }
 
     public void PlaySound()
@@ -122,14 +119,14 @@ public class SoundMsg
         Sound.GetSoundId(id);
         if (curSoundType == 0)
         {
-            var msg5 = new C2GRequestChat();
+            var msg = new C2GRequestChat();
             // Voice chat on channel 3 with an empty text body.
-            msg5.channel = 3;
-            msg5.chattype = 1;
-            msg5.voiceid = Sound.soundID;
-            msg5.voicetime = Sound.soundTime;
-            msg5.content = string.Empty;
-            SendMsgToServer(msg5);
+            msg.channel = (byte)ChatChannelType.ChatChannel_Team;
+            msg.chattype = 1;
+            msg.voiceid = Sound.soundID;
+            msg.voicetime = Sound.soundTime;
+            msg.content = string.Empty;
+            SendMsgToServer(msg);
         }
         else
         {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Plays a UI sound whenever the Toggle on this object changes value.
@@ -28,7 +27,7 @@ public class ToggleSound : MonoBehaviour {
 		}
 		else
 		{
-			_select.onValueChanged.AddListener (delegate(bool isActiveAndEnabled) {
+			_select.onValueChanged.AddListener (delegate(bool isOn) {
 				AudioManager.Instance.PlaySound(sound, this.gameObject);
 			});
 		}

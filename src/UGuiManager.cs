@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using LuaInterface;
  
 /// <summary>
@@ -36,8 +35,6 @@ public class UGuiManager:UEventEmitter
     public GameObject topUICamera;
     public GameObject topUINode;
     public CanvasScaler canvasScaler;
-
-    static Dictionary<string, int> jc;
 
     public static UGuiManager Instance {
 		get{
@@ -340,7 +337,6 @@ public class UGuiManager:UEventEmitter
         del = delegate(GameObject go)
         {
             func.Call(go);
-            var name = go.name;
         };
         return del;
     }
@@ -350,7 +346,6 @@ public class UGuiManager:UEventEmitter
         del = delegate(GameObject go, Vector2 v)
         {
             func.Call(go, v);
-            var name = go.name;
         };
         return del;
     }

@@ -6,14 +6,14 @@ public class UIArrow : UEventEmitter {
     /// One arrow object serves a target id; only the first Create for an id fetches and wires an
     /// arrow, later calls just add a reference.
     /// </summary>
-    public static void Create(string label_1, string lable_2, uint targetId)
+    public static void Create(string label_1, string label_2, uint targetId)
     {
         if (UIArrowMgr.Instance.GetRef(targetId) == 0)
         {
             GameObject obj = UIArrowMgr.Instance.GetArrowObj();
             UIArrow uiArrow = obj.GetComponent<UIArrow>();
             uiArrow.open_Label = label_1;
-            uiArrow.close_Label = lable_2;
+            uiArrow.close_Label = label_2;
             uiArrow.Register();
         }
         UIArrowMgr.Instance.AddRef(targetId);
@@ -32,22 +32,22 @@ public class UIArrow : UEventEmitter {
 
     private void OnEnable()
     {
-        On("Arrow_Move", SetTemp);
+        On("Arrow_Move", SetMoving);
     }
 
     private void OnDisable()
     {
         Off(open_Label, FollowMove);
         Off(close_Label, Close);
-        Off("Arrow_Move", SetTemp);
+        Off("Arrow_Move", SetMoving);
     }
 
     private GameObject sphere;
 
-    private bool temp;
-    public void SetTemp(params object[] args)
+    private bool moving;
+    public void SetMoving(params object[] args)
     {
-        temp = (bool)args[0];
+        moving = (bool)args[0];
     }
 
     string open_Label = string.Empty;
@@ -55,16 +55,16 @@ public class UIArrow : UEventEmitter {
 
     /// <summary>
     /// args[0] must be the GameObject to track; it is cached so Update can keep repositioning while
-    /// temp is set.
+    /// moving is set.
     /// </summary>
     public void FollowMove(params object[] args)
     {
         sphere = (GameObject)args[0];
 
-        CaculatePos();
+        CalculatePos();
     }
 
-    private void CaculatePos()
+    private void CalculatePos()
     {
         Vector3 pos = sphere.transform.position;
         
@@ -106,9 +106,9 @@ public class UIArrow : UEventEmitter {
 
     void Update()
     {
-        if (temp)
+        if (moving)
         {
-            CaculatePos();
+            CalculatePos();
         }
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
 using Protocol;
@@ -87,8 +86,7 @@ public class UIMainMenu : UIBase
             return;
         }
 
-        Regex reg = new Regex(@"^[0-9a-zA-Z_\u4e00-\u9fa5]+$");
-        reg = new Regex(@"[^\x00-\xff]");  //  半角字符为0至255范围的字符
+        Regex reg = new Regex(@"[^\x00-\xff]");  //  半角字符为0至255范围的字符
         int len = 0;
         // Characters above code 255 count as 2 and the rest as 1, so "玩家A" counts 5. Counting is
         // per UTF-16 unit, so a surrogate pair counts 4.
@@ -140,7 +138,7 @@ public class UIMainMenu : UIBase
             Debug.Log("SetNickNameResult");
             L2CAckSetNameResult msg1 = res.Read<L2CAckSetNameResult>();
 
-            if (msg1.uiResult == 1037)     //1037是成功的  起名请求
+            if (msg1.uiResult == (ushort)EnumLoginResult.EnumSetUserResult_Success)     //1037是成功的  起名请求
             {
                 Debug.Log("起名成功");
                 // The name is cached only on success, so Start restores it next time.
