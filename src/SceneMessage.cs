@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocol;
-using LeanTouch = Lean.LeanTouch;
 
 /// <summary>
 /// Tied to the battle scene's life: guide setup on enable, scene and chat broadcast handlers

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Net;
 using Protocol;
-using UnityEngine.SceneManagement;
-using Debuger;
 
 //网络消息接收，场景消息
 public class SceneMgr

@@ -1,5 +1,4 @@
 using System.Linq;
-using HutongGames.PlayMaker;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using UnityEngine;
-using UnityEngine.Events;
-
 namespace TMPro
 {
     internal interface ITweenValue

@@ -1,6 +1,3 @@
-using UnityEngine;
-using HutongGames.PlayMaker;
-
 namespace HutongGames.PlayMaker
 {
     public class UpdateHelper

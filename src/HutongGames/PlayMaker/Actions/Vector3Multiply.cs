@@ -1,7 +1,3 @@
-using UnityEngine;
-using HutongGames.PlayMaker;
-
-
 namespace HutongGames.PlayMaker.Actions
 {
 	[ActionCategory(ActionCategory.Vector3)]

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace HutongGames.PlayMaker.Actions
 {
 	[ActionCategory(ActionCategory.Vector3)]

@@ -1,4 +1,3 @@
-using System;
 namespace HutongGames.PlayMaker.Ecosystem.Utils
 {
 	/// <summary>
