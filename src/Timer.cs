@@ -143,12 +143,12 @@ public class Timer
     public float GetLeftRealTime()
     {
         m_currentTime = System.DateTime.Now;
-        TimeSpan v_a = new TimeSpan(m_currentTime.Ticks);
-        TimeSpan v_b = new TimeSpan(m_startTime.Ticks);
+        TimeSpan now = new TimeSpan(m_currentTime.Ticks);
+        TimeSpan start = new TimeSpan(m_startTime.Ticks);
         // Duration makes the elapsed span absolute, so a system clock set back also counts as time
         // passed.
-        TimeSpan v_c = v_b.Subtract(v_a).Duration();
-        float result = (float)m_fIntervalTime - (float)v_c.TotalSeconds;
+        TimeSpan elapsed = start.Subtract(now).Duration();
+        float result = m_fIntervalTime - (float)elapsed.TotalSeconds;
         if (result < 0)
             result = 0;
 
