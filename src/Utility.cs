@@ -14,17 +14,17 @@ public class Utility
         string sTemp = string.Empty;
         if (str != null)
             sTemp = str;
-        byte[] ByteArrar;
+        byte[] bytes;
         // The length counts bytes, not characters. For "ab" it is 4 in UTF-16 and 2 in UTF-8.
         if (bUnicode == true)
-            ByteArrar = System.Text.Encoding.Unicode.GetBytes(sTemp);
+            bytes = Encoding.Unicode.GetBytes(sTemp);
         else
-            ByteArrar = System.Text.Encoding.UTF8.GetBytes(sTemp);
+            bytes = Encoding.UTF8.GetBytes(sTemp);
         // The prefix is a ushort, so an encoded string must stay within 65535 bytes.
-        ushort nLen = (ushort)ByteArrar.Length;
+        ushort nLen = (ushort)bytes.Length;
         bw.Write(nLen);
         if (nLen > 0)
-            bw.Write(ByteArrar);
+            bw.Write(bytes);
     }
     /// <summary>
     /// Must get the same bUnicode flag used by Write, or the bytes decode wrongly.
@@ -34,12 +34,12 @@ public class Utility
         ushort nLen = br.ReadUInt16();
         if (nLen > 0)
         {
-            byte[] ByteArrar = br.ReadBytes(nLen);
+            byte[] bytes = br.ReadBytes(nLen);
             string sTemp = string.Empty;
             if (bUnicode == true)
-                sTemp = Encoding.Unicode.GetString(ByteArrar);
+                sTemp = Encoding.Unicode.GetString(bytes);
             else
-                sTemp = Encoding.UTF8.GetString(ByteArrar);
+                sTemp = Encoding.UTF8.GetString(bytes);
             return sTemp;
         }
         else
