@@ -27,7 +27,7 @@ public class SceneMgr
         // matching BroadCastMsg handlers added by AddUpdateEvent.
         NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE, UpdateSceneData);
         NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO, ChangeSceneData);
-        NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, LeaveSenceResult);
+        NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, LeaveSceneResult);
         NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_RANK_INFO, GameOver);
         NetClient.Instance.On(MsgEnum.LOGIN_ACK_CLIENT_RANK_INFO, GameOver_Guide);
     }
@@ -45,7 +45,7 @@ public class SceneMgr
     public void AddUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_ACK_HANDLE_SIMPLE_SCENE_RESULT,
-                                            ReqSenceResultBroadCastMsg);
+                                            ReqSceneResultBroadCastMsg);
 
         //进入场景
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE,
@@ -58,7 +58,7 @@ public class SceneMgr
 
         //离开场景
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE,
-                                                LeaveSenceResultBroadCastMsg);
+                                                LeaveSceneResultBroadCastMsg);
 
         //战斗结束
 
@@ -72,20 +72,20 @@ public class SceneMgr
     public void RemoveUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_HANDLE_SIMPLE_SCENE_RESULT,
-                                               ReqSenceResultBroadCastMsg);
+                                               ReqSceneResultBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE,
                                        UpdateSceneDataBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO,
                                            ChangeSceneDataBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE,
-                                           LeaveSenceResultBroadCastMsg);
+                                           LeaveSceneResultBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_CLIENT_RANK_INFO,
                                            GameOverBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.LOGIN_ACK_CLIENT_RANK_INFO,
                                            GameOverBroadCastMsg);
     }
 
-    private void ReqSenceResultBroadCastMsg(CBaseMsg Msg)
+    private void ReqSceneResultBroadCastMsg(CBaseMsg Msg)
     {
         G2CAckHandleSimpleSceneResult res = (G2CAckHandleSimpleSceneResult)Msg;
         SampleDebuger.LogGreen("==== result = " + res.uiResult + "   time = " + res.uiBeginTime);
@@ -153,7 +153,7 @@ public class SceneMgr
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO, res);
     }
 
-    private void LeaveSenceResultBroadCastMsg(CBaseMsg Msg)
+    private void LeaveSceneResultBroadCastMsg(CBaseMsg Msg)
     {
         G2CNotifyEntityLeaveScene res = (G2CNotifyEntityLeaveScene)Msg;
         // A leave notice for an unknown id is ignored. The owner is assumed to be loaded;
@@ -173,7 +173,7 @@ public class SceneMgr
     }
 
     //离开场景事件
-    private void LeaveSenceResult(ReceiveMessage msg)
+    private void LeaveSceneResult(ReceiveMessage msg)
     {
         G2CNotifyEntityLeaveScene res = msg.Read<G2CNotifyEntityLeaveScene>();
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, res);
