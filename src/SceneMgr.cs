@@ -182,8 +182,8 @@ public class SceneMgr
     void GameOverBroadCastMsg(CBaseMsg Msg)
     {
 
-        bool isFlag = false;
-        Transform Ts = null;
+        bool baseCaptured = false;
+        Transform fxTarget = null;
         uint winIdx = 0;
 
         // Only versus mode looks for a captured base. A team's base owned by the other label means
@@ -198,14 +198,14 @@ public class SceneMgr
 
             if (EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.ownerData.Label == 2)
             {
-                isFlag = true;
-                Ts = EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
+                baseCaptured = true;
+                fxTarget = EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
                 winIdx = 2;
             }
             else if (EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.ownerData.Label == 1)
             {
-                isFlag = true;
-                Ts = EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
+                baseCaptured = true;
+                fxTarget = EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
                 winIdx = 1;
             }
         }
@@ -216,10 +216,10 @@ public class SceneMgr
 
         PlayerModel.Player.InitRankData(msg.rankInfo);
 
-        if (isFlag)
+        if (baseCaptured)
         {
             string fxPath = "Effect/ZhuJiDiZhanLing/Prefab/ZhuJiDiZhanLing";
-            PlayFxMgr.Instance.ShowFX(Ts, fxPath, winIdx);
+            PlayFxMgr.Instance.ShowFX(fxTarget, fxPath, winIdx);
         }
         else
         {
