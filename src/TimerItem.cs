@@ -4,7 +4,7 @@ using LuaInterface;
 
 public class TimerItem : MonoBehaviour {
 
-	private float currentIndex;
+	private float elapsedTime;
 	private LuaTable _ownerTable;
 	private LuaFunction _tickCallback;
 	private LuaFunction _endCallback;
@@ -28,7 +28,7 @@ public class TimerItem : MonoBehaviour {
         SampleDebuger.LogGreen("================== TimerItem start~");
         // Stopping first keeps a restart from running two countdowns at once.
         stop();
-		currentIndex = 0;
+		elapsedTime = 0;
 		// Started by name so stop() can end it by name.
 		StartCoroutine ("countDownEvent");
 	}
@@ -41,19 +41,19 @@ public class TimerItem : MonoBehaviour {
 	IEnumerator countDownEvent(){
 		// The last tick can overshoot: with totalTime 1 and delayTime 0.3, ticks land at 0.3, 0.6,
 		// 0.9, then 1.2, reporting 1.2 as a share or -0.2 remaining.
-		while (currentIndex <= totalTime) {
+		while (elapsedTime <= totalTime) {
 			yield return new WaitForSeconds (delayTime);
-			currentIndex += delayTime;
-			float reVal = _bPercentage ? currentIndex / totalTime : totalTime - currentIndex;
+			elapsedTime += delayTime;
+			float tickValue = _bPercentage ? elapsedTime / totalTime : totalTime - elapsedTime;
 			if (_tickCallback != null) {
 				if (_ownerTable != null) {
 					// The owner table goes first, as self.
-					_tickCallback.Call (new object[] { _ownerTable, reVal });
+					_tickCallback.Call (new object[] { _ownerTable, tickValue });
 				} else {
-					_tickCallback.Call (new object[] { reVal });
+					_tickCallback.Call (new object[] { tickValue });
 				}
 			}
-			if (currentIndex >= totalTime) {
+			if (elapsedTime >= totalTime) {
 				if (_endCallback != null) {
 					if (_ownerTable != null) {
 						_endCallback.Call (new object[] { _ownerTable });
