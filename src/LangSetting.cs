@@ -7,8 +7,7 @@ using UnityEngine;
 [CreateAssetMenu(menuName = "LangSetting")]
 public class LangSetting : ScriptableObject
 {
-	const string ISDAssetName = "LangSetting";
-	const string ISDAssetExtension = ".asset";
+	const string AssetName = "LangSetting";
     private static LangSetting instance;
 
 	[SerializeField]
@@ -20,7 +19,7 @@ public class LangSetting : ScriptableObject
 		{
 			if(instance == null)
 			{
-                var resource = Resources.Load(ISDAssetName);
+                var resource = Resources.Load(AssetName);
                 instance = resource as LangSetting;
 
                 // With no such asset, an empty in-memory instance is used, so LangList starts
