@@ -14,7 +14,7 @@ public class Config {
 	/// The size, power, select-flag and name-offset arrays are parallel, indexed by cell size class
 	/// 0 to 4. For example, class 2 has size 120, power 60 and flag scale 1.3.
 	/// </summary>
-	public static uint[] SphereSizerArr = { 69, 98, 120, 170, 216 };
+	public static uint[] SphereSizeArr = { 69, 98, 120, 170, 216 };
 	public static uint[] SpherePowerArr = { 20, 40, 60, 120, 180 };
 	
 	public static float[] SphereSelectFlagSizeArr = { 0.785f, 1.08f, 1.3f, 1.8f, 2.1f};

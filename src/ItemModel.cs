@@ -863,7 +863,7 @@ public class SphereModel
             return 1;
         // Scale is this type's configured size divided by the standard size. Type 0 always gets
         // scale 1 and never indexes the array.
-        return (float)Config.SphereSizerArr[playType - 1] / Config.standardSize;
+        return (float)Config.SphereSizeArr[playType - 1] / Config.standardSize;
     }
 
     #region 分离生殖计算数值
