@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Net;
 using Protocol;
-using UnityEngine.SceneManagement;
-using Debuger;
 
 //网络消息接收，场景消息
 public class SceneMgr
@@ -29,7 +27,7 @@ public class SceneMgr
         // matching BroadCastMsg handlers added by AddUpdateEvent.
         NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE, UpdateSceneData);
         NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO, ChangeSceneData);
-        NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, LeaveSenceResult);
+        NetClient.Instance.On(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, LeaveSceneResult);
         NetClient.Instance.On(MsgEnum.GAME_ACK_CLIENT_RANK_INFO, GameOver);
         NetClient.Instance.On(MsgEnum.LOGIN_ACK_CLIENT_RANK_INFO, GameOver_Guide);
     }
@@ -47,7 +45,7 @@ public class SceneMgr
     public void AddUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_ACK_HANDLE_SIMPLE_SCENE_RESULT,
-                                            ReqSenceResultBroadCastMsg);
+                                            ReqSceneResultBroadCastMsg);
 
         //进入场景
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE,
@@ -60,7 +58,7 @@ public class SceneMgr
 
         //离开场景
         BroadCastMsg<MsgEnum, CBaseMsg>.AddEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE,
-                                                LeaveSenceResultBroadCastMsg);
+                                                LeaveSceneResultBroadCastMsg);
 
         //战斗结束
 
@@ -74,20 +72,20 @@ public class SceneMgr
     public void RemoveUpdateEvent()
     {
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_HANDLE_SIMPLE_SCENE_RESULT,
-                                               ReqSenceResultBroadCastMsg);
+                                               ReqSceneResultBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_ENTER_SCENE,
                                        UpdateSceneDataBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO,
                                            ChangeSceneDataBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE,
-                                           LeaveSenceResultBroadCastMsg);
+                                           LeaveSceneResultBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.GAME_ACK_CLIENT_RANK_INFO,
                                            GameOverBroadCastMsg);
         BroadCastMsg<MsgEnum, CBaseMsg>.RemoveEvent(MsgEnum.LOGIN_ACK_CLIENT_RANK_INFO,
                                            GameOverBroadCastMsg);
     }
 
-    private void ReqSenceResultBroadCastMsg(CBaseMsg Msg)
+    private void ReqSceneResultBroadCastMsg(CBaseMsg Msg)
     {
         G2CAckHandleSimpleSceneResult res = (G2CAckHandleSimpleSceneResult)Msg;
         SampleDebuger.LogGreen("==== result = " + res.uiResult + "   time = " + res.uiBeginTime);
@@ -155,7 +153,7 @@ public class SceneMgr
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_INFO, res);
     }
 
-    private void LeaveSenceResultBroadCastMsg(CBaseMsg Msg)
+    private void LeaveSceneResultBroadCastMsg(CBaseMsg Msg)
     {
         G2CNotifyEntityLeaveScene res = (G2CNotifyEntityLeaveScene)Msg;
         // A leave notice for an unknown id is ignored. The owner is assumed to be loaded;
@@ -175,7 +173,7 @@ public class SceneMgr
     }
 
     //离开场景事件
-    private void LeaveSenceResult(ReceiveMessage msg)
+    private void LeaveSceneResult(ReceiveMessage msg)
     {
         G2CNotifyEntityLeaveScene res = msg.Read<G2CNotifyEntityLeaveScene>();
         BroadCastMsg<MsgEnum, CBaseMsg>.BroadCast(MsgEnum.GAME_NOTIFY_CLIENT_ENTITY_LEAVE_SCENE, res);
@@ -184,8 +182,8 @@ public class SceneMgr
     void GameOverBroadCastMsg(CBaseMsg Msg)
     {
 
-        bool isFlag = false;
-        Transform Ts = null;
+        bool baseCaptured = false;
+        Transform fxTarget = null;
         uint winIdx = 0;
 
         // Only versus mode looks for a captured base. A team's base owned by the other label means
@@ -200,14 +198,14 @@ public class SceneMgr
 
             if (EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.ownerData.Label == 2)
             {
-                isFlag = true;
-                Ts = EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
+                baseCaptured = true;
+                fxTarget = EntityManager.Instance.GetSphere(EntityManager.Instance.Team1BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
                 winIdx = 2;
             }
             else if (EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.ownerData.Label == 1)
             {
-                isFlag = true;
-                Ts = EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
+                baseCaptured = true;
+                fxTarget = EntityManager.Instance.GetSphere(EntityManager.Instance.Team2BaseCampID).sphereScript.skinComp.sphereSkin.gameObject.transform;
                 winIdx = 1;
             }
         }
@@ -218,10 +216,10 @@ public class SceneMgr
 
         PlayerModel.Player.InitRankData(msg.rankInfo);
 
-        if (isFlag)
+        if (baseCaptured)
         {
             string fxPath = "Effect/ZhuJiDiZhanLing/Prefab/ZhuJiDiZhanLing";
-            PlayFxMgr.Instance.ShowFX(Ts, fxPath, winIdx);
+            PlayFxMgr.Instance.ShowFX(fxTarget, fxPath, winIdx);
         }
         else
         {
