@@ -100,7 +100,3 @@ public delegate void TimerCallBack(params object[] args);
 
 public delegate void EndBackCallBack();
 
-namespace xc { }
-namespace Debuger { }
-namespace Debugger { }
-namespace Definition { }
