@@ -459,15 +459,13 @@ public class CellRootView : MonoBehaviour
             num = int.Parse(objNum[0].ToString());
         }
 
-        float _numPre = 0;
         int _addNum = 0;
         int _addIdx = 0;
         // Units above 120 are shared out evenly: the whole part of the share is added to every
         // missile, and the units left over give one extra unit each to that many leading missiles.
         if (reducePower > Config.MissileMaxCount)
         {
-            _numPre = (float)(reducePower - Config.MissileMaxCount) / (float)num;
-            _addNum = (int)_numPre;
+            _addNum = (reducePower - Config.MissileMaxCount) / num;
             _addIdx = (reducePower - Config.MissileMaxCount) % num;
         }
 
